@@ -1,0 +1,351 @@
+using System;
+using System.Data.OleDb;
+using System.Data.Sql;
+using MySql.Data.MySqlClient;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Windows.Forms;
+using System.IO;
+
+namespace DBPersistance
+{
+	/// <summary>
+	/// Base class for manipulation of specific database objects.
+	/// </summary>
+	public class DbObject : DbConnection
+	{
+		/// <summary>
+		/// Maps a role such as "auto" to the name of a key column; the column value itself lives in
+		/// fields.
+		/// </summary>
+		protected	Hashtable	keys = new Hashtable();
+		protected	Hashtable	fields = new Hashtable();
+		protected	string		table;
+		/// <summary>
+		/// Names of fields changed since the last load or save; UPDATE writes only these.
+		/// </summary>
+		private	StringCollection updates = new StringCollection();
+		private	ArrayList	parametri = new ArrayList();
+
+		public bool IsNullValue(string field)
+		{
+			return (fields[field]==null || fields[field]==System.DBNull.Value);
+		}
+
+		public object GetValue(string field)
+		{
+			return fields[field];
+		}
+
+		public bool SetValue(string field,object value)
+		{
+			if(value==null)
+				value = System.DBNull.Value;
+			// Assigning an equal value is not recorded, so UPDATE leaves that column alone.
+			if(!value.Equals(fields[field]))
+			{
+				fields[field] = value;
+				updates.Add(field);
+			}
+			return true;
+		}
+
+
+		public bool Load()
+		{
+			parametri.Clear();
+			//Napraviti upit
+			string	SQL = "SELECT ";
+			//Prikaupiti polja
+			IDictionaryEnumerator e = fields.GetEnumerator();
+			while(e.MoveNext())
+				SQL += e.Key+", ";
+			//Zatim skinuti poslednji zarez
+			SQL = SQL.Substring(0,SQL.Length-2);
+			SQL = SQL+" FROM "+table+" WHERE ";
+			//I izabrati sve gde se poklapaju kljucevi
+			e = this.keys.GetEnumerator();
+			// Key values go in as parameters; a null key gives "col = NULL", which matches no row
+			// in SQL.
+			while(e.MoveNext())
+				SQL += FieldToString(e.Value.ToString(),fields[e.Value]," AND ");
+			// Removes the trailing " AND " (5 characters).
+			SQL = SQL.Substring(0,SQL.Length-5);
+			Console.WriteLine("SQL: "+SQL);
+
+			Console.WriteLine("Otvorena konekcija");
+			MySqlCommand cmdSelect = konekcija.CreateCommand();
+			cmdSelect.CommandText = SQL;
+			DodajParametre(cmdSelect);
+			Console.WriteLine("Spreman upit");
+
+			// otvaranje citaca sa parametrima SELECT upita
+			MySqlDataReader dataReader = cmdSelect.ExecuteReader();
+			Console.WriteLine("Izvrsen upit");
+
+			if(!dataReader.HasRows)
+			{
+				dataReader.Close();
+				return false;
+			}
+
+			// Only the first row is read, so keys that match several rows load the first one.
+			dataReader.Read();
+			string[] keys = new string[fields.Count];
+			int cnt = 0;
+			e = fields.GetEnumerator();
+			while(e.MoveNext())
+			{
+				keys[cnt] = e.Key.ToString();
+				cnt++;
+			}
+			//citanje po prosledjenim poljima
+			for(int i=0;i<cnt;i++)
+			{
+				Console.WriteLine("Citam: "+keys[i]);
+				object x = dataReader[keys[i]];
+				Console.WriteLine("Upisujem: "+x.ToString());
+				fields[keys[i]] = x;
+			}
+			dataReader.Close();			
+			updates.Clear();
+			return true;
+		}
+
+
+		public virtual bool Save(bool newObject)
+		{
+			string SQL;
+			parametri.Clear();
+			if(newObject)
+			{
+				SQL = "INSERT INTO ";
+				//Ako je auto, inicijalizuje ga sa nula
+				if(keys.ContainsKey("auto"))
+				{
+					// Sending 0 to an auto-increment column makes MySQL assign the next id.
+					fields[keys[("auto")]] = 0;
+				}
+
+			}
+			else 
+				SQL = "UPDATE ";
+				
+			SQL += table+" SET ";
+			//Prikaupiti polja
+			IDictionaryEnumerator e = fields.GetEnumerator();
+			while(e.MoveNext())
+				if(newObject || (!keys.ContainsValue(e.Key) && updates.Contains(e.Key.ToString())))
+					SQL += FieldToString(e.Key.ToString(),e.Value,", ");
+			//Zatim skinuti poslednji zarez
+			SQL = SQL.Substring(0,SQL.Length-2);
+			if(!newObject)
+			{
+				SQL = SQL+" WHERE ";
+				//I izabrati sve gde se poklapaju kljucevi
+				e = keys.GetEnumerator();
+				while(e.MoveNext())
+					SQL += FieldToString(e.Value.ToString(),fields[e.Value]," AND ");
+				SQL = SQL.Substring(0,SQL.Length-5);
+			}
+			Console.WriteLine("SQL: "+SQL);
+
+			Console.WriteLine("Otvorena konekcija");
+			MySqlCommand cmdSelect = konekcija.CreateCommand();
+			cmdSelect.CommandText = SQL;
+			DodajParametre(cmdSelect);
+			Console.WriteLine("Spreman upit");
+
+			// otvaranje citaca sa parametrima INSERT/UPDATE upita
+			bool retVal = false;
+			try
+			{
+				// " SE WHERE " appears only in an UPDATE with no changed fields, which is then
+				// treated as success.
+				retVal = SQL.IndexOf(" SE WHERE ")>0 || cmdSelect.ExecuteNonQuery()>0;
+			}
+			catch(MySqlException ex)
+			{
+				MessageBox.Show(ex.Message+"\n\nSQL:\n"+SQL);
+				throw ex;
+			}
+			Console.WriteLine("Izvrsen upit");
+
+			//Auto increment
+			if(retVal && newObject
+				&& keys.ContainsKey("auto"))
+			{
+				cmdSelect.Parameters.Clear();
+				// Runs on the same connection, so it returns the id just generated by this
+				// client's INSERT.
+				cmdSelect.CommandText = "SELECT LAST_INSERT_ID()";
+				MySqlDataReader r = cmdSelect.ExecuteReader();
+				r.Read();
+				fields[keys[("auto")]] = r[0];
+				r.Close();
+			}
+			updates.Clear();
+			return retVal;
+		}
+
+		public bool Delete()
+		{
+			parametri.Clear();
+			string SQL = "DELETE FROM "+table+" WHERE ";
+			//I izabrati sve gde se poklapaju kljucevi
+			IDictionaryEnumerator e = keys.GetEnumerator();
+			while(e.MoveNext())
+				SQL += FieldToString(e.Value.ToString(),fields[e.Value]," AND ");
+			SQL = SQL.Substring(0,SQL.Length-5);
+			Console.WriteLine("SQL: "+SQL);
+
+			Console.WriteLine("Otvorena konekcija");
+			MySqlCommand cmdSelect = konekcija.CreateCommand();
+			cmdSelect.CommandText = SQL;
+			DodajParametre(cmdSelect);
+			Console.WriteLine("Spreman upit");
+
+			// izvrsavanje DELETE upita
+			bool retVal = false;
+			try
+			{
+				retVal = cmdSelect.ExecuteNonQuery()>0;
+			}
+			catch
+			{
+				// A failed DELETE, for example because of a referencing row, is reported and
+				// returns false instead of throwing.
+				Osiguranje.Razno.NemoguceBrisanje();
+			}
+			Console.WriteLine("Izvrsen upit");
+
+			updates.Clear();
+			return retVal;
+		}
+
+		private string FieldToString(string polje, object vrednost, string spojka)
+		{
+			string SQL;
+			SQL = polje+" = ";
+			
+			if(vrednost==null)
+				SQL += "NULL";
+			else if(vrednost is System.DBNull)
+				SQL += "NULL";
+			else
+				if(vrednost is System.DateTime)
+			{
+				DateTime d = (DateTime)vrednost;
+				SQL += DodajParametar(d.Date);
+			}
+			else if(!(vrednost is byte[]))
+				SQL += DodajParametar(vrednost);
+
+			
+			// A byte array is not written inline: the column is set by a separate LOAD_FILE
+			// update, and FieldToString returns null, which string concatenation treats as empty.
+			if(vrednost is byte[])
+			{
+				SQL = null;
+				string fajl = ftpClientDir+"/"+idKlijenta+".blb";
+			
+				if(File.Exists(fajl))
+					File.Delete(fajl);
+				
+				FileStream fileStream = new FileStream(fajl, FileMode.CreateNew);
+				BinaryWriter binaryWriter = new BinaryWriter(fileStream);
+				binaryWriter.Write((byte[])vrednost);
+				binaryWriter.Close();
+				fileStream.Close();
+
+				if(Osiguranje.FtpClient.SetFile(ftpServer,idKlijenta+".blb", fajl))
+					SetInBlob(polje);
+				else
+					Console.WriteLine("Nemoguć unos polja '"+polje+"' u bazu!");
+			}
+
+			if(SQL!=null)
+				SQL += spojka;
+			return SQL;
+		}
+
+		private string DodajParametar(object vrednost)
+		{
+			// Names are numbered by list position, @p0, @p1..., so the list must be cleared before
+			// each statement is built.
+			string ime = "@p"+parametri.Count;
+			parametri.Add(new MySqlParameter(ime,vrednost));
+			return ime;
+		}
+
+		private void DodajParametre(MySqlCommand cmd)
+		{
+			foreach(MySqlParameter p in parametri)
+				cmd.Parameters.Add(p);
+			parametri.Clear();
+		}
+
+		protected bool GetFromBlob(string blobPolje)
+		{
+			string fajl = ftpDir+"/"+idKlijenta+".blb";
+			string SQL;
+			parametri.Clear();
+			SQL="SELECT "+blobPolje+" FROM "+table+" WHERE ";
+			//I izabrati sve gde se poklapaju kljucevi
+			IDictionaryEnumerator e = keys.GetEnumerator();
+			while(e.MoveNext())
+				SQL += FieldToString(e.Value.ToString(),fields[e.Value]," AND ");
+			SQL = SQL.Substring(0,SQL.Length-5);
+			// INTO DUMPFILE writes on the database server, which refuses to overwrite an existing
+			// file.
+			SQL = SQL+" INTO DUMPFILE '"+fajl+"'";
+
+			Console.WriteLine("SQL: "+SQL);
+
+			Console.WriteLine("Otvorena konekcija");
+			MySqlCommand cmdSelect = konekcija.CreateCommand();
+			cmdSelect.CommandText = SQL;
+			DodajParametre(cmdSelect);
+			Console.WriteLine("Spreman upit");
+
+			// izvrsavanje SELECT upita
+			cmdSelect.ExecuteNonQuery();
+			Console.WriteLine("Izvrsen upit");
+			
+			return true;
+		}
+
+		protected bool SetInBlob(string blobPolje)
+		{
+			string fajl = ftpDir+"/"+idKlijenta+".blb";
+			string SQL;
+			// The outer statement's pending parameters are set aside so the key parameters here do
+			// not mix with them.
+			ArrayList prethodni = parametri;
+			parametri = new ArrayList();
+			SQL="UPDATE "+table+" SET "+blobPolje+" = LOAD_FILE('"+fajl+"') WHERE ";
+			//I izabrati sve gde se poklapaju kljucevi
+			IDictionaryEnumerator e = keys.GetEnumerator();
+			while(e.MoveNext())
+				SQL += FieldToString(e.Value.ToString(),fields[e.Value]," AND ");
+			SQL = SQL.Substring(0,SQL.Length-5);
+			Console.WriteLine("SQL: "+SQL);
+
+			Console.WriteLine("Otvorena konekcija");
+			MySqlCommand cmdSelect = konekcija.CreateCommand();
+			cmdSelect.CommandText = SQL;
+			DodajParametre(cmdSelect);
+			parametri = prethodni;
+			Console.WriteLine("Spreman upit");
+
+			// izvrsavanje UPDATE upita
+			cmdSelect.ExecuteNonQuery();
+			Console.WriteLine("Izvrsen upit");
+			
+			// The uploaded file is removed after the UPDATE has read it, whether or not any row
+			// was updated.
+			Osiguranje.FtpClient.DeleteFile(ftpServer,idKlijenta+".blb");
+			return true;
+		}
+	}
+}
