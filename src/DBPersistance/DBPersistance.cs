@@ -16,4 +16,12 @@ namespace DBPersistance
         dbeChange,
         dbeDelete
     }
+	/// <summary>
+	/// Tables whose rows a document item's amount can be split over.
+	/// </summary>
+	public enum Tabele
+	{
+		SaosigLice,
+		MestoTroska
+	}
 }

@@ -73,7 +73,7 @@ namespace DBPersistance
 		{	
 			try
 			{
-				if(konekcija.State!=System.Data.ConnectionState.Open)
+				if(konekcija.State==System.Data.ConnectionState.Open)
 					konekcija.Close();
 				return true;
 			}

@@ -238,6 +238,8 @@ namespace DBPersistance
 				DateTime d = (DateTime)vrednost;
 				SQL += DodajParametar(d.Date);
 			}
+			else if(vrednost is DbConstants)
+				SQL += vrednost.ToString();
 			else if(!(vrednost is byte[]))
 				SQL += DodajParametar(vrednost);
 

@@ -6,6 +6,11 @@ namespace Osiguranje
 {
 	public class DokumentVrsta : DbObject
 	{
+		/// <summary>
+		/// Kind of the invoice issued for a policy (an outgoing invoice).
+		/// </summary>
+		public const int PolisaOsiguranja = 2;
+
 		public DokumentVrsta() 
 		{ 
 			table = "f_DokumentVrsta";

@@ -50,6 +50,7 @@ namespace Osiguranje
 		public static int idFaktIzlazAvansNordevel;
 		public static int idFaktIzlazNordevel;
 		public static int idFaktIzlazAutoKasko;
+		public static int idFaktIzlazJadran;
 		public static int idNalogZatvaranjeNordevel;
 		public static int maxBrojSANordevel;
 		public static int maxBrojSAGarant;
@@ -167,6 +168,7 @@ namespace Osiguranje
 			idFaktIzlazNordevel = 2;
 			/* Izlazne fakture za polise */
 			idFaktIzlazAutoKasko = 256;
+			idFaktIzlazJadran = 2;
 			/* Nalog zatvaranja oku */
 			idNalogZatvaranjeNordevel = 100;
 			/* Nordevel specificnosti */

@@ -234,8 +234,8 @@ namespace Osiguranje
                          "S.DatumIsplate AS DatumIsplate, " +
                          "IST1.Datum AS StatusRedovna, " +
                          "IST2.Datum AS StatusPrigovor, " +
-                         "IST2.Datum AS StatusSudska, " +
-                         "IST3.Datum AS StatusZakljucena, " +
+                         "IST3.Datum AS StatusSudska, " +
+                         "IST4.Datum AS StatusZakljucena, " +
                          "GROUP_CONCAT(DISTINCT L.Regres SEPARATOR ', ') AS Regres, " +
                          "CONCAT('Broj likvidacija: ', COUNT(DISTINCT L.Likvidacija)) AS Napomena " +
                          "FROM o_Steta S " +
@@ -306,8 +306,8 @@ namespace Osiguranje
                          "S.DatumIsplate AS DatumIsplate, " +
                          "IST1.Datum AS StatusRedovna, " +
                          "IST2.Datum AS StatusPrigovor, " +
-                         "IST2.Datum AS StatusSudska, " +
-                         "IST3.Datum AS StatusZakljucena, " +
+                         "IST3.Datum AS StatusSudska, " +
+                         "IST4.Datum AS StatusZakljucena, " +
                          "GROUP_CONCAT(DISTINCT L.Regres SEPARATOR ', ') AS Regres, " +
                          "CONCAT('Broj likvidacija: ', COUNT(DISTINCT L.Likvidacija)) AS Napomena " +
                          "FROM o_Steta S " +

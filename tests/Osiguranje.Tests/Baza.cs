@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using DBPersistance;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Osiguranje.Tests
+{
+	/// <summary>
+	/// Test helpers: the program's one shared connection to the fresh test database, and message
+	/// boxes answered while a call runs.
+	/// </summary>
+	public static class Baza
+	{
+		public static void Otvori()
+		{
+			Assert.True(DbConnection.OpenConnection());
+		}
+
+		public static DataTable Upit(string sql)
+		{
+			Otvori();
+			return DbSelect.Select(sql, "");
+		}
+
+		public static object Vrednost(string sql)
+		{
+			Otvori();
+			return DbSelect.ExecuteScalar(sql);
+		}
+
+		/// <summary>
+		/// Runs posao; every message box or dialog it opens is closed with odgovor, and the
+		/// texts of the message boxes are returned.
+		/// </summary>
+		public static List<string> Poruke(Action posao, DialogResult odgovor = DialogResult.OK)
+		{
+			List<string> tekstovi = new List<string>();
+			Timer tajmer = new Timer();
+			tajmer.Interval = 50;
+			tajmer.Tick += delegate
+			{
+				foreach(Form f in new List<Form>(Application.OpenForms.Cast()))
+					if(f.Modal)
+					{
+						if(f.GetType().Name == "MessageBoxForm")
+							tekstovi.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+						f.DialogResult = odgovor;
+					}
+			};
+			tajmer.Start();
+			try { posao(); }
+			finally { tajmer.Stop(); tajmer.Dispose(); }
+			return tekstovi;
+		}
+
+		private static IEnumerable<Form> Cast(this FormCollection forme)
+		{
+			foreach(Form f in forme)
+				yield return f;
+		}
+	}
+}
