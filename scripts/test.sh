@@ -11,5 +11,5 @@ sed "s/^DB==.*/DB==Database=$BAZA/" "$KOREN/src/Osiguranje/Konfiguracija.conf" >
 RUNNER="$(ls -d ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe"
 cd "$IZLAZ"
 set +e
-pokreni_ekran mono "$RUNNER" Osiguranje.Tests.dll -noshadow -noappdomain "$@" 2>&1 | tee "$KOREN/tests/rezultat.log" | grep -v "^SQL: \|^Otvorena konekcija\|^Spreman upit\|^Izvrsen upit\|^Prosledjen upit\|^Citam: \|^Upisujem: "
+pokreni_ekran mono "$RUNNER" Osiguranje.Tests.dll -noshadow "$@" 2>&1 | tee "$KOREN/tests/rezultat.log" | grep -v "^SQL: \|^Otvorena konekcija\|^Spreman upit\|^Izvrsen upit\|^Prosledjen upit\|^Citam: \|^Upisujem: "
 exit ${PIPESTATUS[0]}
