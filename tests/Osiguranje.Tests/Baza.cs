@@ -21,6 +21,18 @@ namespace Osiguranje.Tests
 			Assert.True(DbConnection.OpenConnection());
 		}
 
+		/// <summary>
+		/// Sets the logged-in user's rights string, as the main window does after login, without
+		/// building the main window.
+		/// </summary>
+		public static void Prava(string ovlasti)
+		{
+			if(FormMain.glavnaForma == null)
+				FormMain.glavnaForma = (FormMain)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FormMain));
+			FormMain.glavnaForma.ovlascenja = new Ovlascenja();
+			FormMain.glavnaForma.ovlascenja.analizirajOvlascenja(ovlasti);
+		}
+
 		public static DataTable Upit(string sql)
 		{
 			Otvori();
