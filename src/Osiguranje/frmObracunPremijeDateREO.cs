@@ -143,7 +143,7 @@ namespace Osiguranje
 				tehnickiDeo.Add("");
 				rezijskiDodatak.Add("");
 				idValuta.Add(0);
-				this.lokalna.Add("");
+				this.lokalna.Add(0);
 				// The default rate of 1.0000 stays on local-currency rows, because those never get
 				// a rate lookup.
 				kursSrednji.Add("1.0000");

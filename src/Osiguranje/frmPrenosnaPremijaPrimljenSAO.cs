@@ -2025,7 +2025,7 @@ namespace Osiguranje {
 			this.Controls.Add(this.label3);
 			this.Controls.Add(this.panel1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.Icon = Osiguranje.Properties.Resources.dalnelor;
+			this.Icon = global::Osiguranje.Properties.Resources.dalnelor;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmPrenosnaPremijaPrimljenSAO";
