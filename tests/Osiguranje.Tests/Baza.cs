@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using DBPersistance;
@@ -16,6 +18,17 @@ namespace Osiguranje.Tests
 	/// </summary>
 	public static class Baza
 	{
+		/// <summary>
+		/// The culture the program runs in (as FormMain.Main sets it): Serbian Latin, short date d.M.yyyy.
+		/// </summary>
+		static Baza()
+		{
+			CultureInfo kultura = new CultureInfo("sr-Latn-RS");
+			kultura.DateTimeFormat.ShortDatePattern = "d.M.yyyy";
+			CultureInfo.DefaultThreadCurrentCulture = kultura;
+			Thread.CurrentThread.CurrentCulture = kultura;
+		}
+
 		public static void Otvori()
 		{
 			Assert.True(DbConnection.OpenConnection());
@@ -52,7 +65,7 @@ namespace Osiguranje.Tests
 		public static List<string> Poruke(Action posao, DialogResult odgovor = DialogResult.OK)
 		{
 			List<string> tekstovi = new List<string>();
-			Timer tajmer = new Timer();
+			System.Windows.Forms.Timer tajmer = new System.Windows.Forms.Timer();
 			tajmer.Interval = 50;
 			tajmer.Tick += delegate
 			{
