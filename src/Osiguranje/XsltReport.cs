@@ -42,7 +42,16 @@ namespace Osiguranje
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(izvestaj)));
 				using(XmlWriter pisac = XmlWriter.Create(izvestaj, xslt.OutputSettings))
 					xslt.Transform(podaci, argumenti, pisac);
-
+			}
+			catch(Exception ex)
+			{
+				Console.WriteLine(ex.ToString());
+				Razno.ObavestenjeGenericko("Izveštaj je već startovan.\r\nNije moguće startovanje izveštaja.");
+				return;
+			}
+			// The report is written; a system with no program for its type only leaves it unopened.
+			try
+			{
 				System.Diagnostics.Process prs = new System.Diagnostics.Process();
 				prs.StartInfo.FileName = Path.GetFullPath(izvestaj);
 				prs.StartInfo.UseShellExecute = true;
@@ -50,8 +59,7 @@ namespace Osiguranje
 			}
 			catch(Exception ex)
 			{
-				Console.WriteLine(ex.ToString());
-				Razno.ObavestenjeGenericko("Izveštaj je već startovan.\r\nNije moguće startovanje izveštaja.");
+				Console.WriteLine(ex.Message + ": " + izvestaj);
 			}
 		}
 	}
