@@ -81,50 +81,50 @@ namespace Osiguranje
 		
 			// Icons are loaded from a path relative to the current working directory, not to
 			// StartupPath.
-			page1.AddIcon("Registar delatnosti", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar gradova/mesta", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar partnera", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar zaposlenih", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar upitnika", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar vrsta osiguranja", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar uzroka šteta", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Lista endorsmenta / priloga", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Kursna lista NBS - danas", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Kursna lista NBS - istorija", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar poreza", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar tekućih računa", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Mesta prihoda/troškova", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Vrste dokumenata", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Vrste novčanih tokova", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar ugovora o reosiguranju", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar sektora", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page1.AddIcon("Registar konta aktive i pasive", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar delatnosti", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar gradova/mesta", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar partnera", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar zaposlenih", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar upitnika", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar vrsta osiguranja", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar uzroka šteta", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Lista endorsmenta / priloga", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Kursna lista NBS - danas", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Kursna lista NBS - istorija", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar poreza", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar tekućih računa", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Mesta prihoda/troškova", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Vrste dokumenata", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Vrste novčanih tokova", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar ugovora o reosiguranju", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar sektora", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page1.AddIcon("Registar konta aktive i pasive", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
 			
 			// Captions in this band are compared by text in OmoguciPristupOpcijamaPoOvlascenju, so
 			// change them together with those comparisons.
-			page2.AddIcon("Pravila raspodele prihoda/troškova", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Upravljanje ponudama", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Upravljanje polisama", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Upravljanje dokumentima", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Upravljanje štetama", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Rezervacija šteta", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Obračun prenosnih premija", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Kartica otvorenih / zatvorenih stavki", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Evidentirano plaćeno na dan", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Pregled borderoa SAO", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Pregled borderoa SAO (spoljnih)", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));	
-			page2.AddIcon("Pregled borderoa REO", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Pregled obračuna naknade štete", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Pregled MMŠ", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page2.AddIcon("Provizije brokera", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Pravila raspodele prihoda/troškova", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Upravljanje ponudama", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Upravljanje polisama", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Upravljanje dokumentima", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Upravljanje štetama", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Rezervacija šteta", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Obračun prenosnih premija", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Kartica otvorenih / zatvorenih stavki", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Evidentirano plaćeno na dan", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Pregled borderoa SAO", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Pregled borderoa SAO (spoljnih)", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));	
+			page2.AddIcon("Pregled borderoa REO", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Pregled obračuna naknade štete", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Pregled MMŠ", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page2.AddIcon("Provizije brokera", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
 			
-			page3.AddIcon("Kartica partnera", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Pregled premija za period", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Pregled prenosnih premija Saos/Reos", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Bordero saosiguranja", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Bordero reosiguranja", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Stanje prihoda premija", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
-			page3.AddIcon("Prihodi / Troškovi", Image.FromFile("meni\\default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Kartica partnera", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Pregled premija za period", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Pregled prenosnih premija Saos/Reos", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Bordero saosiguranja", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Bordero reosiguranja", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Stanje prihoda premija", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
+			page3.AddIcon("Prihodi / Troškovi", Image.FromFile("meni/default.png"), new EventHandler(PanelEvent));
 
 			#endregion
 			// Band 1 (business) is shown first.
