@@ -341,7 +341,7 @@ namespace Osiguranje
 				registarKontaAktiveIPasiveToolStripMenuItem.Enabled = true;
 				pregledplacenognadanToolStripMenuItem.Enabled = true;
 				pregledBorderoaSAOToolStripMenuItem.Enabled = true;
-				pregledBorderoaSAOToolStripMenuItem.Enabled = true;
+				pregledBorderoaREOToolStripMenuItem.Enabled = true;
 				borderoSAOspoljniToolStripMenuItem.Enabled = true;
 				pregledObracunaNaknadaSteteToolStripMenuItem.Enabled = true;
 				pregledMMSToolStripMenuItem.Enabled = true;
@@ -363,6 +363,7 @@ namespace Osiguranje
 			if (ovlascenja.podaciOvlascenja.PraviPoliseAneksePolisa)
 			{
 				upravljanjePolisamaToolStripMenuItem.Enabled = true;
+				upravljanjePonudamaToolStripMenuItem.Enabled = true;
 				odstupanjeToolStripMenuItem.Enabled = true;
 				pristupToolStripMenuItem.Enabled = false;	
 	
