@@ -308,7 +308,7 @@ namespace Osiguranje
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.label1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-			this.Icon = Osiguranje.Properties.Resources.dalnelor;
+			this.Icon = global::Osiguranje.Properties.Resources.dalnelor;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "FormDokumentFilter";
