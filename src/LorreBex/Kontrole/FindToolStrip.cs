@@ -103,7 +103,7 @@ namespace LorreBex.Kontrole
 				return;
 			DataView pogled = Pogled;
 			GridColumnStylesCollection kolone = Grid.TableStyles[0].GridColumnStyles;
-			int pocetak = pogled.Count > 0 ? Grid.CurrentRowIndex : 0;
+			int pocetak = Grid.CurrentRowIndex;
 			for(int k = 1; k <= pogled.Count; k++)
 			{
 				int i = (pocetak + k) % pogled.Count;
