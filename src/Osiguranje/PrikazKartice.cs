@@ -107,23 +107,21 @@ namespace Osiguranje
 
             int saldoSign = 1;
             if (minus) saldoSign = -1;
+            // The side count comes from the first query, so every query must have the same
+            // polja length. An empty query array throws here.
+            double[] saldo = new double[sqlUpiti[0].polja.Length];
             for (int i = 0; i < kartica.Rows.Count; i++)
             {
                 kartica.Rows[i].BeginEdit();
-                // The side count comes from the first query, so every query must have the same
-                // polja length. An empty query array throws here.
-                for (int j = 0; j < sqlUpiti[0].polja.Length; j++)
+                for (int j = 0; j < saldo.Length; j++)
                     if (kartica.Rows[i][j * 3 + 6].ToString() != "")
                     {
-                        double saldo = 0;
-                        // The previous row's balance carries over, even when that row had no value
-                        // on this side.
-                        if (i > 0) saldo = double.Parse(kartica.Rows[i - 1][j * 3 + 6].ToString());
+                        // The balance runs on across rows that have no value on this side.
                         if (kartica.Rows[i][j * 3 + 4].ToString() != "")
-                            saldo += saldoSign * double.Parse(kartica.Rows[i][j * 3 + 4].ToString());
+                            saldo[j] += saldoSign * double.Parse(kartica.Rows[i][j * 3 + 4].ToString());
                         if (kartica.Rows[i][j * 3 + 5].ToString() != "")
-                            saldo -= saldoSign * double.Parse(kartica.Rows[i][j * 3 + 5].ToString());
-                        kartica.Rows[i][j * 3 + 6] = Format.DbCurrency(saldo, 2);
+                            saldo[j] -= saldoSign * double.Parse(kartica.Rows[i][j * 3 + 5].ToString());
+                        kartica.Rows[i][j * 3 + 6] = Format.DbCurrency(saldo[j], 2);
                     }
                 kartica.Rows[i].EndEdit();
             }
