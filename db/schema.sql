@@ -285,6 +285,7 @@ CREATE TABLE o_PolisaStavka (
   Tarifa VARCHAR(20) NULL,
   TarifnaGrupa VARCHAR(20) NULL,
   UcesceSteta DECIMAL(9,2) NULL,
+  OpisUcesceSteta VARCHAR(255) NULL,
   DoplPopust INT NULL,
   SumaOsiguranja DECIMAL(18,2) NULL,
   PremijskaStopa DECIMAL(12,6) NULL,
