@@ -301,6 +301,12 @@ namespace Osiguranje
             else label39.Text = (dateTimePicker3.Value - dateTimePicker2.Value).Days.ToString();
         }
 
+        private void ChbZadnjiDanCheckedChanged(object sender, EventArgs e)
+        {
+            // Counting the last day or not changes the day count.
+            dateTimePicker2_ValueChanged(sender, e);
+        }
+
         private void button1_Click(object sender, EventArgs e)
         {
             FormPonuda forma = new FormPonuda(true, true);

@@ -2639,5 +2639,42 @@ namespace Osiguranje {
             tabPage4.ResumeLayout(false);
             ResumeLayout(false);
         }
+
+        // FormPolisa reads label7, label11, label17, label71 and comboBox8 after the dialog closes.
+        private Panel panel1, panel2;
+        private LorreBex.Kontrole.CheckedGroupBox checkedGroupBox1, checkedGroupBox2, checkedGroupBox3, checkedGroupBox4, checkedGroupBox5;
+        private GroupBox groupBox1;
+        private TabControl tabControl1;
+        private TabPage tabPage1, tabPage2, tabPage4;
+        private DataGrid dataGrid1, dataGrid2, dataGrid3;
+        private DataGridTableStyle dataGridTableStyle1, dataGridTableStyle2, dataGridTableStyle3;
+        private DataGridTextBoxColumn dataGridTextBoxColumn1, dataGridTextBoxColumn2, dataGridTextBoxColumn3, dataGridTextBoxColumn4,
+            dataGridTextBoxColumn5, dataGridTextBoxColumn6, dataGridTextBoxColumn7, dataGridTextBoxColumn8, dataGridTextBoxColumn9,
+            dataGridTextBoxColumn10, dataGridTextBoxColumn11, dataGridTextBoxColumn12, dataGridTextBoxColumn13, dataGridTextBoxColumn14,
+            dataGridTextBoxColumn15, dataGridTextBoxColumn16;
+        private DataGridView dgvIstrazivaci;
+        private DataGridViewButtonColumn Dugmici, Dugmici2;
+        private DataGridViewTextBoxColumn Sifra, Naziv, Institucija, Adresa, Grad, Drzava;
+        private TextBox textBox1, textBox3, textBox4, textBox5, textBox6, textBox7, textBox8, textBox10, textBox11, textBox12,
+            textBox13, textBox14, textBox15, textBox16, textBox18, textBox19, textBox20, textBox21, textBox22, textBox23, textBox24,
+            textBox25, textBox26, textBox27, textBox28, textBox29, textBox30, textBox31, textBox32, textBox33, txtBrojFaze,
+            txtBrojPacijenataDo, txtBrojPacijenataOd, txtBrojProtokola, txtFransProc, txtFransiza, txtNazivStudije;
+        public Label label7, label11, label17, label71;
+        private Label label1, label2, label3, label4, label5, label6, label8, label9, label10, label12, label13, label14, label15,
+            label16, label18, label19, label20, label21, label22, label23, label24, label25, label26, label27, label28,
+            label29, label30, label31, label32, label33, label34, label35, label36, label37, label38, label39, label40,
+            label41, label42, label43, label44, label45, label46, label47, label48, label49, label50, label51, label52,
+            label53, label54, label55, label56, label57, label58, label59, label60, label61, label62, label63, label64,
+            label65, label66, label67, label68, label69, label70, label72, label73, label74, label75, label76, label77,
+            label78, label79, label80, label81, label82, label83, label84, label86, label87, label88, label89, label90,
+            label91, label92, label93, label94, label95, label96, label97, label98, label99, label100,
+            lblBrojFaze, lblBrojPacijenataOd, lblBrojProtokola, lblFransiza, lblNazivStudije, lblValuta;
+        private Button button1, button2, button3, button4, button6, button7, button8, button9, button10, button11, button12,
+            button13, button14, button15, btnDodajIstrazivaca, buttonIzlaz, buttonPotvrda;
+        public ComboBox comboBox8;
+        private ComboBox comboBox1, comboBox2, comboBox3, comboBox4, comboBox6, comboBox7;
+        private CheckBox checkBox1, checkBox2, chbZadnjiDan;
+        private CheckedListBox checkedListBox1;
+        private DateTimePicker dateTimePicker1, dateTimePicker2, dateTimePicker3, dateTimePicker4;
     }
 }

@@ -17,6 +17,15 @@ namespace Osiguranje {
 		
 		private System.ComponentModel.IContainer components = null;
 		
+		private bool izmena, pregled, aneks;
+		private Kombo komVrstaPolise, komPonuda, komPredPolisa, komOsiguranje, komUgovarac, komBroker, komValuta;
+		private DataTable sareosig, osiguranici, stavke;
+		private DBCheckedListBox clbUslovi;
+		private MMS mms;
+		// FormPolisa reads the saved policy, and for an annex the new policy's id.
+		public Polisa polisa;
+		public int idPolisaAneks;
+		
 		public FormPolisaKlinickaEdit() {
 			InitializeComponent();
 		}
