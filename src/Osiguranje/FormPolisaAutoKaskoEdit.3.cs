@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using DBPersistance;
-using DBPersistance.Attributes;
 #endregion
 
 namespace Osiguranje

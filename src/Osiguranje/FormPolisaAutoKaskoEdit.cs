@@ -299,6 +299,14 @@ namespace Osiguranje
 			// those Enabled states.
 			textBox22.Enabled = textBox23.Enabled = textBox5.Enabled;
 		}
+
+		//Vrsta polise: comboBox8 swaps the cover groups for groupBox1
+		private void VrstaPoliseSelectedIndexChanged(object sender, EventArgs e)
+		{
+			if ( zabrana )
+				return;
+			SetovanjeDugmica();
+		}
         
 
 		//Upranjanje vremenom

@@ -14,6 +14,19 @@ namespace Osiguranje {
         private bool zabrana = false;
         private IContainer components = null;
 
+        private bool izmena, pregled, aneks, obracun;
+        // Fields, not locals: the TextChanged handlers pass podaciOpsti by ref.
+        private PodaciOpsti podaciOpsti;
+        private PodaciAutoNezgoda podaciAutoNezgoda;
+        private Kombo komVrstaPolise, komPonuda, komPredPolisa, komOsiguranje, komUgovarac, komBroker, komValuta;
+        private DataTable sareosig;
+        private DBPersistance.DBCheckedListBox clbUslovi;
+        private MMS mms;
+        // FormPolisa reads these: after the dialog, and when it prints the policy.
+        public Polisa polisa;
+        public int idPolisaAneks;
+        public DataTable osiguranici, stavke;
+
         public FormPolisaAutoKaskoEdit() {
             InitializeComponent();
         }
