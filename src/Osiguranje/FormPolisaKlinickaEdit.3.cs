@@ -214,7 +214,7 @@ namespace Osiguranje
             }
 
             else if (iznosUDouble(txtFransProc.Text, 2) > 100) {
-                MessageBox.Show("Procenat ne sme biti manji od nula!", "Nepravilan unos");
+                MessageBox.Show("Procenat ne sme biti veći od 100!", "Nepravilan unos");
                 txtFransProc.Focus();
                 return;
             }
