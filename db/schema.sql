@@ -181,6 +181,7 @@ CREATE TABLE o_VrstaPolise (
 
 CREATE TABLE o_UslovOsiguranja (
   UslovOsiguranja INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Osiguranje INT NULL,
   Tekst TEXT NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
@@ -216,9 +217,9 @@ CREATE TABLE o_Polisa (
   VrstaPolise INT NULL,
   DatumPolise DATE NULL,
   DatumPocetka DATE NULL,
-  VremePocetka DECIMAL(4,2) NULL,
+  VremePocetka VARCHAR(10) NULL,
   DatumZavrsetka DATE NULL,
-  VremeZavrsetka DECIMAL(4,2) NULL,
+  VremeZavrsetka VARCHAR(10) NULL,
   DatumPocetkaAK DATE NULL,
   DatumZavrsetkaAK DATE NULL,
   Tekst TEXT NULL,

@@ -18,6 +18,9 @@ namespace Osiguranje
 		/// </summary>
 		public static string DbCurrency(object v, int decimals)
 		{
+			// A division by a zero total gives NaN or infinity, which is shown as such.
+			if(v is double && (double.IsNaN((double)v) || double.IsInfinity((double)v)))
+				return ((double)v).ToString("N" + decimals);
 			decimal x = 0;
 			if(v is string)
 			{
