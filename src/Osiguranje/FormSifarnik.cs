@@ -336,6 +336,8 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 		this.toolBarButton12.Visible = arhiva;
 		this.table = DbSelect.Select(komanda, tabela);
 		this.pogled = new System.Data.DataView(this.table,"",sort,System.Data.DataViewRowState.CurrentRows);
+		// Mono's read-only DataGrid fails on focus over an empty view that allows new rows.
+		this.pogled.AllowNew = false;
 		SetovanjeFiltera();
 		this.dataGrid1.SetDataBinding(this.pogled,"");
 
@@ -411,12 +413,10 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 		DataTable sacuvano = DbSelect.Select("SELECT * FROM ("+komanda+") S WHERE S."+kljuc+" = "+id, "");
 		if(sacuvano==null || sacuvano.Rows.Count==0)
 			return;
-		if(!izmena)	red = this.pogled.AddNew();
-		red.BeginEdit();
-		foreach(DataColumn kolona in table.Columns)
-			red[kolona.ColumnName] = sacuvano.Rows[0][kolona.ColumnName];
-		red.EndEdit();
-		Selekcija.DataGrid(dataGrid1,red,kljuc);
+		DataRow novi = izmena ? red.Row : table.NewRow();
+		novi.ItemArray = sacuvano.Rows[0].ItemArray;
+		if(!izmena)	table.Rows.Add(novi);
+		Selekcija.DataGrid(dataGrid1,sacuvano.DefaultView[0],kljuc);
 		SetovanjeDugmica();
 	}
 
