@@ -68,7 +68,14 @@ CREATE TABLE o_Osiguranje (
   TehnickaPremijaProc DECIMAL(9,4) NULL,
   RezijskiDodatakProc DECIMAL(9,4) NULL,
   Arhiviran TINYINT NULL,
-  NazivEngleski VARCHAR(255) NULL
+  NazivEngleski VARCHAR(255) NULL,
+  FOREIGN KEY (Upitnik) REFERENCES o_Upitnik (Upitnik)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+
+CREATE TABLE o_Upitnik (
+  Upitnik INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Naziv VARCHAR(255) NULL,
+  Dokument VARCHAR(255) NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
 CREATE TABLE o_Valuta (
