@@ -135,21 +135,21 @@ namespace Osiguranje.Tests
 		[Fact]
 		public void PartneriIzborDeliSaosiguravaceIReosiguravace()
 		{
-			Izvrsi("INSERT IGNORE INTO Partner (Partner, Sifra, Naziv) VALUES (82001, 'R82001', 'Saosiguravač 82001'), (82002, 'R82002', 'Reosiguravač 82002')",
-				"INSERT IGNORE INTO o_Osiguravac (Osiguravac, Partner, Polisa, Reosiguranje) VALUES (82001, 82001, 82001, 0), (82002, 82002, 82001, 1)",
-				"INSERT IGNORE INTO o_Polisa (Polisa) VALUES (82001)",
-				"INSERT IGNORE INTO o_Steta (Steta, Polisa) VALUES (82001, 82001)",
-				"INSERT IGNORE INTO o_Likvidacija (Likvidacija, Steta) VALUES (82003, 82001)");
-			using(FormPartneriIzbor sa = new FormPartneriIzbor(DokumentVrstaDEF.dvPasivnaPremijaSaosiguranja, TipObjekta.Polisa, 82001))
-			using(FormPartneriIzbor re = new FormPartneriIzbor(DokumentVrstaDEF.dvUcesceReosiguravacaUSteti, TipObjekta.Steta, 82003))
+			Izvrsi("INSERT IGNORE INTO Partner (Partner, Sifra, Naziv) VALUES (71001, 'R71001', 'Saosiguravač 71001'), (71002, 'R71002', 'Reosiguravač 71002')",
+				"INSERT IGNORE INTO o_Osiguravac (Osiguravac, Partner, Polisa, Reosiguranje) VALUES (71001, 71001, 71001, 0), (71002, 71002, 71001, 1)",
+				"INSERT IGNORE INTO o_Polisa (Polisa) VALUES (71001)",
+				"INSERT IGNORE INTO o_Steta (Steta, Polisa) VALUES (71001, 71001)",
+				"INSERT IGNORE INTO o_Likvidacija (Likvidacija, Steta) VALUES (71003, 71001)");
+			using(FormPartneriIzbor sa = new FormPartneriIzbor(DokumentVrstaDEF.dvPasivnaPremijaSaosiguranja, TipObjekta.Polisa, 71001))
+			using(FormPartneriIzbor re = new FormPartneriIzbor(DokumentVrstaDEF.dvUcesceReosiguravacaUSteti, TipObjekta.Steta, 71003))
 			{
 				CheckedListBox saLista = (CheckedListBox)typeof(FormPartneriIzbor).GetField("checkedListBox1", Privatno).GetValue(sa);
 				CheckedListBox reLista = (CheckedListBox)typeof(FormPartneriIzbor).GetField("checkedListBox1", Privatno).GetValue(re);
-				Assert.Equal(new object[] { "Saosiguravač 82001" }, saLista.Items.Cast<object>());
-				Assert.Equal(new object[] { "Reosiguravač 82002" }, reLista.Items.Cast<object>());
+				Assert.Equal(new object[] { "Saosiguravač 71001" }, saLista.Items.Cast<object>());
+				Assert.Equal(new object[] { "Reosiguravač 71002" }, reLista.Items.Cast<object>());
 				reLista.SetItemChecked(0, true);
 				Pozvati(re, typeof(FormPartneriIzbor), "buttonPotvrda_Click", null, EventArgs.Empty);
-				Assert.Equal(new[] { "82002" }, re.rezultat.Cast<string>());
+				Assert.Equal(new[] { "71002" }, re.rezultat.Cast<string>());
 			}
 		}
 
