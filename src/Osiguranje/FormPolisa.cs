@@ -688,6 +688,9 @@ namespace Osiguranje
 				pogled = new DataView(table, "", "Broj", DataViewRowState.CurrentRows);
 			else
 				pogled = new DataView(table, pogled.RowFilter, pogled.Sort, pogled.RowStateFilter);
+			// Mono's DataGrid fails when it takes the focus over an empty view that allows new rows;
+			// Manipulacija allows them only while it adds one.
+			pogled.AllowNew = false;
 
 			SetovanjeFiltera();
 			dataGrid1.SetDataBinding(pogled, "");
@@ -840,7 +843,7 @@ namespace Osiguranje
 				{
 					// A new policy or an annex gets a new grid row. A plain edit updates the
 					// selected row in place.
-					if(izmena==false || aneks==true) { row = pogled.AddNew(); }
+					if(izmena==false || aneks==true) { pogled.AllowNew = true; row = pogled.AddNew(); pogled.AllowNew = false; }
 					
 					row.BeginEdit();
 					// An annex row takes the new annex id. A plain edit keeps the policy's own id.
@@ -904,7 +907,7 @@ namespace Osiguranje
 				FormPolisaAutoKaskoEdit edit = new FormPolisaAutoKaskoEdit(izmena, pregled, ModelRead, idPonude, aneks, auto_kasko_aneks);
 				if (edit.ShowDialog(this) == DialogResult.OK)
 				{
-					if(izmena==false || aneks==true) { row = pogled.AddNew(); }
+					if(izmena==false || aneks==true) { pogled.AllowNew = true; row = pogled.AddNew(); pogled.AllowNew = false; }
 					
 					row.BeginEdit();
                     if (aneks == true) { row["Polisa"] = edit.idPolisaAneks; }
@@ -942,7 +945,7 @@ namespace Osiguranje
             		FormPolisaKlinickaEdit edit = new FormPolisaKlinickaEdit(izmena, pregled, ModelRead, idPonude, aneks);
 				if (edit.ShowDialog(this) == DialogResult.OK)
 				{
-					if(izmena==false || aneks==true) { row = pogled.AddNew(); }
+					if(izmena==false || aneks==true) { pogled.AllowNew = true; row = pogled.AddNew(); pogled.AllowNew = false; }
 					
 					row.BeginEdit();
                     if (aneks == true) { row["Polisa"] = edit.idPolisaAneks; }
@@ -980,7 +983,7 @@ namespace Osiguranje
 				FormPolisaTransportaEdit edit = new FormPolisaTransportaEdit(izmena, pregled, ModelRead, idPonude,aneks);
 				if (edit.ShowDialog(this) == DialogResult.OK)
 				{
-					if(izmena==false || aneks==true) { row = pogled.AddNew(); }
+					if(izmena==false || aneks==true) { pogled.AllowNew = true; row = pogled.AddNew(); pogled.AllowNew = false; }
 					
 					row.BeginEdit();
 					// The transport branch always takes Polisa from edit.polisa, even for an
