@@ -124,51 +124,54 @@ namespace Osiguranje
         /// </summary>
         private void buttonPotvrda_Click(object sender, EventArgs e) {
             #region Validacija
-            if (dgvIstrazivaci.RowCount == 0) {
-                MessageBox.Show("Nedostaje bar jedan istraživač!", "Nepotpun unos");
-                dgvIstrazivaci.Focus();
+            // The study and its investigators are checked on a clinical policy only.
+            if (Klinicka) {
+                if (dgvIstrazivaci.RowCount == 0) {
+                    MessageBox.Show("Nedostaje bar jedan istraživač!", "Nepotpun unos");
+                    dgvIstrazivaci.Focus();
 
-                return;
-            }
+                    return;
+                }
 
-            // Both patient counts must parse as Int32. Parsing alone accepts "-5", so the sign is
-            // checked separately below.
-            try {
-                Int32 br = Int32.Parse(this.txtBrojPacijenataOd.Text);
-            } catch {
-                MessageBox.Show("Broj pacijenata mora biti ceo!", "Neispravan unos");
-                this.txtBrojPacijenataOd.Focus();
+                // Both patient counts must parse as Int32. Parsing alone accepts "-5", so the sign is
+                // checked separately below.
+                try {
+                    Int32 br = Int32.Parse(this.txtBrojPacijenataOd.Text);
+                } catch {
+                    MessageBox.Show("Broj pacijenata mora biti ceo!", "Neispravan unos");
+                    this.txtBrojPacijenataOd.Focus();
 
-                return;
-            }
+                    return;
+                }
 
-            try {
-                Int32 br = Int32.Parse(this.txtBrojPacijenataDo.Text);
-            } catch {
-                MessageBox.Show("Broj pacijenata mora biti ceo!", "Neispravan unos");
-                this.txtBrojPacijenataDo.Focus();
+                try {
+                    Int32 br = Int32.Parse(this.txtBrojPacijenataDo.Text);
+                } catch {
+                    MessageBox.Show("Broj pacijenata mora biti ceo!", "Neispravan unos");
+                    this.txtBrojPacijenataDo.Focus();
 
-                return;
-            }
+                    return;
+                }
 
-            // The sign is tested on the text because the parse above already accepts negatives. A
-            // value of 0 passes here.
-            if (this.txtBrojPacijenataOd.Text.StartsWith("-")) {
-                MessageBox.Show("Broj pacijenata mora biti veći od nule!", "Neispravan unos");
-                this.txtBrojPacijenataOd.Focus();
-                return;
-            } else if (this.txtBrojPacijenataDo.Text.StartsWith("-")) {
-                MessageBox.Show("Broj pacijenata mora biti veći od nule!", "Neispravan unos");
-                this.txtBrojPacijenataDo.Focus();
-                return;
-            } else if ((Int32.Parse(this.txtBrojPacijenataDo.Text) - Int32.Parse(this.txtBrojPacijenataOd.Text)) < 0 && Int32.Parse(this.txtBrojPacijenataDo.Text) != 0) {
-                MessageBox.Show("Maksimalni broj pacijenata mora biti veći od minimalnog!", "Neispravan unos");
-                this.txtBrojPacijenataOd.Focus();
-                return;
-            } else if (Int32.Parse(this.txtBrojPacijenataOd.Text) == 0 && Int32.Parse(this.txtBrojPacijenataDo.Text) == 0) {
-                MessageBox.Show("Minimalni i maksimalni broj pacijenata ne smeju istovremeno imati vrednost 0!", "Neispravan unos");
-                this.txtBrojPacijenataOd.Focus();
-                return;
+                // The sign is tested on the text because the parse above already accepts negatives. A
+                // value of 0 passes here.
+                if (this.txtBrojPacijenataOd.Text.StartsWith("-")) {
+                    MessageBox.Show("Broj pacijenata mora biti veći od nule!", "Neispravan unos");
+                    this.txtBrojPacijenataOd.Focus();
+                    return;
+                } else if (this.txtBrojPacijenataDo.Text.StartsWith("-")) {
+                    MessageBox.Show("Broj pacijenata mora biti veći od nule!", "Neispravan unos");
+                    this.txtBrojPacijenataDo.Focus();
+                    return;
+                } else if ((Int32.Parse(this.txtBrojPacijenataDo.Text) - Int32.Parse(this.txtBrojPacijenataOd.Text)) < 0 && Int32.Parse(this.txtBrojPacijenataDo.Text) != 0) {
+                    MessageBox.Show("Maksimalni broj pacijenata mora biti veći od minimalnog!", "Neispravan unos");
+                    this.txtBrojPacijenataOd.Focus();
+                    return;
+                } else if (Int32.Parse(this.txtBrojPacijenataOd.Text) == 0 && Int32.Parse(this.txtBrojPacijenataDo.Text) == 0) {
+                    MessageBox.Show("Minimalni i maksimalni broj pacijenata ne smeju istovremeno imati vrednost 0!", "Neispravan unos");
+                    this.txtBrojPacijenataOd.Focus();
+                    return;
+                }
             }
 
 
@@ -494,6 +497,7 @@ namespace Osiguranje
             Int32 brojdana = Int32.Parse(label39.Text.Trim());
             polisa.SetValue("BrojDana", brojdana);
             polisa.SetValue("NaNeodredjeno", checkBox2.Checked);
+            PostavljanjePolise();
             #region Validacija ekstra polja klinicka
             PolisaKlinickaEkstra pke = new PolisaKlinickaEkstra();
             // Polisa is set again after the save, because a new or annexed policy gets its key
@@ -568,7 +572,8 @@ namespace Osiguranje
                         DbConnection.RollbackTransaction();
                         return;
                     }
-                    if (!pke.Save(true)) {
+                    // A policy of another kind keeps no study row.
+                    if (Klinicka && !pke.Save(true)) {
                         MessageBox.Show("Neuspešan unos podataka u bazu!\n", "Greška");
                         DbConnection.RollbackTransaction();
                         return;
@@ -807,16 +812,15 @@ namespace Osiguranje
                     table.Columns.Add(id);
                     this.dgvIstrazivaci.DataSource = table;
                 }
-                // Adding through the DefaultView and ending the edit commits the row to the table
-                // in one step.
-                DataRowView row = ((DataTable)this.dgvIstrazivaci.DataSource).DefaultView.AddNew();
-                row.BeginEdit();
+                // The row goes into the table itself: under Mono a row added through the view's
+                // AddNew shows twice in the grid, and the empty copy breaks the save.
+                DataRow row = ((DataTable)this.dgvIstrazivaci.DataSource).NewRow();
                 row["ImePrezime"] = f.txtImePrezime.Text;
                 row["NazivInstitucije"] = f.txtNazivInstitucije.Text;
                 row["Adresa"] = f.txtAdresa.Text;
                 row["Grad"] = f.txtGrad.Text;
                 row["Drzava"] = f.txtDrzava.Text;
-                row.EndEdit();
+                ((DataTable)this.dgvIstrazivaci.DataSource).Rows.Add(row);
             }
         }
         #endregion

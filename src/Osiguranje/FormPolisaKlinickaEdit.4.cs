@@ -2641,7 +2641,9 @@ namespace Osiguranje {
         }
 
         // FormPolisa reads label7, label11, label17, label71 and comboBox8 after the dialog closes.
-        private Panel panel1, panel2;
+        // FormPolisaEdit puts its own fields in panel2, in place of the study.
+        private Panel panel1;
+        protected Panel panel2;
         private LorreBex.Kontrole.CheckedGroupBox checkedGroupBox1, checkedGroupBox2, checkedGroupBox3, checkedGroupBox4, checkedGroupBox5;
         private GroupBox groupBox1;
         private TabControl tabControl1;

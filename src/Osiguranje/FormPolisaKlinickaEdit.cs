@@ -26,6 +26,15 @@ namespace Osiguranje {
 		public Polisa polisa;
 		public int idPolisaAneks;
 		
+		/// <summary>
+		/// The insurance kinds comboBox3 offers. FormPolisaEdit and FormPolisaTransportaEdit are this
+		/// form for other kinds: without the study data and investigators (Klinicka false), and with
+		/// their own policy fields, which PostavljanjePolise sets before the policy is saved.
+		/// </summary>
+		protected virtual string UslovOsiguranja { get { return "SifraNBS = '1318'"; } }
+		protected virtual bool Klinicka { get { return true; } }
+		protected virtual void PostavljanjePolise() { }
+		
 		public FormPolisaKlinickaEdit() {
 			InitializeComponent();
 		}
@@ -52,7 +61,7 @@ namespace Osiguranje {
 			komPredPolisa.PopunitiKombo("SELECT P.Polisa,P.Broj AS Tekst FROM o_Polisa P ORDER BY Tekst","Tekst");
 			
 			komOsiguranje = new Kombo(comboBox3,"o_Osiguranje","Osiguranje",null,false,"");
-			komOsiguranje.PopunitiKombo("SELECT Osiguranje,CONCAT(SifraNBS,' - ',Naziv)AS Tekst FROM o_Osiguranje WHERE SifraNBS = '1318'","Tekst");
+			komOsiguranje.PopunitiKombo("SELECT Osiguranje,CONCAT(SifraNBS,' - ',Naziv)AS Tekst FROM o_Osiguranje WHERE " + UslovOsiguranja,"Tekst");
 			
 			komUgovarac = new Kombo(comboBox4,"Partner","Partner",new string[] { "Sifra", " - ", "Naziv", },false,"");
 			komUgovarac.PopunitiKombo();
