@@ -742,6 +742,7 @@ INSERT INTO f_DokumentVrsta (DokumentVrsta, Naziv, Prefiks, Arhiviran, Zakucano,
   (27, 'Pasivna premija reosiguranja', 'PPR', 0, 1, 0),
   (28, 'Učešće saosiguravača u šteti', 'USS', 0, 1, 0),
   (29, 'Učešće reosiguravača u šteti', 'URS', 0, 1, 0),
+  (211, 'Obračun naknade štete', 'ONS', 0, 1, 0),
   (223, 'MMŠ', 'MMS', 0, 1, 0),
   (256, 'Faktura auto-kasko', 'FAK', 0, 1, 0);
 

@@ -608,7 +608,7 @@ namespace Osiguranje
 				case FormFilterType.fftStete:
 					this.Text = "Filtriranje registra šteta";
 					sLista = new string[] { "Broj", "Status štete", "Datum prijave", "Datum štete", "Polisa", "Partner", "Adresa", "Suma osiguranja", "Iznos štete", "Storno" };
-					sFilter = new string[] { "Broj", "ssNaziv", "DatumPrijave", "DatumStete", "pBroj", "paNaziv", "paAdresa", "pSuma", "Iznos", "Storno" };
+					sFilter = new string[] { "Broj", "ssNaziv", "DatumPrijave", "DatumStete", "pBroj", "paNaziv", "paAdresa", "SumaOsiguranja", "Iznos", "Storno" };
 					sTipovi = new FilterType[sLista.Length];
 					sTipovi[1] = FilterType.ftTip;
 					sTipovi[2] = FilterType.ftDatum; sTipovi[3] = FilterType.ftDatum;
@@ -664,8 +664,8 @@ namespace Osiguranje
 					break;
 				case FormFilterType.fftRezervacijeSteta:
 					this.Text = "Filtriranje rezervacija šteta";
-					sLista = new string[] { "Broj", "Datum rezervacije", "Valuta", "Ukupan iznos" };
-					sFilter = new string[] { "Broj", "DatumIzdavanja", "vNaziv", "IznosOsnovica" };
+					sLista = new string[] { "Broj", "Datum rezervacije", "Ukupan iznos" };
+					sFilter = new string[] { "Broj", "DatumIzdavanja", "IznosOsnovica" };
 					sTipovi = new FilterType[sLista.Length];
 					sTipovi[1] = FilterType.ftDatum;
 					break;

@@ -885,7 +885,10 @@ namespace Osiguranje
             if (pogled == null) pogled = new DataView(tabStete, "", "Broj", DataViewRowState.CurrentRows);
             else pogled = new DataView(tabStete, pogled.RowFilter, pogled.Sort, pogled.RowStateFilter);
             if (pogObracuni == null) pogObracuni = new DataView(tabObracuni, "", "Datum", DataViewRowState.CurrentRows);
-            else pogObracuni = new DataView(tabObracuni, pogled.RowFilter, pogled.Sort, pogled.RowStateFilter);
+            else pogObracuni = new DataView(tabObracuni, pogObracuni.RowFilter, pogObracuni.Sort, pogObracuni.RowStateFilter);
+            // Mono's DataGrid fails on focus over an empty view that allows new rows; new rows go
+            // in through the tables' default views.
+            pogled.AllowNew = pogObracuni.AllowNew = false;
             SetovanjeFiltera();
             dataGrid1.SetDataBinding(pogled, "");
             findToolStrip1.Grid = dataGrid1;
@@ -971,9 +974,9 @@ namespace Osiguranje
             FormStetaEdit forma = new FormStetaEdit(izmena, pregled, idx, idPolise);
             if (forma.ShowDialog(this) == DialogResult.OK)
             {
-                // For a new claim the row is added to the view locally, and its display columns
+                // For a new claim the row is added to the table locally, and its display columns
                 // are copied from the edit form's controls. The table is not reloaded.
-                if (!izmena) dvrStete = pogled.AddNew();
+                if (!izmena) dvrStete = tabStete.DefaultView.AddNew();
                 dvrStete.BeginEdit();
                 dvrStete["Steta"] = forma.steta.GetValue("Steta");
                 dvrStete["Polisa"] = forma.steta.GetValue("Polisa");
@@ -1159,7 +1162,7 @@ namespace Osiguranje
                     // year's claims.
                     sSQL1 = sSQL1 + uniteSpaja + "SELECT " + i
                     + " AS Period,'" + period.Rows[i].ItemArray[1].ToString() + "' AS NazivPerioda, O.SifraNBS,S.Steta,O.Osiguranje,"
-                    + "(CASE WHEN (S.Reaktiviran = True AND S.Datumprijave != " + godina + ") THEN "
+                    + "(CASE WHEN (S.Reaktiviran = True AND YEAR(S.Datumprijave) != " + godina + ") THEN "
                     + "CAST(CONCAT_WS(' ',CONCAT_WS('',O.OznakaStete,S.Slovo),S.Broj,'/',S.Godina,'/',RIGHT(YEAR(S.DatumReaktivacije),2))AS CHAR) "
                     + "ELSE "
                     + "CAST(CONCAT_WS(' ',CONCAT_WS('',O.OznakaStete,S.Slovo),S.Broj,'/',S.Godina)AS CHAR) "
@@ -1558,7 +1561,7 @@ namespace Osiguranje
             FormLikvidacijaEdit forma = new FormLikvidacijaEdit(izmena, pregled, idx, dvrStete, maxSumaZaLikv);
             if (forma.ShowDialog() == DialogResult.OK)
             {
-                if (!izmena) dvrObracuniL = pogObracuni.AddNew();
+                if (!izmena) dvrObracuniL = tabObracuni.DefaultView.AddNew();
                 dvrObracuniL.BeginEdit();
                 dvrObracuniL["Likvidacija"] = forma.likvidacija.GetValue("Likvidacija");
                 dvrObracuniL["Steta"] = forma.likvidacija.GetValue("Steta");
@@ -1646,7 +1649,7 @@ namespace Osiguranje
             DataTable dt = DBPersistance.DbSelect.Select("SELECT L.*,S.DatumPrijave,S.DatumStete,S.Iznos,CAST(GROUP_CONCAT(DISTINCT US.Naziv SEPARATOR ', ')AS CHAR)AS Uzrok,"
                 + " P.POLISA, S.OSTECENIK, S.KURS, PA.PARTNER, V.VALUTA, V.LOKALNA, CAST(GROUP_CONCAT(DISTINCT UO.Tekst SEPARATOR ', ')AS CHAR)AS UslovOsiguranja, "
                 + " CAST(CONCAT_WS(' ',CONCAT_WS('',O.OznakaStete,S.Slovo),S.Broj,'/',S.Godina)AS CHAR)AS BrojStete,P.Broj AS BrojPolise,V.Oznaka,"
-                + " PA.PIB AS PartnerPIB,IF(PA.DaLiFLice = 0,'PIB','JMBG'), PA.Naziv AS PartnerNaziv,PA.Adresa AS PartnerAdresa,"
+                + " PA.PIB AS PartnerPIB,IF(PA.DaLiFLice = 0,'PIB','JMBG') AS DaLiFLice, PA.Naziv AS PartnerNaziv,PA.Adresa AS PartnerAdresa,"
                 + " (CASE WHEN PA1.Naziv IS NULL THEN '' ELSE PA1.Naziv END) AS OstecenikNaziv,(CASE WHEN PA1.Adresa IS NULL THEN '' ELSE PA1.Adresa END) AS OstecenikAdresa,"
                 + " PA.Grad AS PartnerGrad,(CASE WHEN S.Ostecenik IS NULL THEN -1 ELSE PA1.Grad END) AS OstecenikGrad "
                 + " FROM o_Likvidacija L INNER JOIN o_Steta S ON L.Steta = S.Steta INNER JOIN Partner PA ON S.Partner = PA.Partner "
@@ -1843,10 +1846,10 @@ namespace Osiguranje
 
         private void zapamtiDok()
         {
-            // A document can only be recorded when both grids have rows, because the current row
+            // A document can only be recorded when both grids show rows, because the current row
             // of each is read without further checks.
-            if (tabStete.Rows.Count == 0 ||
-                tabObracuni.Rows.Count == 0)
+            if (pogled.Count == 0 ||
+                pogObracuni.Count == 0)
             {
                 return;
             }

@@ -449,6 +449,9 @@ public class FormStetaRezervacija : System.Windows.Forms.Form
 			this.pogled = new System.Data.DataView(this.table,"","Broj",System.Data.DataViewRowState.CurrentRows);
 		else
 			this.pogled = new System.Data.DataView(this.table,this.pogled.RowFilter,this.pogled.Sort,this.pogled.RowStateFilter);
+		// Mono's DataGrid fails on focus over an empty view that allows new rows; new rows go in
+		// through the table's default view.
+		this.pogled.AllowNew = false;
 		SetovanjeFiltera();
 		this.dataGrid1.SetDataBinding(this.pogled,"");
 
@@ -543,9 +546,9 @@ public class FormStetaRezervacija : System.Windows.Forms.Form
 		FormStetaRezervacijaEdit fRezerv = new FormStetaRezervacijaEdit(izmena,pregled,dokument,table);
 		if(fRezerv.ShowDialog(this)==DialogResult.OK)
 		{
-			// A new reserve is added through the view, so it follows its sort and filter; an
+			// A new reserve is added to the table, and the view's sort and filter place it; an
 			// edited one is updated in place.
-			if(!izmena)	red = this.pogled.AddNew();
+			if(!izmena)	red = this.table.DefaultView.AddNew();
 			red.BeginEdit();
 			red["Dokument"]			= fRezerv.dokument.GetValue("Dokument");
 			red["Broj"]				= fRezerv.dokument.GetValue("Broj");

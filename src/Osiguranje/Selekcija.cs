@@ -13,6 +13,8 @@ namespace Osiguranje
 		public static void DataGrid(System.Windows.Forms.DataGrid grid, DataRowView row, string keyField)
 		{
 			CurrencyManager cm = (CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember];
+			// Mono's DataGrid takes in a row added to an empty list only when the list is refreshed.
+			cm.Refresh();
 			if(row != null)
 			{
 				string kljuc = row[keyField].ToString();
