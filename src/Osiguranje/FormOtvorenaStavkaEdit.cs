@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using DBPersistance;
-using Izvestaji._Support;
-using Console_Support;
 
 namespace Osiguranje
 {
@@ -362,7 +360,7 @@ namespace Osiguranje
 				// stavkeveze, so saving does not duplicate them.
 				if (!dokstavka.BrisanjeSvihVeza()) return false;
 			}
-			if (e.dbEvent == DbEventType.dbeInsert || e.dbEvent == DbEventType.dbeChange)
+			if (e.dbEvent == DbEventType.dbeAdd || e.dbEvent == DbEventType.dbeChange)
 			{
 				// CurrentRows leaves out rows deleted in the child dialog.
 				DataView dataView = new DataView(stavkeveze, "DokumentStavka = " + e.idObjectEvent, "", DataViewRowState.CurrentRows);
