@@ -1,0 +1,320 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DBPersistance;
+using Xunit;
+
+namespace Osiguranje.Tests
+{
+	/// <summary>
+	/// Documents: a document with items made, listed, edited and cancelled through FormDokument and
+	/// FormDokumentEdit; a payment linked to the invoice it closes; the invoice print's choices.
+	/// Rows with explicit ids keep to 73000-73999.
+	/// </summary>
+	public class DokumentiTests
+	{
+		private const BindingFlags Privatno = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		private static string Jedinstveno(string prefiks)
+		{
+			return prefiks + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		private static T Polje<T>(object o, string ime)
+		{
+			for(Type t = o.GetType(); ; t = t.BaseType)
+				if(t.GetField(ime, Privatno) != null)
+					return (T)t.GetField(ime, Privatno).GetValue(o);
+		}
+
+		/// <summary>
+		/// Calls a private method; a handler (object, EventArgs) is called as a click.
+		/// </summary>
+		private static object Pozvati(object o, string metod, params object[] argumenti)
+		{
+			bool klik = argumenti.Length == 0 && metod.Contains("_");
+			MethodInfo m = null;
+			for(Type t = o.GetType(); m == null; t = t.BaseType)
+				m = t.GetMethods(Privatno | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == metod && x.GetParameters().Length == (klik ? 2 : argumenti.Length));
+			return m.Invoke(o, klik ? new object[] { null, EventArgs.Empty } : argumenti);
+		}
+
+		/// <summary>
+		/// Runs otvori; each modal dialog it opens goes to radnja (which should BeginInvoke what opens
+		/// another dialog), and message boxes are closed with odgovor. Returns the message texts.
+		/// </summary>
+		private static List<string> KrozDijaloge(Action otvori, Action<Form> radnja, DialogResult odgovor = DialogResult.OK)
+		{
+			List<string> poruke = new List<string>();
+			bool radi = false;
+			Timer tajmer = new Timer();
+			tajmer.Interval = 50;
+			tajmer.Tick += delegate
+			{
+				if(radi)
+					return;
+				radi = true;
+				foreach(Form f in Application.OpenForms.Cast<Form>().ToList())
+					if(f.Modal && f.Visible)
+					{
+						if(f.GetType().Name == "MessageBoxForm")
+						{
+							poruke.Add((string)f.GetType().GetField("msgbox_text", Privatno).GetValue(f));
+							f.DialogResult = odgovor;
+						}
+						else
+							radnja(f);
+					}
+				radi = false;
+			};
+			tajmer.Start();
+			try { otvori(); }
+			finally { tajmer.Dispose(); }
+			return poruke;
+		}
+
+		private static void Izvrsi(params string[] naredbe)
+		{
+			Baza.Otvori();
+			foreach(string sql in naredbe)
+				Assert.True(DbSelect.Execute(sql), sql);
+		}
+
+		/// <summary>
+		/// A buyer, a 20% VAT, and a bank account whose payment instructions the invoice prints.
+		/// </summary>
+		private static void Osnova()
+		{
+			Baza.Prava("111110");
+			Izvrsi("INSERT IGNORE INTO Partner (Partner, Sifra, Naziv, PIB, Adresa, Grad, DaLiFLice) VALUES (73001, 'D73001', 'Kupac 73001', '100073001', 'Glavna 1', 1, 0)",
+				"INSERT IGNORE INTO PorezVrsta (PorezVrsta, Naziv) VALUES (73001, 'PDV 73001')",
+				"INSERT IGNORE INTO Porez (Porez, Naziv, PNP, PorezVrsta) VALUES (73001, 'PDV 20%', 20.00, 73001)",
+				"INSERT IGNORE INTO o_Banka (Banka, Naziv) VALUES (73001, 'Banka 73001')",
+				"INSERT IGNORE INTO o_BankaRacun (BankaRacun, Banka, Valuta, Racun, Instrukcije) VALUES (73001, 73001, 1, '160-73001-11', 'Banka: Banka 73001\\r\\nSWIFT: BNK73001\\r\\n')");
+		}
+
+		/// <summary>
+		/// Fills the item inputs of the edit form and adds the item (Dodati).
+		/// </summary>
+		private static void Stavka(FormDokumentEdit edit, string naziv, string osnovica, int porez)
+		{
+			Polje<TextBox>(edit, "textBox4").Text = naziv;
+			Polje<TextBox>(edit, "textBox5").Text = osnovica;
+			Assert.True(Polje<Kombo>(edit, "komPorez").Selekcija(porez.ToString()));
+			Pozvati(edit, "button3_Click");
+		}
+
+		/// <summary>
+		/// A domestic invoice of the test buyer with a VAT item and an untaxed one, made in the
+		/// edit form as the user does; returns its id.
+		/// </summary>
+		private static int NovaFaktura(string broj)
+		{
+			using(FormDokumentEdit edit = new FormDokumentEdit(false, false, 0, DokumentVrstaDEF.dvFaktura, TipObjekta.Dokument, 0))
+			{
+				edit.Show();
+				Polje<TextBox>(edit, "textBox1").Text = broj;
+				edit.label57.Tag = 73001;
+				edit.label6.Tag = 73001;
+				Stavka(edit, "Premija", "1000", 73001);
+				Stavka(edit, "Troškovi", "50,5", 1);
+				Pozvati(edit, "buttonPotvrda_Click");
+				Assert.Equal(DialogResult.OK, edit.DialogResult);
+				return Convert.ToInt32(edit.dokument.GetValue("Dokument"));
+			}
+		}
+
+		private static DataRowView Red(FormDokument forma, string broj)
+		{
+			return Polje<DataView>(forma, "pogled").Cast<DataRowView>().FirstOrDefault(r => r["Broj"].ToString() == broj);
+		}
+
+		/// <summary>
+		/// Novo in the document list: the kind, partner and two items are entered, and the saved
+		/// invoice shows as a row with its totals and names; the items are in the database.
+		/// </summary>
+		[Fact]
+		public void DokumentSaStavkamaSeUnosiIPrikazuje()
+		{
+			Baza.Otvori();
+			Osnova();
+			string broj = Jedinstveno("F");
+			using(FormDokument forma = new FormDokument(true, false))
+			{
+				forma.Show();
+				KrozDijaloge(() => Pozvati(forma, "Manipulacija", false, false), f =>
+				{
+					FormDokumentEdit edit = (FormDokumentEdit)f;
+					Assert.True(Polje<Kombo>(edit, "komVrsta").Selekcija("2"));
+					Polje<TextBox>(edit, "textBox1").Text = broj;
+					edit.label57.Tag = 73001;
+					edit.label57.Text = "Kupac 73001";
+					Stavka(edit, "Premija", "1000", 73001);
+					Stavka(edit, "Troškovi", "50,5", 1);
+					Pozvati(edit, "buttonPotvrda_Click");
+				});
+				DataRowView red = Red(forma, broj);
+				Assert.NotNull(red);
+				Assert.Equal(1050.5m, Convert.ToDecimal(red["IznosOsnovica"]));
+				Assert.Equal(200m, Convert.ToDecimal(red["IznosPDV"]));
+				Assert.Equal("Faktura", red["dvNaziv"]);
+				Assert.Equal("Kupac 73001", red["paNaziv"]);
+				Assert.Equal("Din", red["vNaziv"]);
+				DataTable stavke = Baza.Upit("SELECT Naziv, StopaPDV, IznosPDV, Partner FROM o_DokumentStavka WHERE Dokument = " + red["Dokument"] + " ORDER BY Naziv");
+				Assert.Equal(new[] { "Premija", "Troškovi" }, stavke.Rows.Cast<DataRow>().Select(s => s["Naziv"].ToString()));
+				Assert.Equal(200m, Convert.ToDecimal(stavke.Rows[0]["IznosPDV"]));
+				Assert.Equal(73001, Convert.ToInt32(stavke.Rows[1]["Partner"]));
+			}
+		}
+
+		/// <summary>
+		/// Izmena keeps the keys of the items that stay (links point at them), and removes the one
+		/// taken out; the header totals follow the items.
+		/// </summary>
+		[Fact]
+		public void IzmenaZadrzavaStavkeKojeOstaju()
+		{
+			Baza.Otvori();
+			Osnova();
+			int id = NovaFaktura(Jedinstveno("F"));
+			object prva = Baza.Vrednost("SELECT MIN(DokumentStavka) FROM o_DokumentStavka WHERE Dokument = " + id);
+			using(FormDokumentEdit edit = new FormDokumentEdit(true, false, id, DokumentVrstaDEF.dvNeodredjena, TipObjekta.Dokument, 0))
+			{
+				edit.Show();
+				DataGrid grid = Polje<DataGrid>(edit, "dataGrid1");
+				BindingManagerBase stavke = edit.BindingContext[grid.DataSource, grid.DataMember];
+				stavke.Position = 1;
+				Pozvati(edit, "button5_Click");
+				stavke.Position = 0;
+				Pozvati(edit, "dataGrid1_CurrentCellChanged");
+				Polje<TextBox>(edit, "textBox5").Text = "2000";
+				Pozvati(edit, "button4_Click");
+				Pozvati(edit, "buttonPotvrda_Click");
+				Assert.Equal(DialogResult.OK, edit.DialogResult);
+			}
+			DataTable stavkeBaza = Baza.Upit("SELECT DokumentStavka, IznosPDV FROM o_DokumentStavka WHERE Dokument = " + id);
+			Assert.Single(stavkeBaza.Rows);
+			Assert.Equal(prva, stavkeBaza.Rows[0]["DokumentStavka"]);
+			Assert.Equal(400m, Convert.ToDecimal(stavkeBaza.Rows[0]["IznosPDV"]));
+			Assert.Equal(2000m, Convert.ToDecimal(Baza.Vrednost("SELECT IznosOsnovica FROM o_Dokument WHERE Dokument = " + id)));
+		}
+
+		/// <summary>
+		/// Storniranje in the list flags the document and its index row cancelled, and the row
+		/// leaves the list of valid documents.
+		/// </summary>
+		[Fact]
+		public void StorniranjeSklanjaDokument()
+		{
+			Baza.Otvori();
+			Osnova();
+			string broj = Jedinstveno("F");
+			int id = NovaFaktura(broj);
+			using(FormDokument forma = new FormDokument(true, false))
+			{
+				forma.Show();
+				Selekcija.DataGrid(Polje<DataGrid>(forma, "dataGrid1"), Red(forma, broj), "Dokument");
+				Baza.Poruke(() => Pozvati(forma, "Status"), DialogResult.Yes);
+				Assert.Null(Red(forma, broj));
+			}
+			Assert.Equal("1", Baza.Vrednost("SELECT Storniran FROM o_Dokument WHERE Dokument = " + id).ToString());
+			Assert.Equal("1", Baza.Vrednost("SELECT Stornirano FROM f_DokumentSpolja WHERE IDDokumenta = " + id).ToString());
+		}
+
+		/// <summary>
+		/// The payment of a statement is linked, from the open-items card, to the invoice it pays:
+		/// the link and the item's Uplata are saved, and the invoice is no longer open.
+		/// </summary>
+		[Fact]
+		public void UplataZatvaraFakturu()
+		{
+			Baza.Otvori();
+			Osnova();
+			string brojFakture = Jedinstveno("F");
+			int faktura = NovaFaktura(brojFakture);
+			int izvod;
+			using(FormDokumentEdit edit = new FormDokumentEdit(false, false, 0, DokumentVrstaDEF.dvIzvod, TipObjekta.Dokument, 0))
+			{
+				edit.Show();
+				edit.label57.Tag = 73001;
+				Stavka(edit, "Uplata kupca", "1250,5", 1);
+				Pozvati(edit, "buttonPotvrda_Click");
+				izvod = Convert.ToInt32(edit.dokument.GetValue("Dokument"));
+			}
+			int korak = 0;
+			using(FormKarticaOtvorenihStavki kartica = new FormKarticaOtvorenihStavki(true))
+			{
+				kartica.Show();
+				DataRowView red = Polje<DataView>(kartica, "pogled").Cast<DataRowView>().First(r => (int)r["Dokument"] == izvod);
+				Selekcija.DataGrid(Polje<DataGrid>(kartica, "dataGrid1"), red, "Dokument");
+				KrozDijaloge(() => Pozvati(kartica, "Manipulacija", true, false), f =>
+				{
+					if(f is FormOtvorenaStavkaEdit && korak == 0)
+					{
+						korak = 1;
+						f.BeginInvoke((Action)(() => Pozvati(f, "button9_Click")));
+					}
+					else if(f is FormOtvorenaStavkaStavkaEdit && korak == 1)
+					{
+						korak = 2;
+						Polje<CheckBox>(f, "checkBox1").Checked = true;
+						Pozvati(f, "IzborDokumenta", (object)faktura, (object)brojFakture);
+						Assert.Equal("1.250,50", Polje<TextBox>(f, "textBox1").Text);
+						Pozvati(f, "button2_Click");
+						Pozvati(f, "buttonPotvrda_Click");
+					}
+					else if(f is FormOtvorenaStavkaEdit && korak == 2)
+					{
+						korak = 3;
+						Pozvati(f, "buttonPotvrda_Click");
+					}
+				});
+				Assert.Equal(3, korak);
+				Assert.Equal(0m, Convert.ToDecimal(red["Otvoreno"]));
+			}
+			DataTable veza = Baza.Upit("SELECT DSV.Iznos, DS.Uplata FROM o_DokumentStavkaVeza DSV, o_DokumentStavka DS " +
+				"WHERE DSV.DokumentStavka = DS.DokumentStavka AND DS.Dokument = " + izvod + " AND DSV.Dokument = " + faktura);
+			Assert.Single(veza.Rows);
+			Assert.Equal(1250.5m, Convert.ToDecimal(veza.Rows[0]["Iznos"]));
+			Assert.Equal("1", veza.Rows[0]["Uplata"].ToString());
+			using(FormKarticaOtvorenihStavki kartica = new FormKarticaOtvorenihStavki(true))
+				Assert.Equal(0m, Convert.ToDecimal(Polje<DataView>(kartica, "pogled").Cast<DataRowView>().First(r => (int)r["Dokument"] == faktura)["Otvoreno"]));
+		}
+
+		/// <summary>
+		/// The invoice template: a domestic invoice with the account's instructions, with a
+		/// currency clause, and a foreign one with or without its dinar value; the amount in words
+		/// is of the document's total.
+		/// </summary>
+		[Fact]
+		public void FakturaBiraSablonPoValutiKlauzuliIInstrukcijama()
+		{
+			Baza.Otvori();
+			Osnova();
+			string broj = Jedinstveno("F");
+			int id = NovaFaktura(broj);
+			using(FormDokument forma = new FormDokument(true, false))
+			{
+				Func<DialogResult, bool, string> sablon = (odgovor, ino) =>
+				{
+					DataRowView red = Red(forma, broj);
+					XsltReport report = new XsltReport();
+					string ime = null;
+					Baza.Poruke(() => ime = (string)Pozvati(forma, "PripremaStampeFakture", red, new DataSet("Rezultat"), report), odgovor);
+					Assert.Equal(Format.CurrencyAsText(1250.5, ino), Polje<Hashtable>(report, "parametri")["IznosSlovima"]);
+					return ime;
+				};
+				Assert.Equal("FakturaImaInstr", sablon(DialogResult.OK, false));
+				Izvrsi("UPDATE o_Dokument SET DeviznaKlauzula = 2, KursDevKlauzula = 2, BankaRacun = NULL WHERE Dokument = " + id);
+				Assert.Equal("FakturaDK", sablon(DialogResult.OK, false));
+				Izvrsi("UPDATE o_Dokument SET Valuta = 2, Kurs = 117.5 WHERE Dokument = " + id);
+				Assert.Equal("InoFaktura", sablon(DialogResult.No, true));
+				Assert.Equal("InoFakturaDin", sablon(DialogResult.Yes, true));
+			}
+		}
+	}
+}
