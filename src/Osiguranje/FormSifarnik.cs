@@ -323,6 +323,20 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 	}
 
 	/// <summary>
+	/// Adds a button of the register's own before Izbor, e.g. one that opens a register it uses.
+	/// </summary>
+	protected void Dugme(string tekst, string opis, EventHandler akcija)
+	{
+		ToolBarButton dugme = new ToolBarButton(tekst);
+		dugme.ToolTipText = opis;
+		dugme.Tag = akcija;
+		// Izbor stays last; Add, unlike Mono's Insert, gives the button its toolbar.
+		toolBar1.Buttons.Remove(toolBarButton7);
+		toolBar1.Buttons.Remove(toolBarButton11);
+		toolBar1.Buttons.AddRange(new ToolBarButton[]{dugme, toolBarButton7, toolBarButton11});
+	}
+
+	/// <summary>
 	/// Loads the rows. tabela names the DataTable and the table style alike, or the grid ignores
 	/// the columns; every alias in komanda must be unique, since a saved row is read back through
 	/// it. arhiva shows the Arhiva toggle, for tables with Arhiviran.
@@ -336,6 +350,9 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 		this.toolBarButton12.Visible = arhiva;
 		this.table = DbSelect.Select(komanda, tabela);
 		this.pogled = new System.Data.DataView(this.table,"",sort,System.Data.DataViewRowState.CurrentRows);
+		// Rows come only through Manipulacija: Mono's read-only DataGrid, focused over an empty
+		// view that allows new rows, reaches for a row that is not there.
+		this.pogled.AllowNew = false;
 		SetovanjeFiltera();
 		this.dataGrid1.SetDataBinding(this.pogled,"");
 
@@ -385,6 +402,7 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 		if(e.Button.Equals(toolBarButton9))		SetovanjeFiltera();
 		if(e.Button.Equals(toolBarButton12))	SetovanjeFiltera();
 		if(e.Button.Equals(toolBarButton11))	Izbor();
+		if(e.Button.Tag is EventHandler)		((EventHandler)e.Button.Tag)(this, EventArgs.Empty);
 	}
 	#endregion
 	#region FUNKCIJE KOJE RADE SVE
@@ -411,11 +429,13 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 		DataTable sacuvano = DbSelect.Select("SELECT * FROM ("+komanda+") S WHERE S."+kljuc+" = "+id, "");
 		if(sacuvano==null || sacuvano.Rows.Count==0)
 			return;
+		this.pogled.AllowNew = true;
 		if(!izmena)	red = this.pogled.AddNew();
 		red.BeginEdit();
 		foreach(DataColumn kolona in table.Columns)
 			red[kolona.ColumnName] = sacuvano.Rows[0][kolona.ColumnName];
 		red.EndEdit();
+		this.pogled.AllowNew = false;
 		Selekcija.DataGrid(dataGrid1,red,kljuc);
 		SetovanjeDugmica();
 	}

@@ -19,6 +19,7 @@ namespace Osiguranje
 		protected bool pregled;
 		private DbObject entitet;
 		private ArrayList polja = new ArrayList();
+		private int dno = 12;
 		private System.Windows.Forms.Button buttonIzlaz;
 		private System.Windows.Forms.Button buttonPotvrda;
 
@@ -77,7 +78,7 @@ namespace Osiguranje
 		/// </summary>
 		private Control Dodati(string naslov, string polje, Control kontrola)
 		{
-			int y = 12 + polja.Count * 26;
+			int y = dno;
 			Label labela = new Label();
 			labela.Text = naslov;
 			labela.Location = new Point(12, y + 3);
@@ -89,14 +90,28 @@ namespace Osiguranje
 			Controls.Add(labela);
 			Controls.Add(kontrola);
 			polja.Add(kontrola);
-			buttonPotvrda.Top = buttonIzlaz.Top = y + 40;
-			ClientSize = new Size(452, y + 84);
+			dno = y + 26 + (kontrola is TextBox && ((TextBox)kontrola).Multiline ? kontrola.Height - 20 : 0);
+			buttonPotvrda.Top = buttonIzlaz.Top = dno + 14;
+			ClientSize = new Size(452, dno + 58);
 			return kontrola;
 		}
 
 		protected TextBox Tekst(string naslov, string polje)
 		{
 			return (TextBox)Dodati(naslov, polje, new TextBox());
+		}
+
+		/// <summary>
+		/// A text of several lines (Enter starts a new line), as long texts that go into prints.
+		/// </summary>
+		protected TextBox Tekst(string naslov, string polje, int redova)
+		{
+			TextBox tekst = new TextBox();
+			tekst.Multiline = true;
+			tekst.AcceptsReturn = true;
+			tekst.ScrollBars = ScrollBars.Vertical;
+			tekst.Height = redova * 13 + 7;
+			return (TextBox)Dodati(naslov, polje, tekst);
 		}
 
 		/// <summary>
