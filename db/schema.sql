@@ -175,7 +175,8 @@ CREATE TABLE o_MestoTroska (
   Sifra VARCHAR(20) NULL,
   Naziv VARCHAR(255) NULL,
   Komentar TEXT NULL,
-  Arhiviran TINYINT NULL
+  Arhiviran TINYINT NULL,
+  FOREIGN KEY (Nad_MestoTroska) REFERENCES o_MestoTroska (MestoTroska)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
 CREATE TABLE o_PravilaRaspodele (
