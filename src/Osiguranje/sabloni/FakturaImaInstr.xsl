@@ -1,0 +1,6 @@
+<?xml version="1.0" encoding="UTF-8"?>
+<!-- Faktura with the account's payment instructions. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns="http://www.w3.org/1999/xhtml">
+	<xsl:import href="Faktura.xsl"/>
+	<xsl:import href="Instrukcije.xsl"/>
+</xsl:stylesheet>
