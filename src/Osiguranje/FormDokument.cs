@@ -701,6 +701,9 @@ namespace Osiguranje
                 pogled = new DataView(table, "", "Broj", DataViewRowState.CurrentRows);
 			else
                 pogled = new DataView(table, pogled.RowFilter, pogled.Sort, pogled.RowStateFilter);
+			// Mono's read-only DataGrid, entered over an empty view that allows new rows, reads a row
+			// that is not there; rows are added only while a document is added.
+			pogled.AllowNew = false;
 			// Must run after pogled is assigned. SetovanjeFiltera does nothing while pogled is
 			// null.
 			SetovanjeFiltera();
@@ -805,7 +808,7 @@ namespace Osiguranje
                                         // Passive co-insurance and reinsurance premiums are
                                         // created through Osiguravac and pushed into pogled, not
                                         // through the edit form.
-                                        Osiguravac.PasivnaPremijaOsiguranja(idObjekta, dok, pogled);
+                                        pogled.AllowNew = true; Osiguravac.PasivnaPremijaOsiguranja(idObjekta, dok, pogled); pogled.AllowNew = false;
                                         break;
                                 }
                                 break;
@@ -819,7 +822,7 @@ namespace Osiguranje
                                     case DokumentVrstaDEF.dvUcesceReosiguravacaUSteti:
                                         // Uses the settlement picked in the selection dialog, not
                                         // idObjekta.
-                                        Osiguravac.UcesceOsiguravacaUSteti(form.idLikvidacije, dok, pogled);
+                                        pogled.AllowNew = true; Osiguravac.UcesceOsiguravacaUSteti(form.idLikvidacije, dok, pogled); pogled.AllowNew = false;
                                         break;
                                 }
                                 break;
@@ -854,7 +857,7 @@ namespace Osiguranje
 			if(form.ShowDialog(this)==DialogResult.OK)
 			{
 				if(!izmena)
-                    row = pogled.AddNew();
+                { pogled.AllowNew = true; row = pogled.AddNew(); pogled.AllowNew = false; }
 				row.BeginEdit();
 					row["Dokument"]         = form.dokument.GetValue("Dokument");
 					row["Polisa"]           = form.dokument.GetValue("Polisa");
