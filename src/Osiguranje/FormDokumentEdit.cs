@@ -1040,6 +1040,13 @@ namespace Osiguranje
 
 		private void button2_Click(object sender, System.EventArgs e)
 		{
+			FormBankaRacun forma = new FormBankaRacun(true, true);
+			if (forma.ShowDialog(this) == DialogResult.OK)
+			{
+				label6.Tag = forma.rezultat["BankaRacun"];
+				label6.Text = forma.rezultat["Racun"].ToString();
+				label8.Text = forma.rezultat["NazivBanke"].ToString();
+			}
 		}
 
 		private void textBox2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
