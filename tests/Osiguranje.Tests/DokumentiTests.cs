@@ -172,6 +172,42 @@ namespace Osiguranje.Tests
 		}
 
 		/// <summary>
+		/// The documents of a policy that has none open (an empty list taking the focus); Novo asks
+		/// the kind, and the invoice takes the policy, its contractor and currency, and shows.
+		/// </summary>
+		[Fact]
+		public void FakturaPoliseIzPraznogSpiska()
+		{
+			Baza.Otvori();
+			Osnova();
+			Izvrsi("INSERT IGNORE INTO o_Polisa (Polisa, Broj, Ugovarac, Valuta, Kurs) VALUES (73001, 'P73001', 73001, 2, 117.5)");
+			using(FormDokument forma = new FormDokument(true, false, 73001, TipObjekta.Polisa))
+			{
+				forma.Show();
+				Assert.Equal(0, Polje<DataView>(forma, "pogled").Count);
+				KrozDijaloge(() => Pozvati(forma, "Manipulacija", false, false), f =>
+				{
+					if(f is FormDokumentiIzbor)
+					{
+						CheckedListBox vrste = Polje<CheckedListBox>(f, "checkedListBox1");
+						vrste.SetItemChecked(vrste.FindStringExact("Faktura"), true);
+						Pozvati(f, "buttonPotvrda_Click");
+					}
+					else
+					{
+						Stavka((FormDokumentEdit)f, "Premija", "100", 1);
+						Pozvati(f, "buttonPotvrda_Click");
+					}
+				});
+				DataRowView red = Polje<DataView>(forma, "pogled").Cast<DataRowView>().Single();
+				Assert.Equal("P73001", red["poBroj"]);
+				Assert.Equal("Kupac 73001", red["paNaziv"]);
+				Assert.Equal("EUR", red["vNaziv"]);
+				Assert.Equal(117.5m, Convert.ToDecimal(Baza.Vrednost("SELECT Kurs FROM o_Dokument WHERE Dokument = " + red["Dokument"])));
+			}
+		}
+
+		/// <summary>
 		/// Izmena keeps the keys of the items that stay (links point at them), and removes the one
 		/// taken out; the header totals follow the items.
 		/// </summary>
@@ -283,6 +319,51 @@ namespace Osiguranje.Tests
 			Assert.Equal("1", veza.Rows[0]["Uplata"].ToString());
 			using(FormKarticaOtvorenihStavki kartica = new FormKarticaOtvorenihStavki(true))
 				Assert.Equal(0m, Convert.ToDecimal(Polje<DataView>(kartica, "pogled").Cast<DataRowView>().First(r => (int)r["Dokument"] == faktura)["Otvoreno"]));
+		}
+
+		/// <summary>
+		/// Štampa in the document list, the print method confirmed as chosen: the invoice is
+		/// written with its amount in words, a credit note on its template, and a kind that is
+		/// not fixed on the template of the method chosen.
+		/// </summary>
+		[Fact]
+		public void StampaPiseIzvestajPoVrstiINacinu()
+		{
+			Baza.Otvori();
+			Osnova();
+			Izvrsi("INSERT IGNORE INTO f_DokumentVrsta (DokumentVrsta, Naziv, Prefiks, Zakucano, Izvod) VALUES (73001, 'Posredovanje 73001', 'P73001', 0, 0)");
+			string faktura = Jedinstveno("F");
+			NovaFaktura(faktura);
+			string odobrenje = Jedinstveno("KO"), posredovanje = Jedinstveno("P");
+			foreach(object[] d in new[] { new object[] { DokumentVrstaDEF.dvKnjiznoOdobrenje, odobrenje }, new object[] { (DokumentVrstaDEF)73001, posredovanje } })
+				using(FormDokumentEdit edit = new FormDokumentEdit(false, false, 0, (DokumentVrstaDEF)d[0], TipObjekta.Dokument, 0))
+				{
+					edit.Show();
+					Polje<TextBox>(edit, "textBox1").Text = (string)d[1];
+					edit.label57.Tag = 73001;
+					Stavka(edit, "Usluga", "300", 73001);
+					Pozvati(edit, "buttonPotvrda_Click");
+				}
+			using(FormDokument forma = new FormDokument(true, false))
+			{
+				forma.Show();
+				Func<string, string, string> stampa = (broj, nacin) =>
+				{
+					Selekcija.DataGrid(Polje<DataGrid>(forma, "dataGrid1"), Red(forma, broj), "Dokument");
+					foreach(string f in System.IO.Directory.GetFiles("izvestaji"))
+						System.IO.File.Delete(f);
+					Assert.Empty(KrozDijaloge(() => Pozvati(forma, "Stampa"), f =>
+					{
+						Polje<RadioButton>(f, nacin).Checked = true;
+						Pozvati(f, "buttonPotvrda_Click");
+					}));
+					return System.IO.File.ReadAllText(System.IO.Directory.GetFiles("izvestaji").Single());
+				};
+				Assert.Contains(Format.CurrencyAsText(1250.5, false), stampa(faktura, "radioButton1"));
+				Assert.Contains("KNJIŽNO ODOBRENJE", stampa(odobrenje, "radioButton1").ToUpper());
+				Assert.Contains(posredovanje, stampa(posredovanje, "radioButton3"));
+				Assert.True(System.IO.File.Exists("izvestaji/FakturaPosredovanjeZastupanje.xml"));
+			}
 		}
 
 		/// <summary>
