@@ -347,22 +347,25 @@ namespace Osiguranje.Tests
 			using(FormDokument forma = new FormDokument(true, false))
 			{
 				forma.Show();
-				Func<string, string, string> stampa = (broj, nacin) =>
+				// The newest report written: its name and text.
+				Func<string, string, string[]> stampa = (broj, nacin) =>
 				{
 					Selekcija.DataGrid(Polje<DataGrid>(forma, "dataGrid1"), Red(forma, broj), "Dokument");
-					foreach(string f in System.IO.Directory.GetFiles("izvestaji"))
-						System.IO.File.Delete(f);
 					Assert.Empty(KrozDijaloge(() => Pozvati(forma, "Stampa"), f =>
 					{
 						Polje<RadioButton>(f, nacin).Checked = true;
 						Pozvati(f, "buttonPotvrda_Click");
 					}));
-					return System.IO.File.ReadAllText(System.IO.Directory.GetFiles("izvestaji").Single());
+					System.IO.FileInfo izvestaj = new System.IO.DirectoryInfo("izvestaji").GetFiles().OrderBy(f => f.LastWriteTimeUtc).Last();
+					return new[] { izvestaj.Name, System.IO.File.ReadAllText(izvestaj.FullName) };
 				};
-				Assert.Contains(Format.CurrencyAsText(1250.5, false), stampa(faktura, "radioButton1"));
-				Assert.Contains("KNJIŽNO ODOBRENJE", stampa(odobrenje, "radioButton1").ToUpper());
-				Assert.Contains(posredovanje, stampa(posredovanje, "radioButton3"));
-				Assert.True(System.IO.File.Exists("izvestaji/FakturaPosredovanjeZastupanje.xml"));
+				string[] izlaz = stampa(faktura, "radioButton1");
+				Assert.Equal("FakturaImaInstr.xml", izlaz[0]);
+				Assert.Contains(Format.CurrencyAsText(1250.5, false), izlaz[1]);
+				Assert.Equal("KnjiznoOdobrenje.xml", stampa(odobrenje, "radioButton1")[0]);
+				izlaz = stampa(posredovanje, "radioButton3");
+				Assert.Equal("FakturaPosredovanjeZastupanje.xml", izlaz[0]);
+				Assert.Contains(posredovanje, izlaz[1]);
 			}
 		}
 
