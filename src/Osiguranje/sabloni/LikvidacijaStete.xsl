@@ -24,7 +24,7 @@
 					<h3>ODLUKA O LIKVIDACIJI ŠTETE</h3>
 					<p>Šteta br. <xsl:value-of select="concat(BrojStete, ', likvidacija br. ', Broj, ' od ')"/><xsl:apply-templates select="Datum" mode="datum"/><xsl:value-of select="concat(' ', $ObracunLikvidacija)"/></p>
 					<p>
-						Osiguranik: <b><xsl:value-of select="PartnerNaziv"/></b>, <xsl:value-of select="concat(PartnerAdresa, ', ', $PartnerAdresa)"/>, PIB/JMBG: <xsl:value-of select="PartnerPIB"/>
+						Osiguranik: <b><xsl:value-of select="PartnerNaziv"/></b>, <xsl:value-of select="concat(PartnerAdresa, ', ', $PartnerAdresa)"/>, <xsl:value-of select="concat(DaLiFLice, ': ', PartnerPIB)"/>
 						<xsl:if test="OstecenikNaziv != ''"><br/><xsl:value-of select="concat(OstecenikNaziv, ' ', OstecenikAdresa, ', ', $OstecenikAdresa)"/></xsl:if>
 					</p>
 					<table cellspacing="0" cellpadding="2">
