@@ -28,7 +28,7 @@ namespace Osiguranje
 		{
 			InitializeComponent();
 			numericUpDown1.Value = DateTime.Today.Year;
-			komTarifa = new Kombo(cmbTarifa, "o_Osiguranje", "Osiguranje", new string[] { "SifraNBS", " - ", "Naziv" }, true, "Sve tarife");
+			komTarifa = new Kombo(cmbTarifa, "o_Osiguranje", "Osiguranje", new string[] { "IFNULL(SifraNBS,'')", " - ", "Naziv" }, true, "Sve tarife");
 			komTarifa.PopunitiKombo();
 			cmbTarifa.SelectedIndex = 0;
 		}

@@ -386,45 +386,45 @@ namespace Osiguranje
 			// 
 			// label11
 			// 
-			this.label11.Location = new System.Drawing.Point(448, 19);
+			this.label11.Location = new System.Drawing.Point(440, 19);
 			this.label11.Name = "label11";
-			this.label11.Size = new System.Drawing.Size(160, 16);
+			this.label11.Size = new System.Drawing.Size(176, 16);
 			this.label11.Text = "Datum prijave:";
 			// 
 			// dtpDatumPrijave
 			// 
 			this.dtpDatumPrijave.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumPrijave.Location = new System.Drawing.Point(616, 16);
+			this.dtpDatumPrijave.Location = new System.Drawing.Point(620, 16);
 			this.dtpDatumPrijave.Name = "dtpDatumPrijave";
 			this.dtpDatumPrijave.Size = new System.Drawing.Size(112, 20);
 			this.dtpDatumPrijave.TabIndex = 11;
 			// 
 			// label12
 			// 
-			this.label12.Location = new System.Drawing.Point(448, 47);
+			this.label12.Location = new System.Drawing.Point(440, 47);
 			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(160, 16);
+			this.label12.Size = new System.Drawing.Size(176, 16);
 			this.label12.Text = "Datum štete:";
 			// 
 			// dtpDatumStete
 			// 
 			this.dtpDatumStete.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumStete.Location = new System.Drawing.Point(616, 44);
+			this.dtpDatumStete.Location = new System.Drawing.Point(620, 44);
 			this.dtpDatumStete.Name = "dtpDatumStete";
 			this.dtpDatumStete.Size = new System.Drawing.Size(112, 20);
 			this.dtpDatumStete.TabIndex = 12;
 			// 
 			// label13
 			// 
-			this.label13.Location = new System.Drawing.Point(448, 75);
+			this.label13.Location = new System.Drawing.Point(440, 75);
 			this.label13.Name = "label13";
-			this.label13.Size = new System.Drawing.Size(160, 16);
+			this.label13.Size = new System.Drawing.Size(176, 16);
 			this.label13.Text = "Datum podnošenja zahteva:";
 			// 
 			// dtpDatumPodnosenja
 			// 
 			this.dtpDatumPodnosenja.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumPodnosenja.Location = new System.Drawing.Point(616, 72);
+			this.dtpDatumPodnosenja.Location = new System.Drawing.Point(620, 72);
 			this.dtpDatumPodnosenja.Name = "dtpDatumPodnosenja";
 			this.dtpDatumPodnosenja.ShowCheckBox = true;
 			this.dtpDatumPodnosenja.Size = new System.Drawing.Size(112, 20);
@@ -432,15 +432,15 @@ namespace Osiguranje
 			// 
 			// label15
 			// 
-			this.label15.Location = new System.Drawing.Point(448, 103);
+			this.label15.Location = new System.Drawing.Point(440, 103);
 			this.label15.Name = "label15";
-			this.label15.Size = new System.Drawing.Size(160, 16);
+			this.label15.Size = new System.Drawing.Size(176, 16);
 			this.label15.Text = "Datum kompletiranja zahteva:";
 			// 
 			// dtpDatumKompletiranja
 			// 
 			this.dtpDatumKompletiranja.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumKompletiranja.Location = new System.Drawing.Point(616, 100);
+			this.dtpDatumKompletiranja.Location = new System.Drawing.Point(620, 100);
 			this.dtpDatumKompletiranja.Name = "dtpDatumKompletiranja";
 			this.dtpDatumKompletiranja.ShowCheckBox = true;
 			this.dtpDatumKompletiranja.Size = new System.Drawing.Size(112, 20);
@@ -448,15 +448,15 @@ namespace Osiguranje
 			// 
 			// label16
 			// 
-			this.label16.Location = new System.Drawing.Point(448, 131);
+			this.label16.Location = new System.Drawing.Point(440, 131);
 			this.label16.Name = "label16";
-			this.label16.Size = new System.Drawing.Size(160, 16);
+			this.label16.Size = new System.Drawing.Size(176, 16);
 			this.label16.Text = "Datum isplate:";
 			// 
 			// dtpDatumIsplate
 			// 
 			this.dtpDatumIsplate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumIsplate.Location = new System.Drawing.Point(616, 128);
+			this.dtpDatumIsplate.Location = new System.Drawing.Point(620, 128);
 			this.dtpDatumIsplate.Name = "dtpDatumIsplate";
 			this.dtpDatumIsplate.ShowCheckBox = true;
 			this.dtpDatumIsplate.Size = new System.Drawing.Size(112, 20);
@@ -464,23 +464,23 @@ namespace Osiguranje
 			// 
 			// chkReaktiviran
 			// 
-			this.chkReaktiviran.Location = new System.Drawing.Point(616, 156);
+			this.chkReaktiviran.Location = new System.Drawing.Point(620, 156);
 			this.chkReaktiviran.Name = "chkReaktiviran";
-			this.chkReaktiviran.Size = new System.Drawing.Size(160, 20);
+			this.chkReaktiviran.Size = new System.Drawing.Size(120, 20);
 			this.chkReaktiviran.TabIndex = 16;
 			this.chkReaktiviran.Text = "Reaktivirana šteta";
 			// 
 			// label18
 			// 
-			this.label18.Location = new System.Drawing.Point(448, 187);
+			this.label18.Location = new System.Drawing.Point(440, 187);
 			this.label18.Name = "label18";
-			this.label18.Size = new System.Drawing.Size(160, 16);
+			this.label18.Size = new System.Drawing.Size(176, 16);
 			this.label18.Text = "Datum reaktivacije:";
 			// 
 			// dtpDatumReaktivacije
 			// 
 			this.dtpDatumReaktivacije.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtpDatumReaktivacije.Location = new System.Drawing.Point(616, 184);
+			this.dtpDatumReaktivacije.Location = new System.Drawing.Point(620, 184);
 			this.dtpDatumReaktivacije.Name = "dtpDatumReaktivacije";
 			this.dtpDatumReaktivacije.ShowCheckBox = true;
 			this.dtpDatumReaktivacije.Size = new System.Drawing.Size(112, 20);
@@ -488,14 +488,14 @@ namespace Osiguranje
 			// 
 			// label19
 			// 
-			this.label19.Location = new System.Drawing.Point(448, 215);
+			this.label19.Location = new System.Drawing.Point(440, 215);
 			this.label19.Name = "label19";
-			this.label19.Size = new System.Drawing.Size(160, 16);
+			this.label19.Size = new System.Drawing.Size(176, 16);
 			this.label19.Text = "Iznos štete:";
 			// 
 			// txtIznos
 			// 
-			this.txtIznos.Location = new System.Drawing.Point(616, 212);
+			this.txtIznos.Location = new System.Drawing.Point(620, 212);
 			this.txtIznos.Name = "txtIznos";
 			this.txtIznos.Size = new System.Drawing.Size(112, 20);
 			this.txtIznos.TabIndex = 18;
@@ -504,29 +504,29 @@ namespace Osiguranje
 			// 
 			// label20
 			// 
-			this.label20.Location = new System.Drawing.Point(448, 243);
+			this.label20.Location = new System.Drawing.Point(440, 243);
 			this.label20.Name = "label20";
-			this.label20.Size = new System.Drawing.Size(160, 16);
+			this.label20.Size = new System.Drawing.Size(176, 16);
 			this.label20.Text = "Valuta:";
 			// 
 			// cmbValuta
 			// 
 			this.cmbValuta.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbValuta.Location = new System.Drawing.Point(616, 240);
+			this.cmbValuta.Location = new System.Drawing.Point(620, 240);
 			this.cmbValuta.Name = "cmbValuta";
 			this.cmbValuta.Size = new System.Drawing.Size(112, 21);
 			this.cmbValuta.TabIndex = 19;
 			// 
 			// label21
 			// 
-			this.label21.Location = new System.Drawing.Point(448, 271);
+			this.label21.Location = new System.Drawing.Point(440, 271);
 			this.label21.Name = "label21";
-			this.label21.Size = new System.Drawing.Size(160, 16);
+			this.label21.Size = new System.Drawing.Size(176, 16);
 			this.label21.Text = "Kurs:";
 			// 
 			// txtKurs
 			// 
-			this.txtKurs.Location = new System.Drawing.Point(616, 268);
+			this.txtKurs.Location = new System.Drawing.Point(620, 268);
 			this.txtKurs.Name = "txtKurs";
 			this.txtKurs.Size = new System.Drawing.Size(112, 20);
 			this.txtKurs.TabIndex = 20;
@@ -535,14 +535,14 @@ namespace Osiguranje
 			// 
 			// label22
 			// 
-			this.label22.Location = new System.Drawing.Point(448, 299);
+			this.label22.Location = new System.Drawing.Point(440, 299);
 			this.label22.Name = "label22";
-			this.label22.Size = new System.Drawing.Size(160, 16);
+			this.label22.Size = new System.Drawing.Size(176, 16);
 			this.label22.Text = "Suma osiguranja:";
 			// 
 			// txtSumaOsiguranja
 			// 
-			this.txtSumaOsiguranja.Location = new System.Drawing.Point(616, 296);
+			this.txtSumaOsiguranja.Location = new System.Drawing.Point(620, 296);
 			this.txtSumaOsiguranja.Name = "txtSumaOsiguranja";
 			this.txtSumaOsiguranja.Size = new System.Drawing.Size(112, 20);
 			this.txtSumaOsiguranja.TabIndex = 21;
