@@ -22,6 +22,12 @@ CREATE TABLE O_SEKTORI (
   NAZIV VARCHAR(255) NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
+CREATE TABLE O_KAP (
+  KAP INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  SIFRA VARCHAR(20) NULL,
+  NAZIV VARCHAR(255) NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+
 CREATE TABLE Partner (
   Partner INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Grad INT NULL,
@@ -145,6 +151,25 @@ CREATE TABLE o_Ugovor (
   FOREIGN KEY (Partner) REFERENCES Partner (Partner)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
+CREATE TABLE Sprema (
+  Sprema INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Naziv VARCHAR(100) NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+
+CREATE TABLE Radnik (
+  Radnik INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Sifra VARCHAR(20) NULL,
+  Ime VARCHAR(100) NULL,
+  Prezime VARCHAR(100) NULL,
+  JMBG VARCHAR(13) NULL,
+  Sprema INT NULL,
+  Grad INT NULL,
+  Adresa VARCHAR(255) NULL,
+  Telefon VARCHAR(100) NULL,
+  FOREIGN KEY (Sprema) REFERENCES Sprema (Sprema),
+  FOREIGN KEY (Grad) REFERENCES Grad (Grad)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+
 CREATE TABLE o_Parametar (
   Parametar INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Naziv VARCHAR(50) NULL UNIQUE,
@@ -157,7 +182,8 @@ CREATE TABLE o_MestoTroska (
   Sifra VARCHAR(20) NULL,
   Naziv VARCHAR(255) NULL,
   Komentar TEXT NULL,
-  Arhiviran TINYINT NULL
+  Arhiviran TINYINT NULL,
+  FOREIGN KEY (Nad_MestoTroska) REFERENCES o_MestoTroska (MestoTroska)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
 CREATE TABLE o_PravilaRaspodele (
@@ -195,6 +221,8 @@ CREATE TABLE o_UslovOsiguranja (
 CREATE TABLE o_Endorsment (
   Endorsment INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Naziv VARCHAR(255) NULL,
+  Dokument VARCHAR(255) NULL,
+  Domace TINYINT NULL,
   XML TEXT NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
@@ -339,7 +367,8 @@ CREATE TABLE o_PolisaEndorsmenti (
   Polisa INT NOT NULL,
   Endorsment INT NOT NULL,
   RB INT NULL,
-  PRIMARY KEY (Polisa, Endorsment)
+  PRIMARY KEY (Polisa, Endorsment),
+  FOREIGN KEY (Endorsment) REFERENCES o_Endorsment (Endorsment)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
 CREATE TABLE o_MMS (
@@ -742,6 +771,7 @@ INSERT INTO f_DokumentVrsta (DokumentVrsta, Naziv, Prefiks, Arhiviran, Zakucano,
   (27, 'Pasivna premija reosiguranja', 'PPR', 0, 1, 0),
   (28, 'Učešće saosiguravača u šteti', 'USS', 0, 1, 0),
   (29, 'Učešće reosiguravača u šteti', 'URS', 0, 1, 0),
+  (211, 'Obračun naknade štete', 'ONS', 0, 1, 0),
   (223, 'MMŠ', 'MMS', 0, 1, 0),
   (256, 'Faktura auto-kasko', 'FAK', 0, 1, 0);
 
