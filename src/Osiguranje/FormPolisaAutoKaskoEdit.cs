@@ -432,7 +432,7 @@ namespace Osiguranje
 				
 				//Osiguranici
 				osiguranici = DbSelect.Select( "SELECT O.*,P.Naziv FROM o_Osiguranici O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + Convert.ToInt64( prPolisa.GetValue("Polisa") ), "Osiguranici" );
-				dataGrid2.SetDataBinding( osiguranici, "" );
+				dataGrid2.SetDataBinding( new DataView( osiguranici ) { AllowNew = false }, "" );
 
 				//Kurs
 				komValuta.Selekcija( prPolisa.GetValue("Valuta").ToString() );

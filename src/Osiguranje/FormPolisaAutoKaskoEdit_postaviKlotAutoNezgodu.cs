@@ -166,7 +166,9 @@ namespace Osiguranje {
             // Vrsta is 'RE' for reinsurance rows and 'SA' for coinsurance rows, so both kinds can
             // share one grid.
             sareosig = DBPersistance.DbSelect.Select("SELECT O.*,P.Naziv,IF(O.Reosiguranje=TRUE,'RE','SA')AS Vrsta FROM o_Osiguravac O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + idPolise, "Osiguravaci");
-            dataGrid3.SetDataBinding(sareosig, "");
+            // The grids show views that allow no new rows, since Mono's DataGrid fails taking the
+            // focus over an empty view that does; rows are added through the tables' DefaultView.
+            dataGrid3.SetDataBinding(new DataView(sareosig) { AllowNew = false }, "");
             if (this.aneks) {
                 foreach (DataRow red in sareosig.Rows) {
                     Osiguravac osiguravac = new Osiguravac();
@@ -193,12 +195,12 @@ namespace Osiguranje {
             }
 
             osiguranici = DBPersistance.DbSelect.Select("SELECT O.*,P.Naziv FROM o_Osiguranici O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + idPolise, "Osiguranici");
-            dataGrid2.SetDataBinding(osiguranici, "");
+            dataGrid2.SetDataBinding(new DataView(osiguranici) { AllowNew = false }, "");
 
             // TRUE AS Cekirano starts every loaded item as checked. PREMIJAUKUPNO is a text column
             // starting at '0.00', cast to CHAR(18) so it is string-typed.
             stavke = DBPersistance.DbSelect.Select("SELECT *,TRUE AS Cekirano, TRIM(CAST('0.00' AS CHAR(18))) AS PREMIJAUKUPNO FROM o_PolisaStavka WHERE Polisa = " + idPolise, "StavkePolise");
-            dataGrid1.SetDataBinding(stavke, "");
+            dataGrid1.SetDataBinding(new DataView(stavke) { AllowNew = false }, "");
             // Totals are computed here, before the annex loop below rewrites the PolisaStavka
             // keys. They read the rows as loaded.
             sracunajUkupnuPremiju();

@@ -410,7 +410,7 @@ namespace Osiguranje
                 // is rebound to the new table.
                 osiguranici = DBPersistance.DbSelect.Select(
                     "SELECT O.*,P.Naziv FROM o_Osiguranici O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + p.GetValue("Polisa"), "Osiguranici");
-                dataGrid2.SetDataBinding(osiguranici, "");
+                dataGrid2.SetDataBinding(new DataView(osiguranici) { AllowNew = false }, "");
                 komValuta.Selekcija(p.GetValue("Valuta").ToString());
                 b = false;
             }

@@ -78,7 +78,9 @@ namespace Osiguranje {
 			// replaces the row's key, so the annex gets copies instead of pointing at the original
 			// policy's rows.
 			sareosig = DbSelect.Select("SELECT O.*,P.Naziv,IF(O.Reosiguranje=TRUE,'RE','SA')AS Vrsta FROM o_Osiguravac O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + idPolise,"Osiguravaci");
-			dataGrid3.SetDataBinding(sareosig,"");
+			// The grids show views that allow no new rows, since Mono's DataGrid fails taking the focus
+			// over an empty view that does; rows are added through the tables' DefaultView.
+			dataGrid3.SetDataBinding(new DataView(sareosig) { AllowNew = false },"");
 			
 			if(aneks) {
 				foreach(DataRow dr in sareosig.Rows) {
@@ -102,11 +104,11 @@ namespace Osiguranje {
 			}
 			
 			osiguranici = DbSelect.Select("SELECT O.*,P.Naziv FROM o_Osiguranici O, Partner P WHERE O.Partner = P.Partner AND Polisa = " + idPolise,"Osiguranici");
-			dataGrid2.SetDataBinding(osiguranici,"");
+			dataGrid2.SetDataBinding(new DataView(osiguranici) { AllowNew = false },"");
 			
 			// Cekirano is selected as TRUE so that every loaded item starts out checked.
 			stavke = DbSelect.Select("SELECT *,TRUE AS Cekirano FROM o_PolisaStavka WHERE Polisa = " + idPolise,"StavkePolise");
-			dataGrid1.SetDataBinding(stavke,"");
+			dataGrid1.SetDataBinding(new DataView(stavke) { AllowNew = false },"");
 			
 			// Items get the same treatment as co-insurers: they are queued as additions and their
 			// keys are replaced with the ids that AddEvent returns.
