@@ -133,7 +133,7 @@ namespace Osiguranje.Tests
 
 		private static int NoviPartner(string naziv)
 		{
-			return Novi("Partner", "Sifra, Naziv", "'" + naziv.Substring(0, 6) + "', '" + naziv + "'", "Partner");
+			return Novi("Partner", "Sifra, Naziv, Grad", "'" + naziv.Substring(0, 6) + "', '" + naziv + "', 1", "Partner");
 		}
 
 		/// <summary>An insurance kind whose premium splits 80 : 20 into technical premium and overhead.</summary>
@@ -191,6 +191,26 @@ namespace Osiguranje.Tests
 			Assert.Equal(DialogResult.OK, f.DialogResult);
 		}
 
+		/// <summary>Runs a job of FormPolisa (a private method by name) on the policy's row.</summary>
+		private static List<string> URegistru(int polisa, string posao, DialogResult odgovor, params Action<Form>[] koraci)
+		{
+			using (FormPolisa fp = new FormPolisa(true, false))
+			{
+				fp.Show();
+				Red(fp, "Polisa", polisa);
+				return Vodi(() => Zovi(fp, posao), odgovor, koraci);
+			}
+		}
+
+		/// <summary>A print of FormPolisa: the text of the report it writes to izvestaji\ime.xml.</summary>
+		private static string Stampa(int polisa, string posao, string ime, DialogResult odgovor, params Action<Form>[] koraci)
+		{
+			string put = System.IO.Path.Combine("izvestaji", ime + ".xml");
+			System.IO.File.Delete(put);
+			URegistru(polisa, posao, odgovor, koraci);
+			return System.IO.File.ReadAllText(put);
+		}
+
 		[Fact]
 		public void StandardnaPolisaSeCuvaSaStavkomIUdelima()
 		{
@@ -206,7 +226,8 @@ namespace Osiguranje.Tests
 				Assert.Equal("0901", f.label7.Text);
 			}
 			DataRow p = Baza.Upit("SELECT * FROM o_Polisa WHERE Polisa = " + polisa).Rows[0];
-			Assert.StartsWith("SKL", p["Broj"].ToString());
+			string broj = p["Broj"].ToString();
+			Assert.StartsWith("SKL", broj);
 			Assert.Equal("Skladište u Zemunu", p["Predmet"]);
 			Assert.Equal(1000m, p["UkupnaPremija"]);
 			Assert.Equal(800m, p["TehnickaPremija"]);
@@ -215,6 +236,17 @@ namespace Osiguranje.Tests
 			Assert.Equal(1L, Baza.Vrednost("SELECT COUNT(*) FROM o_Osiguranici WHERE Polisa = " + polisa));
 			Assert.Equal(1L, Baza.Vrednost("SELECT COUNT(*) FROM o_MMS WHERE Polisa = " + polisa));
 			Assert.Equal(0L, Baza.Vrednost("SELECT COUNT(*) FROM o_polisaklinickaekstra WHERE Polisa = " + polisa));
+
+			// Its prints (no endorsements asked for), its documents, its MMŠ kept as a document.
+			Assert.Contains(broj, Stampa(polisa, "StampaMMS", "MMS", DialogResult.OK));
+			string izvestaj = Stampa(polisa, "StampaPolise", "Polisa", DialogResult.No);
+			Assert.Contains("Skladište u Zemunu", izvestaj);
+			Assert.Contains("Zgrada", izvestaj);
+			string naslov = null;
+			URegistru(polisa, "Dokumenta", DialogResult.OK, d => { naslov = d.Text; d.DialogResult = DialogResult.Cancel; });
+			Assert.EndsWith("[Polisa: " + broj + "]", naslov);
+			URegistru(polisa, "zapamtiDok", DialogResult.OK, d => Potvrdi(d));
+			Assert.Equal(1L, Baza.Vrednost("SELECT COUNT(*) FROM O_MMSDOK WHERE MMSPOLISA = " + polisa));
 		}
 
 		[Fact]
@@ -248,6 +280,11 @@ namespace Osiguranje.Tests
 			}
 			Assert.Equal("Alati", Baza.Vrednost("SELECT T_Roba FROM o_Polisa WHERE Polisa = " + polisa));
 			Assert.Equal(1L, Baza.Vrednost("SELECT COUNT(*) FROM o_PolisaStavka WHERE Polisa = " + polisa));
+
+			// A transport policy in a foreign currency prints on the form chosen for it.
+			Assert.True(DbSelect.Execute("UPDATE o_Polisa SET Valuta = 2 WHERE Polisa = " + polisa));
+			Assert.Contains("Alati", Stampa(polisa, "StampaPolise", "PolisaTransportaIno", DialogResult.No,
+				d => { ((RadioButton)Clan(d, "radioButton2")).Checked = true; Potvrdi(d); }));
 		}
 
 		[Fact]
@@ -293,6 +330,10 @@ namespace Osiguranje.Tests
 			Assert.Equal(1L, Baza.Vrednost("SELECT COUNT(*) FROM o_PolisaStavka WHERE Polisa = " + polisa));
 			Assert.Equal("Studija KLI", Baza.Vrednost("SELECT NazivStudije FROM o_polisaklinickaekstra WHERE Polisa = " + polisa));
 			Assert.Equal("Dr Petar Perić", Baza.Vrednost("SELECT I.ImePrezime FROM o_istrazivac I, o_polisaistrazivaci PI WHERE I.IDIstrazivac = PI.IDIstrazivac AND PI.Polisa = " + polisa));
+
+			string izvestaj = Stampa(polisa, "StampaPolise", "PolisaKlinicka", DialogResult.OK);
+			Assert.Contains("Studija KLI", izvestaj);
+			Assert.Contains("Dr Petar Perić", izvestaj);
 		}
 
 		[Fact]
@@ -341,6 +382,12 @@ namespace Osiguranje.Tests
 			Assert.Equal("0:20000.00,2:-2000.00", Baza.Vrednost("SELECT GROUP_CONCAT(DoplPopust, ':', Premija ORDER BY PolisaStavka) FROM o_PolisaStavka WHERE Polisa = " + polisa));
 			Assert.Equal("V0", Baza.Vrednost("SELECT TeritorijalnoPokrice FROM O_TERPOKRPREDMOSIG WHERE POLISA = " + polisa));
 			Assert.Equal(12, Baza.Vrednost("SELECT BrojRata FROM o_polisarate WHERE Polisa = " + polisa));
+
+			// The auto-kasko print writes its data and its report beside the program.
+			string folder = Razno.folderAplikacije;
+			Razno.folderAplikacije = System.IO.Directory.GetCurrentDirectory();
+			try { Assert.Contains("V0", Stampa(polisa, "StampaPolise", "Auto-kasko polisa", DialogResult.OK)); }
+			finally { Razno.folderAplikacije = folder; }
 		}
 		/// <summary>A policy of the kind put straight into the database, as the register lists it.</summary>
 		private static int PostojecaPolisa(int osiguranje, string broj)
@@ -384,6 +431,10 @@ namespace Osiguranje.Tests
 				Vodi(() => Zovi(fp, "Manipulacija", true, false, null, true), koraci.ToArray());
 				Assert.Equal(forma, otvorena);
 				Assert.Equal(broj + aneks, ponuden);
+
+				string naslov = null;
+				Vodi(() => Zovi(fp, "Manipulacija", true, true, null, false), d => { naslov = d.Text; d.DialogResult = DialogResult.Cancel; });
+				Assert.EndsWith(" - pregled", naslov);
 			}
 		}
 
@@ -441,8 +492,9 @@ namespace Osiguranje.Tests
 			}
 		}
 
+		/// <summary>Empty lists (of policies; of a new policy's items, insured and shares) take the focus.</summary>
 		[Fact]
-		public void PraznaListaPolisaPrimaFokus()
+		public void PrazneListeUzimajuFokus()
 		{
 			using (FormPolisa fp = new FormPolisa(true, false))
 			{
@@ -450,6 +502,15 @@ namespace Osiguranje.Tests
 				fp.Show();
 				fp.dataGrid1.Focus();
 			}
+			NovoOsiguranje("1318", "PRK");
+			NovoOsiguranje("0303", "PRA");
+			foreach (Form f in new Form[] { new FormPolisaKlinickaEdit(false, false, 0, null, false), new FormPolisaAutoKaskoEdit(false, false, 0, null, false, false) })
+				using (f)
+				{
+					f.Show();
+					foreach (string lista in new string[] { "dataGrid1", "dataGrid2", "dataGrid3" })
+						((Control)Clan(f, lista)).Focus();
+				}
 		}
 	}
 }
