@@ -430,6 +430,11 @@ namespace Osiguranje
 		[STAThread]
 		static void Main()
 		{
+			// Serbian Latin, with the short date d.M.yyyy that the program cuts and reads back.
+			System.Globalization.CultureInfo kultura = new System.Globalization.CultureInfo("sr-Latn-RS");
+			kultura.DateTimeFormat.ShortDatePattern = "d.M.yyyy";
+			System.Globalization.CultureInfo.DefaultThreadCurrentCulture = kultura;
+			System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
 			Application.EnableVisualStyles();
 
 			if (!DbConnection.OpenConnection())

@@ -935,9 +935,10 @@ namespace Osiguranje
         }
         private void dataGrid1_CurrentCellChanged(object sender, System.EventArgs e)
         {
-            // A negative index means no current row, for example when the filter leaves the grid
-            // empty. In that case the settlement view keeps its previous filter.
-            if (dataGrid1.CurrentRowIndex < 0) return;
+            // A negative index (or, under Mono, an empty view) means no current row, for example
+            // when the filter leaves the grid empty. In that case the settlement view keeps its
+            // previous filter.
+            if (dataGrid1.CurrentRowIndex < 0 || pogled.Count == 0) return;
             BindingManagerBase x = BindingContext[dataGrid1.DataSource, dataGrid1.DataMember];
             DataRowView dvrStete = (DataRowView)x.Current;
             // The settlement grid shows only the decisions of the claim selected in the upper

@@ -60,9 +60,10 @@ namespace Osiguranje.Tests
 
 		/// <summary>
 		/// Runs posao; every message box or dialog it opens is closed with odgovor, and the
-		/// texts of the message boxes are returned.
+		/// texts of the message boxes are returned (the type names of the other dialogs go into
+		/// forme when it is given).
 		/// </summary>
-		public static List<string> Poruke(Action posao, DialogResult odgovor = DialogResult.OK)
+		public static List<string> Poruke(Action posao, DialogResult odgovor = DialogResult.OK, List<string> forme = null)
 		{
 			List<string> tekstovi = new List<string>();
 			System.Windows.Forms.Timer tajmer = new System.Windows.Forms.Timer();
@@ -74,6 +75,8 @@ namespace Osiguranje.Tests
 					{
 						if(f.GetType().Name == "MessageBoxForm")
 							tekstovi.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+						else if(forme != null && !forme.Contains(f.GetType().Name))
+							forme.Add(f.GetType().Name);
 						f.DialogResult = odgovor;
 					}
 			};
