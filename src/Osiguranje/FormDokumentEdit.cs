@@ -949,7 +949,10 @@ namespace Osiguranje
 				return;
 			int idMesta = MestoTroska.IdMesta(osiguranje);
 			if (idMesta > 0)
+			{
 				raspodela.Rows.Add(new object[] { idMesta, Tekst("SELECT CONCAT(Sifra, ' ', Naziv) FROM o_MestoTroska WHERE MestoTroska = ", idMesta), 100 });
+				Selekcija.DataGrid(dataGrid2, null, null);
+			}
 		}
 
 		private void SetovanjeUkupno()
@@ -1090,6 +1093,7 @@ namespace Osiguranje
 			if (!UnosStavke(stavka))
 				return;
 			stavke.Rows.Add(stavka);
+			Selekcija.DataGrid(dataGrid1, null, null);
 			SetovanjeUkupno();
 		}
 
@@ -1120,6 +1124,7 @@ namespace Osiguranje
 				if (mesto["MestoTroska"].ToString() == komMesto.Sifra())
 					mesto.Delete();
 			raspodela.Rows.Add(new object[] { Sifra(komMesto), comboBox6.Text, Broj(textBox6) });
+			Selekcija.DataGrid(dataGrid2, null, null);
 			SetovanjeUkupno();
 		}
 

@@ -460,6 +460,7 @@ namespace Osiguranje
 			foreach(string iznos in iznosi)
 				red["Obr" + iznos] = 0;
 			obracuni.Rows.Add(red);
+			Selekcija.DataGrid(dataGrid1, null, null);
 		}
 
 		private void buttonUkloni_Click(object sender, System.EventArgs e)

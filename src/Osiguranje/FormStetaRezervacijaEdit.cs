@@ -348,6 +348,7 @@ namespace Osiguranje
 			red["IznosOsnovica"] = iznos;
 			red["BrojStete"] = steta["Tekst"];
 			stavke.Rows.Add(red);
+			Selekcija.DataGrid(dataGrid1, null, null);
 			txtIznos.Text = "";
 			Sumiranje();
 		}

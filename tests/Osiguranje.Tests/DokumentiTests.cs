@@ -121,6 +121,8 @@ namespace Osiguranje.Tests
 				edit.label57.Tag = 73001;
 				edit.label6.Tag = 73001;
 				Stavka(edit, "Premija", "1000", 73001);
+				// The items grid, empty until now, takes the focus with its first row.
+				Polje<DataGrid>(edit, "dataGrid1").Focus();
 				Stavka(edit, "Troškovi", "50,5", 1);
 				Pozvati(edit, "buttonPotvrda_Click");
 				Assert.Equal(DialogResult.OK, edit.DialogResult);
