@@ -63,8 +63,9 @@ namespace Osiguranje
 			if(izmena)
 				likvidacija.Load();
 			obracuni = DbSelect.Select("SELECT * FROM o_Obracun WHERE Likvidacija = " + idLikvidacija + " ORDER BY Obracun", "Obracuni");
-			// Mono's DataGrid fails on focus over an empty view that allows new rows.
-			obracuni.DefaultView.AllowNew = false;
+			// Mono's read-only DataGrid fails on focus over an empty view that allows new rows,
+			// while the editable one lets the cells of rows added later be edited only when it does.
+			obracuni.DefaultView.AllowNew = !pregled;
 			lblBroj.Text = Convert.ToString(likvidacija.GetValue("Broj"));
 			if(likvidacija.GetValue("Datum") is DateTime)
 				dtpDatum.Value = (DateTime)likvidacija.GetValue("Datum");
@@ -465,7 +466,7 @@ namespace Osiguranje
 
 		private void buttonUkloni_Click(object sender, System.EventArgs e)
 		{
-			if(dataGrid1.CurrentRowIndex < 0 || obracuni.DefaultView.Count == 0)
+			if(dataGrid1.CurrentRowIndex < 0 || dataGrid1.CurrentRowIndex >= obracuni.DefaultView.Count)
 				return;
 			obracuni.DefaultView[dataGrid1.CurrentRowIndex].Delete();
 			Preracunaj();

@@ -226,9 +226,14 @@ namespace Osiguranje.Tests
 				forma.Show();
 				Selekcija.DataGrid(forma.dataGrid1, Red(forma.pogled, "Steta", id), "Steta");
 				Pozvati(forma, "dataGrid1_CurrentCellChanged", null, EventArgs.Empty);
+				int kolona = -1;
 				Func<double, DialogResult, List<string>> likvidirati = (iznos, odgovor) => Dijalozi(() => Alat(forma, "toolBar2", "toolBarButton17"), f =>
 				{
 					Klik(f, "Dodaj");
+					// The amounts of the added line are typed into its cells.
+					DataGrid mreza = (DataGrid)Polje(f, "dataGrid1");
+					mreza.CurrentCell = new DataGridCell(0, 3);
+					kolona = mreza.CurrentCell.ColumnNumber;
 					DataRow r = ((DataTable)Polje(f, "obracuni")).Rows[0];
 					r["ObrIznos"] = iznos;
 					r["ObrFransiza"] = 265.5;
@@ -237,6 +242,7 @@ namespace Osiguranje.Tests
 					Klik(f, "Potvrda");
 				}, odgovor);
 				Assert.Empty(likvidirati(1500, DialogResult.Yes));
+				Assert.Equal(3, kolona);
 				Assert.Single(forma.pogObracuni);
 				Assert.Equal(1234.5, Convert.ToDouble(forma.pogObracuni[0]["Iznos"]));
 				Assert.Equal(1L, Convert.ToInt64(forma.pogObracuni[0]["Broj"]));
