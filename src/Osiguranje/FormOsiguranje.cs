@@ -1,44 +1,22 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using DBPersistance;
 
 namespace Osiguranje
 {
 	/// <summary>
-	/// Registar vrsta osiguranja: the types as a tree (Nad_Osiguranje). In selection mode
-	/// rezultat is the chosen Osiguranje id.
+	/// Registar vrsta osiguranja: the types as a tree (Nad_Osiguranje), with the Arhiva toggle. In
+	/// selection mode rezultat is the chosen Osiguranje id.
 	/// </summary>
-	public class FormOsiguranje : System.Windows.Forms.Form
+	public class FormOsiguranje : FormSifarnikDrvo
 	{
-		private Drvo drvo;
-		private bool admin;
-		private bool izbor;
-		public int rezultat;
-		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.ImageList imageList1;
-		private System.Windows.Forms.ToolBar toolBar1;
-		private System.Windows.Forms.ToolBarButton toolBarButton1;
-		private System.Windows.Forms.ToolBarButton toolBarButton2;
-		private System.Windows.Forms.ToolBarButton toolBarButton3;
-		private System.Windows.Forms.ToolBarButton toolBarButton16;
-		private System.Windows.Forms.ToolBarButton toolBarButton10;
-		private System.Windows.Forms.ToolBarButton toolBarButton6;
-		private System.Windows.Forms.ToolBarButton toolBarButton12;
-		private System.Windows.Forms.ToolBarButton toolBarButton7;
-		private System.Windows.Forms.ToolBarButton toolBarButton11;
-		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.TextBox textBox1;
 		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.TreeView treeView1;
 
-		public FormOsiguranje(bool admin, bool izbor) : this()
+		public FormOsiguranje(bool admin, bool izbor) : base(admin, izbor)
 		{
-			this.admin = admin;
-			this.izbor = izbor;
-			drvo = new Drvo(treeView1, "o_Osiguranje", "Osiguranje", "Nad_Osiguranje", new string[] { "SifraNBS", "' '", "Naziv" });
-			SetovanjeFiltera();
+			InitializeComponent();
+			SetovanjeDrveta("o_Osiguranje", "Osiguranje", "Nad_Osiguranje", new string[] { "SifraNBS", "' '", "Naziv" },
+				"izabranu vrstu osiguranja", true);
 		}
 
 		public FormOsiguranje()
@@ -46,156 +24,19 @@ namespace Osiguranje
 			InitializeComponent();
 		}
 
-		/// <summary>
-		/// A guest loses the editing buttons; the Sifriranje right gives them back.
-		/// </summary>
-		private void UcitavanjeOvlascenja()
-		{
-			var ovlascenjaUser = FormMain.glavnaForma.ovlascenja.podaciOvlascenja;
-
-			if (ovlascenjaUser.GostUpremijskom && !ovlascenjaUser.Sifriranje)
-			{
-				toolBarButton1.Enabled = false;		//novo
-				toolBarButton3.Enabled = false;		//izmena
-				toolBarButton16.Enabled = false;	//brisanje
-				toolBarButton12.Enabled = false;	//arhiva
-			}
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if(disposing)
-				if (components != null)
-					components.Dispose();
-			base.Dispose( disposing );
-		}
-
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.components = new System.ComponentModel.Container();
-			this.toolBar1 = new System.Windows.Forms.ToolBar();
-			this.toolBarButton1 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton2 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton16 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton10 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton6 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton12 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton7 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton11 = new System.Windows.Forms.ToolBarButton();
-			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.panel1 = new System.Windows.Forms.Panel();
-			this.textBox1 = new System.Windows.Forms.TextBox();
 			this.button1 = new System.Windows.Forms.Button();
-			this.treeView1 = new System.Windows.Forms.TreeView();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
-			// 
-			// toolBar1
-			// 
-			this.toolBar1.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
-			this.toolBar1.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
-																						this.toolBarButton1,
-																						this.toolBarButton2,
-																						this.toolBarButton3,
-																						this.toolBarButton16,
-																						this.toolBarButton10,
-																						this.toolBarButton6,
-																						this.toolBarButton12,
-																						this.toolBarButton7,
-																						this.toolBarButton11});
-			this.toolBar1.DropDownArrows = true;
-			this.toolBar1.ImageList = this.imageList1;
-			this.toolBar1.Location = new System.Drawing.Point(0, 0);
-			this.toolBar1.Name = "toolBar1";
-			this.toolBar1.ShowToolTips = true;
-			this.toolBar1.Size = new System.Drawing.Size(695, 48);
-			this.toolBar1.TabIndex = 10;
-			this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
-			// 
-			// toolBarButton1
-			// 
-			this.toolBarButton1.ImageIndex = 1;
-			this.toolBarButton1.Name = "toolBarButton1";
-			this.toolBarButton1.Text = "Novo";
 			this.toolBarButton1.ToolTipText = "Unos nove vrste osiguranja";
-			// 
-			// toolBarButton2
-			// 
-			this.toolBarButton2.ImageIndex = 0;
-			this.toolBarButton2.Name = "toolBarButton2";
-			this.toolBarButton2.Text = "Pregled";
 			this.toolBarButton2.ToolTipText = "Pregled izabrane vrste osiguranja";
-			// 
-			// toolBarButton3
-			// 
-			this.toolBarButton3.ImageIndex = 2;
-			this.toolBarButton3.Name = "toolBarButton3";
-			this.toolBarButton3.Text = "Izmena";
 			this.toolBarButton3.ToolTipText = "Izmena izabrane vrste osiguranja";
-			// 
-			// toolBarButton16
-			// 
-			this.toolBarButton16.ImageIndex = 11;
-			this.toolBarButton16.Name = "toolBarButton16";
-			this.toolBarButton16.Text = "Brisanje";
 			this.toolBarButton16.ToolTipText = "Brisanje izabrane vrste osiguranja";
-			// 
-			// toolBarButton10
-			// 
-			this.toolBarButton10.Name = "toolBarButton10";
-			this.toolBarButton10.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			// 
-			// toolBarButton6
-			// 
-			this.toolBarButton6.ImageIndex = 9;
-			this.toolBarButton6.Name = "toolBarButton6";
-			this.toolBarButton6.Pushed = true;
-			this.toolBarButton6.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton6.Text = "Pretraga";
-			this.toolBarButton6.ToolTipText = "Pretraga";
-			// 
-			// toolBarButton12
-			// 
-			this.toolBarButton12.ImageIndex = 4;
-			this.toolBarButton12.Name = "toolBarButton12";
-			this.toolBarButton12.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.toolBarButton12.Text = "Arhiva";
 			this.toolBarButton12.ToolTipText = "Prikaz i arhiviranih vrsta osiguranja";
-			// 
-			// toolBarButton7
-			// 
-			this.toolBarButton7.Name = "toolBarButton7";
-			this.toolBarButton7.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			// 
-			// toolBarButton11
-			// 
-			this.toolBarButton11.ImageIndex = 10;
-			this.toolBarButton11.Name = "toolBarButton11";
-			this.toolBarButton11.Text = "Izbor";
 			this.toolBarButton11.ToolTipText = "Izbor označene vrste osiguranja";
-			// 
-			// imageList1
-			// 
-			this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-			// 
-			// panel1
-			// 
 			this.panel1.Controls.Add(this.button1);
-			this.panel1.Controls.Add(this.textBox1);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.panel1.Location = new System.Drawing.Point(0, 48);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(695, 28);
-			this.panel1.TabIndex = 12;
-			// 
-			// textBox1
-			// 
-			this.textBox1.Location = new System.Drawing.Point(4, 4);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(200, 20);
-			this.textBox1.TabIndex = 0;
 			// 
 			// button1
 			// 
@@ -206,105 +47,31 @@ namespace Osiguranje
 			this.button1.Text = "Traži";
 			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
-			// treeView1
-			// 
-			this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.treeView1.HideSelection = false;
-			this.treeView1.Location = new System.Drawing.Point(0, 76);
-			this.treeView1.Name = "treeView1";
-			this.treeView1.Size = new System.Drawing.Size(695, 354);
-			this.treeView1.TabIndex = 11;
-			// 
 			// FormOsiguranje
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(695, 430);
-			this.Controls.Add(this.treeView1);
-			this.Controls.Add(this.panel1);
-			this.Controls.Add(this.toolBar1);
-			this.Icon = global::Osiguranje.Properties.Resources.dalnelor;
 			this.Name = "FormOsiguranje";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Registar vrsta osiguranja";
-			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();
 			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
 		#endregion
-
-		/// <summary>
-		/// Without Arhiva only the current types are shown; with it, the archived ones too, so an
-		/// archived type still hangs under its parent.
-		/// </summary>
-		private void SetovanjeFiltera()
-		{
-			drvo.PopunitiDrvo(toolBarButton12.Pushed ? null : "IFNULL(Arhiviran,0) = 0");
-			SetovanjeDugmica();
-		}
-
-		private void SetovanjeDugmica()
-		{
-			bool izabrano = treeView1.SelectedNode != null;
-			toolBarButton1.Enabled = admin;
-			toolBarButton2.Enabled = izabrano;
-			toolBarButton3.Enabled = admin && izabrano;
-			toolBarButton16.Enabled = admin && izabrano;
-			toolBarButton12.Enabled = admin;
-			toolBarButton7.Visible = izbor;
-			toolBarButton11.Visible = izbor;
-			toolBarButton11.Enabled = izabrano;
-
-			UcitavanjeOvlascenja();
-		}
-
-		#region OBRADA DOGADJAJA NA CONTROLAMA
-		private void toolBar1_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
-		{
-			if(e.Button.Equals(toolBarButton1))		Manipulacija(false,false);
-			if(e.Button.Equals(toolBarButton2))		Manipulacija(true,true);
-			if(e.Button.Equals(toolBarButton3))		Manipulacija(true,false);
-			if(e.Button.Equals(toolBarButton16))	Brisanje();
-			if(e.Button.Equals(toolBarButton6))		panel1.Visible = toolBarButton6.Pushed;
-			if(e.Button.Equals(toolBarButton12))	SetovanjeFiltera();
-			if(e.Button.Equals(toolBarButton11))	Izbor();
-		}
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			if(textBox1.Text.Trim() != "" && drvo.Pretraga(textBox1.Text.Trim(), false, true) == null)
 				Razno.ObavestenjeGenericko("Traženi tekst nije pronađen.");
 		}
-		#endregion
-		#region FUNKCIJE KOJE RADE SVE
-		private void Manipulacija(bool izmena, bool pregled)
+
+		protected override DbObject Izmena(bool izmena, bool pregled, int id)
 		{
-			int id = izmena ? int.Parse(drvo.Sifra()) : 0;
 			FormOsiguranjeEdit edit = new FormOsiguranjeEdit(izmena, pregled, id);
-			if(edit.ShowDialog(this) == DialogResult.OK)
-			{
-				drvo.Osvezi(edit.osiguranje.GetValue("Osiguranje").ToString());
-				SetovanjeDugmica();
-			}
+			return edit.ShowDialog(this) == DialogResult.OK ? edit.osiguranje : null;
 		}
 
-		private void Brisanje()
+		protected override DbObject Entitet()
 		{
-			if(Razno.OdlukaDaNe("izabranu vrstu osiguranja","") != DialogResult.Yes)
-				return;
-			// Delete refuses a type in use with "Podatak je u upotrebi".
-			Osiguranje osiguranje = new Osiguranje();
-			osiguranje.SetValue("Osiguranje", int.Parse(drvo.Sifra()));
-			if(osiguranje.Delete())
-				SetovanjeFiltera();
+			return new Osiguranje();
 		}
-
-		private void Izbor()
-		{
-			rezultat = int.Parse(drvo.Sifra());
-			DialogResult = DialogResult.OK;
-		}
-		#endregion
 	}
 }

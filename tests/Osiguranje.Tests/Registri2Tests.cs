@@ -243,7 +243,7 @@ namespace Osiguranje.Tests
 			using(FormMestoTroska forma = new FormMestoTroska(true, false))
 			{
 				forma.Show();
-				TreeView drvo = (TreeView)Polje(forma, typeof(FormMestoTroska), "treeView1");
+				TreeView drvo = (TreeView)Polje(forma, typeof(FormSifarnikDrvo), "treeView1");
 				TreeNode cvor = null;
 				foreach(TreeNode n in drvo.Nodes)
 					if(n.Text == "01 " + nadNaziv)
@@ -252,7 +252,7 @@ namespace Osiguranje.Tests
 
 				// The place that has places under it is not deleted.
 				drvo.SelectedNode = cvor;
-				Assert.Contains(Baza.Poruke(() => Pozvati(forma, typeof(FormMestoTroska), "Brisanje"), DialogResult.Yes),
+				Assert.Contains(Baza.Poruke(() => Pozvati(forma, typeof(FormSifarnikDrvo), "Brisanje"), DialogResult.Yes),
 					p => p.Contains("Podatak je u upotrebi"));
 				Assert.Equal(1L, Convert.ToInt64(Baza.Vrednost("SELECT COUNT(*) FROM o_MestoTroska WHERE MestoTroska = " + idNad)));
 			}

@@ -207,9 +207,9 @@ namespace Osiguranje.Tests
 			using(FormOsiguranje forma = new FormOsiguranje(true, true))
 			{
 				forma.Show();
-				((TextBox)typeof(FormOsiguranje).GetField("textBox1", Privatno).GetValue(forma)).Text = naziv + " tarifa";
+				((TextBox)typeof(FormSifarnikDrvo).GetField("textBox1", Privatno).GetValue(forma)).Text = naziv + " tarifa";
 				Pozvati(forma, typeof(FormOsiguranje), "button1_Click", null, EventArgs.Empty);
-				Pozvati(forma, typeof(FormOsiguranje), "Izbor");
+				Pozvati(forma, typeof(FormSifarnikDrvo), "Izbor");
 				Assert.Equal(dete, forma.rezultat);
 				Assert.Equal(DialogResult.OK, forma.DialogResult);
 			}
