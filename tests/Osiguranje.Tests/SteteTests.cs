@@ -24,7 +24,10 @@ namespace Osiguranje.Tests
 
 		private static void Pozvati(object o, string metod, params object[] argumenti)
 		{
-			o.GetType().GetMethod(metod, Sve).Invoke(o, argumenti);
+			Type t = o.GetType();
+			while(t.GetMethod(metod, Sve) == null)
+				t = t.BaseType;
+			t.GetMethod(metod, Sve).Invoke(o, argumenti);
 		}
 
 		private static void Klik(object forma, string dugme)
