@@ -1674,7 +1674,7 @@ namespace Osiguranje
             report.AddParameter("Sediste", sediste.GetValue("Vrednost").ToString());
             report.AddParameter("Datum", DateTime.Today.ToLongDateString());
             // Assumes the query returns at least one row. An empty result throws on Rows[0].
-            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["Ukupno"], 2)), false));
+            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["UkupnoSuma"], 2)), false));
 
             templateName = "OstaliDokumenti";
             return templateName;
@@ -1820,7 +1820,7 @@ namespace Osiguranje
             sediste.Load("O_Sediste");
             report.AddParameter("Sediste", sediste.GetValue("Vrednost").ToString());
             report.AddParameter("Datum", System.DateTime.Today.ToLongDateString());
-            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["Ukupno"], 2)), false));
+            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["UkupnoSuma"], 2)), false));
 
             templateName = "FakturaZakupnina";
             return templateName;
@@ -1844,7 +1844,7 @@ namespace Osiguranje
             sediste.Load("O_Sediste");
             report.AddParameter("Sediste", sediste.GetValue("Vrednost").ToString());
             report.AddParameter("Datum", System.DateTime.Today.ToLongDateString());
-            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["Ukupno"], 2)), false));
+            report.AddParameter("IznosSlovima", Format.CurrencyAsText(double.Parse(Format.DbCurrency(tbl.Rows[0]["UkupnoSuma"], 2)), false));
 
             templateName = "FakturaPosredovanjeZastupanje";
             return templateName;

@@ -1048,6 +1048,7 @@ namespace Osiguranje
 					row.BeginEdit();
 					row["Arhiviran"] = frm.arhiva;
 					row["Storno"] = frm.storno ? "Da" : "Ne";
+					row["Storniran"] = frm.storno;
 					row["DatumStorno"] = frm.datumStornoDat; 
 					row.EndEdit();
 				}

@@ -419,6 +419,7 @@ namespace Osiguranje
 			dataGridTextBoxColumn3.Format = "";
 			dataGridTextBoxColumn3.FormatInfo = null;
 			dataGridTextBoxColumn3.HeaderText = "Partner";
+			dataGridTextBoxColumn3.MappingName = "Naziv";
 			dataGridTextBoxColumn3.ReadOnly = true;
 			dataGridTextBoxColumn3.Width = 150;
 			//
@@ -1972,6 +1973,7 @@ namespace Osiguranje
 			dataGridTextBoxColumn1.Format = "";
 			dataGridTextBoxColumn1.FormatInfo = null;
 			dataGridTextBoxColumn1.HeaderText = "Partner";
+			dataGridTextBoxColumn1.MappingName = "Naziv";
 			dataGridTextBoxColumn1.ReadOnly = true;
 			dataGridTextBoxColumn1.Width = 200;
 			//

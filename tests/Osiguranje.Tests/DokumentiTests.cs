@@ -344,6 +344,7 @@ namespace Osiguranje.Tests
 					Polje<TextBox>(edit, "textBox1").Text = (string)d[1];
 					edit.label57.Tag = 73001;
 					Stavka(edit, "Usluga", "300", 73001);
+					Stavka(edit, "Usluga 2", "200", 73001);
 					Pozvati(edit, "buttonPotvrda_Click");
 				}
 			using(FormDokument forma = new FormDokument(true, false))
@@ -368,6 +369,8 @@ namespace Osiguranje.Tests
 				izlaz = stampa(posredovanje, "radioButton3");
 				Assert.Equal("FakturaPosredovanjeZastupanje.xml", izlaz[0]);
 				Assert.Contains(posredovanje, izlaz[1]);
+				// In words, the document's total with tax, not its first item's.
+				Assert.Contains(Format.CurrencyAsText(600, false), izlaz[1]);
 			}
 		}
 

@@ -476,13 +476,13 @@ namespace Osiguranje.Tests
 				Red(fp, "Polisa", polisa);
 				Vodi(() => Zovi(fp, "Status"), d => { ((CheckBox)Clan(d, "checkBoxStorno")).Checked = true; Potvrdi(d); });
 				Assert.Equal(DateTime.Today, Baza.Vrednost("SELECT DatumStorno FROM o_Polisa WHERE Storniran = 1 AND Polisa = " + polisa));
+				// A cancelled policy can be viewed, not edited, in the same list as well.
+				Assert.Contains("storniranu polisu", Vodi(() => Zovi(fp, "Manipulacija", true, false, null, false))[0]);
 			}
 			using (FormPolisa fp = new FormPolisa(true, false))
 			{
 				fp.Show();
 				Red(fp, "Polisa", polisa);
-				// A cancelled policy can be viewed, not edited.
-				Assert.Contains("storniranu polisu", Vodi(() => Zovi(fp, "Manipulacija", true, false, null, false))[0]);
 				Vodi(() => Zovi(fp, "Status"), d => { ((CheckBox)Clan(d, "checkBoxArhiva")).Checked = true; Potvrdi(d); });
 				Assert.Throws<ArgumentException>(() => Red(fp, "Polisa", polisa));
 				// The archive button shows the archived policies instead of the valid ones.
