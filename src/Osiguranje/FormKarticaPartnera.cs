@@ -39,11 +39,14 @@ namespace Osiguranje
 				" o_DokumentStavkaVeza DSV, o_Dokument DD WHERE DV.DokumentVrsta = D.DokumentVrsta AND D.Dokument = DS.Dokument" +
 				" AND DS.DokumentStavka = DSV.DokumentStavka AND DSV.Dokument = DD.Dokument AND D.Storniran = FALSE AND DV.Izvod = TRUE" +
 				" AND DD.Partner = " + id + " AND DD.DokumentVrsta = ";
-			dataGrid1.DataSource = PrikazKartice.PopunitiListu(new SqlUpit[] {
+			DataTable kartica = PrikazKartice.PopunitiListu(new SqlUpit[] {
 				Upit("Faktura", dokumenti + (int)DokumentVrstaDEF.dvFaktura, 0, true),
 				Upit("Naplata", placanja + (int)DokumentVrstaDEF.dvFaktura, 0, false),
 				Upit("Naknada štete", dokumenti + (int)DokumentVrstaDEF.dvNaknadaStete, 1, true),
 				Upit("Isplata štete", placanja + (int)DokumentVrstaDEF.dvNaknadaStete, 1, false) });
+			// Mono's read-only DataGrid fails on focus over an empty view that allows new rows.
+			kartica.DefaultView.AllowNew = false;
+			dataGrid1.DataSource = kartica;
 		}
 
 		private static SqlUpit Upit(string dokument, string sql, int strana, bool ulaz)

@@ -42,6 +42,8 @@ namespace Osiguranje
 				"SELECT DS.*,PO.Broj AS poBroj,IF(DS.Uplata = TRUE,'Da','Ne')AS upNaziv,IF(DS.Rezija = TRUE,'Da','Ne')AS reNaziv,PA.Naziv AS paNaziv " +
 				"FROM o_DokumentStavka DS LEFT JOIN o_Polisa PO ON DS.Polisa = PO.Polisa LEFT JOIN o_Osiguranje OS ON PO.Osiguranje = OS.OSiguranje " +
 				"LEFT JOIN Partner PA ON DS.Partner = PA.Partner WHERE DS.Dokument = " + idDokumenta, "StavkeDokumenta");
+			// Mono's read-only DataGrid fails on focus over an empty view that allows new rows.
+			stavke.DefaultView.AllowNew = false;
 			dataGrid1.SetDataBinding(stavke, "");
 			// The Uplata column is visible only for document type 4. Width 0 hides it.
 			dataGridTextBoxColumn8.Width = 4 == vrstaDokumenta ? 40 : 0;

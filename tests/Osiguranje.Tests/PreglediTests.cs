@@ -199,6 +199,30 @@ namespace Osiguranje.Tests
 		}
 
 		/// <summary>
+		/// Empty lists take the focus: the card of a partner with no documents, and the items of a
+		/// document with none in Kartica otvorenih stavki's Izmena.
+		/// </summary>
+		[Fact]
+		public void PrazneKarticeUzimajuFokus()
+		{
+			Baza.Otvori();
+			System.Data.DataTable partner = new System.Data.DataTable();
+			partner.Columns.Add("Partner", typeof(int));
+			partner.Columns.Add("Naziv");
+			partner.Rows.Add(82202, "Bez dokumenata");
+			using(FormKarticaPartnera f = new FormKarticaPartnera(partner.DefaultView[0]))
+			{
+				f.Show();
+				Assert.True(Polje<DataGrid>(f, "dataGrid1").Focused);
+			}
+			using(FormOtvorenaStavkaEdit f = new FormOtvorenaStavkaEdit(82202, 2, "Bez stavki"))
+			{
+				f.Show();
+				Assert.True(Polje<DataGrid>(f, "dataGrid1").Focused);
+			}
+		}
+
+		/// <summary>
 		/// A policy of own business invoiced in January runs to 31.12.2014: on 1.10.2014 its 91 of 365
 		/// days give the overhead and technical items of one unearned-premium document.
 		/// </summary>
