@@ -828,6 +828,7 @@ namespace Osiguranje
                                 break;
                         }
                     }
+                    Selekcija.DataGrid(dataGrid1, null, null);
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Osiguranje
@@ -13,7 +14,19 @@ namespace Osiguranje
 		public static void DataGrid(System.Windows.Forms.DataGrid grid, DataRowView row, string keyField)
 		{
 			CurrencyManager cm = (CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember];
-			// Mono's DataGrid takes in a row added to an empty list only when the list is refreshed.
+			// Mono's DataGrid fails inside its own handlers when a row comes into an empty list (it has
+			// no row yet to move to) or the last row goes (its cursor stays past the end). The failure
+			// leaves two flags set, after which clicks no longer move the list's cursor; they are
+			// cleared, a cursor past the end is put back by binding the grid again, and refreshing
+			// the list takes in its rows.
+			foreach(string zastavica in new string[] {"setting_current_cell", "from_positionchanged_handler"})
+			{
+				FieldInfo polje = typeof(System.Windows.Forms.DataGrid).GetField(zastavica, BindingFlags.NonPublic | BindingFlags.Instance);
+				if(polje != null)
+					polje.SetValue(grid, false);
+			}
+			if(grid.CurrentRowIndex >= cm.Count)
+				grid.SetDataBinding(grid.DataSource, grid.DataMember);
 			cm.Refresh();
 			if(row != null)
 			{

@@ -132,6 +132,50 @@ namespace Osiguranje.Tests
 			}
 		}
 
+		/// <summary>
+		/// Clicks the row of the shown grid as the user does.
+		/// </summary>
+		private static void Klik(DataGrid grid, int red)
+		{
+			System.Drawing.Rectangle celija = grid.GetCellBounds(red, 0);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, celija.X + 3, celija.Y + 3, 0);
+			typeof(DataGrid).GetMethod("OnMouseDown", Privatno).Invoke(grid, new object[] { e });
+			typeof(DataGrid).GetMethod("OnMouseUp", Privatno).Invoke(grid, new object[] { e });
+		}
+
+		/// <summary>
+		/// Rows added with Novo to a list that shows none: a click on another row makes Izmena act
+		/// on it, and Brisanje of the last row leaves the list with the row before it current.
+		/// </summary>
+		[Fact]
+		public void KlikPosleDodavanjaUPraznuListuIBrisanjePoslednjegReda()
+		{
+			Baza.Otvori();
+			Baza.Prava("111110");
+			string prefiks = Jedinstveno("Uzrok");
+			using(FormUzrokStete forma = new FormUzrokStete(true, false))
+			{
+				typeof(FormSifarnik).GetField("filter", Privatno).SetValue(forma, "Naziv LIKE '" + prefiks + "%'");
+				((ToolBarButton)typeof(FormSifarnik).GetField("toolBarButton9", Privatno).GetValue(forma)).Pushed = true;
+				Pozvati(forma, typeof(FormSifarnik), "SetovanjeFiltera");
+				forma.Show();
+				DataGrid grid = (DataGrid)typeof(FormSifarnik).GetField("dataGrid1", Privatno).GetValue(forma);
+				foreach(string slovo in new string[] { " A", " B", " C" })
+					KrozDijalog(() => Pozvati(forma, typeof(FormSifarnik), "Manipulacija", false, false), "Naziv", prefiks + slovo);
+				object idA = Red(forma, "Naziv", prefiks + " A")["UzrokStete"];
+
+				Klik(grid, 0);
+				KrozDijalog(() => Pozvati(forma, typeof(FormSifarnik), "Manipulacija", true, false), "Naziv", prefiks + " A2");
+				Assert.Equal(prefiks + " A2", Baza.Vrednost("SELECT Naziv FROM o_UzrokStete WHERE UzrokStete = " + idA));
+
+				Klik(grid, 2);
+				Baza.Poruke(() => Pozvati(forma, typeof(FormSifarnik), "Brisanje"), DialogResult.Yes);
+				Assert.Null(Red(forma, "Naziv", prefiks + " C"));
+				Assert.Equal(1, grid.CurrentRowIndex);
+				Assert.Equal(prefiks + " B", ((DataRowView)forma.BindingContext[grid.DataSource, grid.DataMember].Current)["Naziv"]);
+			}
+		}
+
 		[Fact]
 		public void PartneriIzborDeliSaosiguravaceIReosiguravace()
 		{
