@@ -12,10 +12,16 @@ namespace DBPersistance
 	/// </summary>
 	public class DbSelect : DbConnection
 	{
+		public static bool Execute(string SQL)
+		{
+			return Execute(SQL,new object[0]);
+		}
+
 		/// <summary>
 		/// Errors are only logged; false means the statement failed.
+		/// The values go in as @p0, @p1...
 		/// </summary>
-		public static bool Execute(string SQL)
+		public static bool Execute(string SQL, params object[] vrednosti)
 		{
 			bool retVal = false;
 			try
@@ -23,6 +29,8 @@ namespace DBPersistance
 				Console.WriteLine("Otvorena konekcija");
 				MySqlCommand cmdSelect = konekcija.CreateCommand();
 				cmdSelect.CommandText = SQL;
+				for(int i=0;i<vrednosti.Length;i++)
+					cmdSelect.Parameters.AddWithValue("@p"+i,vrednosti[i]);
 				Console.WriteLine("Spreman upit");
 
 				cmdSelect.ExecuteNonQuery();
@@ -37,10 +45,15 @@ namespace DBPersistance
 			return retVal;
 		}
 
+		public static object ExecuteScalar(string SQL)
+		{
+			return ExecuteScalar(SQL,new object[0]);
+		}
+
 		/// <summary>
 		/// Returns null both on error and when there are no rows.
 		/// </summary>
-		public static object ExecuteScalar(string SQL)
+		public static object ExecuteScalar(string SQL, params object[] vrednosti)
 		{
 			object retVal = null;
 			try
@@ -48,6 +61,8 @@ namespace DBPersistance
 				Console.WriteLine("Otvorena konekcija");
 				MySqlCommand cmdSelect = konekcija.CreateCommand();
 				cmdSelect.CommandText = SQL;
+				for(int i=0;i<vrednosti.Length;i++)
+					cmdSelect.Parameters.AddWithValue("@p"+i,vrednosti[i]);
 				Console.WriteLine("Spreman upit");
 
 				retVal = cmdSelect.ExecuteScalar();
@@ -61,10 +76,15 @@ namespace DBPersistance
 			return retVal;
 		}
 
+		public static DataTable Select(string SQL, string name)
+		{
+			return Select(SQL,name,new object[0]);
+		}
+
 		/// <summary>
 		/// On error the table is null, so callers must check it before reading rows.
 		/// </summary>
-		public static DataTable Select(string SQL, string name)
+		public static DataTable Select(string SQL, string name, params object[] vrednosti)
 		{			
 			Console.WriteLine("Prosledjen upit: "+SQL);
 			DataTable dataTable = null;
@@ -73,6 +93,8 @@ namespace DBPersistance
 				Console.WriteLine("Otvorena konekcija");
 				MySqlCommand cmdSelect = konekcija.CreateCommand();
 				cmdSelect.CommandText = SQL;
+				for(int i=0;i<vrednosti.Length;i++)
+					cmdSelect.Parameters.AddWithValue("@p"+i,vrednosti[i]);
 				Console.WriteLine("Spreman upit");
 
 				MySqlDataAdapter adapter = new MySqlDataAdapter(cmdSelect);
