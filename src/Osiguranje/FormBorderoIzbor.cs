@@ -61,10 +61,9 @@ namespace Osiguranje
 			DataTable dtDokument = DbSelect.Select("SELECT D.Broj, DATE_FORMAT(D.DatumIzdavanja,'%d.%m.%Y') AS Datum, P.Broj AS Polisa, V.Oznaka AS Valuta," +
 				" D.Kurs, D.IznosOsnovica, ROUND(D.IznosOsnovica*D.Kurs,2) AS Iznos" +
 				" FROM o_Dokument D LEFT JOIN o_Polisa P ON D.Polisa = P.Polisa LEFT JOIN o_Valuta V ON D.Valuta = V.Valuta" +
-				" WHERE D.DokumentVrsta = " + (int)vrsta + " AND D.Partner = " + int.Parse(partner) + " AND IFNULL(D.Storniran,0) = 0" +
-				" AND D.DatumIzdavanja >= '" + dateTimePicker1.Value.ToString("yyyy-MM-dd") + "'" +
-				" AND D.DatumIzdavanja <= '" + dateTimePicker2.Value.ToString("yyyy-MM-dd") + "'" +
-				" ORDER BY D.DatumIzdavanja, D.Broj", "Dokument");
+				" WHERE D.DokumentVrsta = " + (int)vrsta + " AND D.Partner = @p0 AND IFNULL(D.Storniran,0) = 0" +
+				" AND D.DatumIzdavanja >= @p1 AND D.DatumIzdavanja <= @p2" +
+				" ORDER BY D.DatumIzdavanja, D.Broj", "Dokument", int.Parse(partner), dateTimePicker1.Value.Date, dateTimePicker2.Value.Date);
 			if (dtDokument == null)
 				return;
 			DataTable dtSumarno = new DataTable("Sumarno");

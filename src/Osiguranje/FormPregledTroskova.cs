@@ -20,8 +20,8 @@ namespace Osiguranje
 			DataTable dtMesto = DbSelect.Select("SELECT MT.Sifra, MT.Naziv, SUM(IF(DV.Prihod IS NULL, 0, RT.Iznos)) AS Prihod," +
 				" SUM(IF(DV.Prihod IS NULL, RT.Iznos, 0)) AS Trosak FROM o_RaspodelaTroska RT, o_Dokument D, f_DokumentVrsta DV, o_MestoTroska MT" +
 				" WHERE RT.Dokument = D.Dokument AND D.DokumentVrsta = DV.DokumentVrsta AND RT.MestoTroska = MT.MestoTroska AND D.Storniran = FALSE" +
-				" AND D.DatumIzdavanja >= '" + pocetak.ToString("yyyy-MM-dd") + "' AND D.DatumIzdavanja <= '" + kraj.ToString("yyyy-MM-dd") + "'" +
-				" GROUP BY MT.MestoTroska ORDER BY MT.Sifra", "MestoTroska");
+				" AND D.DatumIzdavanja >= @p0 AND D.DatumIzdavanja <= @p1" +
+				" GROUP BY MT.MestoTroska ORDER BY MT.Sifra", "MestoTroska", pocetak.Date, kraj.Date);
 			if (dtMesto == null)
 				return;
 			DataSet ds = new DataSet("Rezultat");

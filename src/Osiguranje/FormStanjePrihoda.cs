@@ -23,8 +23,8 @@ namespace Osiguranje
 		{
 			DataTable dtPolisa = DbSelect.Select("SELECT P.Polisa, P.Osiguranje AS Vrsta, P.Broj, DATE_FORMAT(P.DatumPolise,'%d.%m.%Y') AS DatumPolise," +
 				" ROUND(P.UkupnaPremija*P.Kurs,2) AS Premija FROM o_Polisa P WHERE P.Storniran = FALSE" +
-				" AND P.DatumPolise >= '" + pocetak.ToString("yyyy-MM-dd") + "' AND P.DatumPolise <= '" + kraj.ToString("yyyy-MM-dd") + "'" +
-				" ORDER BY P.Osiguranje, P.DatumPolise", "Polisa");
+				" AND P.DatumPolise >= @p0 AND P.DatumPolise <= @p1" +
+				" ORDER BY P.Osiguranje, P.DatumPolise", "Polisa", pocetak.Date, kraj.Date);
 			if (dtPolisa == null)
 				return;
 			dtPolisa.Columns.Add("Fakturisano", typeof(double));

@@ -126,10 +126,9 @@ namespace Osiguranje
 				"A.BRUTOPREMIJA,A.TEHNICKIDEO,A.REZIJSKIDODATAK" +
 				" FROM O_BORDERODOKSPOLJA A,PARTNER B,O_OSIGURANJE C" +
 				" WHERE B.PARTNER = A.PARTNER AND C.OSIGURANJE = A.OSIGURANJE" +
-				" AND A.DATUM >= '" + Razno.KonvertujDatumStrZaBazu(podaciPeriod.datumPoc) + "'" +
-				" AND A.DATUM <= '" + Razno.KonvertujDatumStrZaBazu(podaciPeriod.datumKraj) + "'" +
+				" AND A.DATUM >= @p0 AND A.DATUM <= @p1" +
 				" ORDER BY A.REDNIBROJ";
-			DataTable dt = DbSelect.Select(upit, "");
+			DataTable dt = DbSelect.Select(upit, "", Razno.KonvertujDatumStrZaBazu(podaciPeriod.datumPoc), Razno.KonvertujDatumStrZaBazu(podaciPeriod.datumKraj));
 			if (dt == null)
 			{
 				return;

@@ -40,8 +40,8 @@ namespace Osiguranje
 			DataTable dt = DBPersistance.DbSelect.Select("SELECT CONCAT('[',B.Sifra,'] ',B.Naziv), P.Broj, DATE_FORMAT(P.DatumPolise,'%d.%m.%Y')," +
 				" ROUND(P.UkupnaPremija*P.Kurs,2) AS Premija, P.ProvizijaBrokeraProc, ROUND(P.ProvizijaBrokera*P.Kurs,2) AS Provizija" +
 				" FROM o_Polisa P, Partner B WHERE P.Broker = B.Partner AND P.Storniran = FALSE" +
-				" AND P.DatumPolise >= '" + dateTimePicker1.Value.ToString("yyyy-MM-dd") + "' AND P.DatumPolise <= '" + dateTimePicker2.Value.ToString("yyyy-MM-dd") + "'" +
-				" ORDER BY B.Naziv, P.DatumPolise, P.Broj", "");
+				" AND P.DatumPolise >= @p0 AND P.DatumPolise <= @p1" +
+				" ORDER BY B.Naziv, P.DatumPolise, P.Broj", "", dateTimePicker1.Value.Date, dateTimePicker2.Value.Date);
 			listView1.Items.Clear();
 			if (dt == null)
 				return;
