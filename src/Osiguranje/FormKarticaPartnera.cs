@@ -23,6 +23,7 @@ namespace Osiguranje
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn9;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Button button1;
+		private int id;
 
 		/// <summary>
 		/// partner: the row chosen in FormPartner (columns Partner and Naziv).
@@ -31,14 +32,14 @@ namespace Osiguranje
 		{
 			InitializeComponent();
 			Text = "Kartica partnera [" + partner["Naziv"] + "]";
-			int id = (int)partner["Partner"];
+			id = (int)partner["Partner"];
 			string dokumenti = "SELECT D.Dokument, D.Broj, D.DatumIzdavanja, D.IznosOsnovica+D.IznosPDV AS Iznos FROM o_Dokument D" +
-				" WHERE D.Storniran = FALSE AND D.Partner = " + id + " AND D.DokumentVrsta = ";
+				" WHERE D.Storniran = FALSE AND D.Partner = @p0 AND D.DokumentVrsta = ";
 			// Statement items that close the partner's documents, as in Dokument.NaplacenoPoPolisi.
 			string placanja = "SELECT D.Dokument, D.Broj, D.DatumIzdavanja, DSV.Iznos FROM f_DokumentVrsta DV, o_Dokument D, o_DokumentStavka DS," +
 				" o_DokumentStavkaVeza DSV, o_Dokument DD WHERE DV.DokumentVrsta = D.DokumentVrsta AND D.Dokument = DS.Dokument" +
 				" AND DS.DokumentStavka = DSV.DokumentStavka AND DSV.Dokument = DD.Dokument AND D.Storniran = FALSE AND DV.Izvod = TRUE" +
-				" AND DD.Partner = " + id + " AND DD.DokumentVrsta = ";
+				" AND DD.Partner = @p0 AND DD.DokumentVrsta = ";
 			dataGrid1.DataSource = PrikazKartice.PopunitiListu(new SqlUpit[] {
 				Upit("Faktura", dokumenti + (int)DokumentVrstaDEF.dvFaktura, 0, true),
 				Upit("Naplata", placanja + (int)DokumentVrstaDEF.dvFaktura, 0, false),
@@ -46,10 +47,11 @@ namespace Osiguranje
 				Upit("Isplata štete", placanja + (int)DokumentVrstaDEF.dvNaknadaStete, 1, false) });
 		}
 
-		private static SqlUpit Upit(string dokument, string sql, int strana, bool ulaz)
+		private SqlUpit Upit(string dokument, string sql, int strana, bool ulaz)
 		{
 			SqlUpit upit = new SqlUpit();
 			upit.upit = sql;
+			upit.vrednosti = new object[] { id };
 			upit.idDok = "Dokument";
 			upit.brojDok = "Broj";
 			upit.datum = "DatumIzdavanja";

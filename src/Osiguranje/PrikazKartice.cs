@@ -13,6 +13,7 @@ namespace Osiguranje
     public class SqlUpit
     {
         public string upit;
+        public object[] vrednosti = new object[0];
         public string idDok;
         public string dokument;
         public string brojDok;
@@ -55,7 +56,7 @@ namespace Osiguranje
 
             for (int a = 0; a < sqlUpiti.Length; a++)
             {
-                DataTable podaci = DbSelect.Select(sqlUpiti[a].upit, "");
+                DataTable podaci = DbSelect.Select(sqlUpiti[a].upit, "", sqlUpiti[a].vrednosti);
 
                 foreach (DataRow red in podaci.Rows)
                 {
