@@ -40,8 +40,8 @@ namespace Osiguranje
 
 			label1.Visible = comboBox1.Visible = tipObjekta == TipObjekta.Steta;
 			komLikvidacija = new Kombo(comboBox1, "o_Likvidacija", "Likvidacija", null, false, "");
-			komLikvidacija.PopunitiKombo("SELECT Likvidacija, CONCAT(Broj, ' / ', DATE_FORMAT(Datum, '%d.%m.%Y')) AS Tekst " +
-				"FROM o_Likvidacija WHERE Steta = " + idObjekta + " ORDER BY Broj", "Tekst");
+			komLikvidacija.PopunitiKombo(DbSelect.Select("SELECT Likvidacija, CONCAT(Broj, ' / ', DATE_FORMAT(Datum, '%d.%m.%Y')) AS Tekst " +
+				"FROM o_Likvidacija WHERE Steta = @p0 ORDER BY Broj", "", idObjekta).DefaultView, "Tekst");
 		}
 
 		#region Windows Form Designer generated code

@@ -54,15 +54,15 @@ namespace Osiguranje
 			komValuta.PopunitiKombo();
 			komValutaObr = new Kombo(cmbValutaObr, "o_Valuta", "Valuta", new string[] { "Oznaka" }, false, "");
 			komValutaObr.PopunitiKombo();
-			uslovi = new DBCheckedListBox(checkedListBox1, "SELECT UO.UslovOsiguranja, UO.Tekst, (LU.Likvidacija IS NOT NULL) AS Cekirano FROM o_UslovOsiguranja UO " +
-				"LEFT JOIN o_LikvidacijaUslovi LU ON UO.UslovOsiguranja = LU.UslovOsiguranja AND LU.Likvidacija = " + idLikvidacija, "UslovOsiguranja", "Tekst", "Cekirano");
+			uslovi = new DBCheckedListBox(checkedListBox1, DbSelect.Select("SELECT UO.UslovOsiguranja, UO.Tekst, (LU.Likvidacija IS NOT NULL) AS Cekirano FROM o_UslovOsiguranja UO " +
+				"LEFT JOIN o_LikvidacijaUslovi LU ON UO.UslovOsiguranja = LU.UslovOsiguranja AND LU.Likvidacija = @p0", "", idLikvidacija), "UslovOsiguranja", "Tekst", "Cekirano");
 			uslovi.Fill("");
 
 			likvidacija.SetValue("Likvidacija", idLikvidacija);
 			likvidacija.SetValue("Steta", dvrStete["Steta"]);
 			if(izmena)
 				likvidacija.Load();
-			obracuni = DbSelect.Select("SELECT * FROM o_Obracun WHERE Likvidacija = " + idLikvidacija + " ORDER BY Obracun", "Obracuni");
+			obracuni = DbSelect.Select("SELECT * FROM o_Obracun WHERE Likvidacija = @p0 ORDER BY Obracun", "Obracuni", idLikvidacija);
 			// Mono's read-only DataGrid fails on focus over an empty view that allows new rows,
 			// while the editable one lets the cells of rows added later be edited only when it does.
 			obracuni.DefaultView.AllowNew = !pregled;

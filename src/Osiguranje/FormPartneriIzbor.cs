@@ -24,11 +24,11 @@ namespace Osiguranje
 			bool reosiguranje = vrsta == DokumentVrstaDEF.dvPasivnaPremijaReosiguranja || vrsta == DokumentVrstaDEF.dvUcesceReosiguravacaUSteti;
 			Text = reosiguranje ? "Izbor reosiguravača" : "Izbor saosiguravača";
 			string polisa = tip == TipObjekta.Steta
-				? "(SELECT S.Polisa FROM o_Likvidacija L, o_Steta S WHERE L.Steta = S.Steta AND L.Likvidacija = " + id + ")"
-				: id.ToString();
-			partneri = new DBCheckedListBox(checkedListBox1,
+				? "(SELECT S.Polisa FROM o_Likvidacija L, o_Steta S WHERE L.Steta = S.Steta AND L.Likvidacija = @p0)"
+				: "@p0";
+			partneri = new DBCheckedListBox(checkedListBox1, DbSelect.Select(
 				"SELECT DISTINCT PA.Partner, PA.Naziv, FALSE AS Cekirano FROM o_Osiguravac OS, Partner PA " +
-				"WHERE OS.Partner = PA.Partner AND OS.Polisa = " + polisa + " AND OS.Reosiguranje " + (reosiguranje ? "= TRUE" : "<> TRUE"),
+				"WHERE OS.Partner = PA.Partner AND OS.Polisa = " + polisa + " AND OS.Reosiguranje " + (reosiguranje ? "= TRUE" : "<> TRUE"), "", id),
 				"Partner", "Naziv", "Cekirano");
 			partneri.Fill("");
 		}

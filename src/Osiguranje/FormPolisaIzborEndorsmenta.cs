@@ -22,8 +22,8 @@ namespace Osiguranje
 		{
 			InitializeComponent();
 			this.idPolise = long.Parse(idPolise);
-			endorsmenti = new DBCheckedListBox(checkedListBox1,
-				"SELECT E.Endorsment, E.Naziv, (PE.Polisa IS NOT NULL)AS Cekirano FROM o_Endorsment E LEFT JOIN o_PolisaEndorsmenti PE ON E.Endorsment = PE.Endorsment AND PE.Polisa = " + this.idPolise,
+			endorsmenti = new DBCheckedListBox(checkedListBox1, DbSelect.Select(
+				"SELECT E.Endorsment, E.Naziv, (PE.Polisa IS NOT NULL)AS Cekirano FROM o_Endorsment E LEFT JOIN o_PolisaEndorsmenti PE ON E.Endorsment = PE.Endorsment AND PE.Polisa = @p0", "", this.idPolise),
 				"Endorsment", "Naziv", "Cekirano");
 			endorsmenti.Fill("");
 		}
@@ -98,9 +98,9 @@ namespace Osiguranje
 		{
 			StringCollection izabrani = endorsmenti.CheckedIdList();
 			DbConnection.BeginTransaction();
-			bool ok = DbSelect.Execute("DELETE FROM o_PolisaEndorsmenti WHERE Polisa = " + idPolise);
+			bool ok = DbSelect.Execute("DELETE FROM o_PolisaEndorsmenti WHERE Polisa = @p0", idPolise);
 			for (int i = 0; ok && i < izabrani.Count; i++)
-				ok = DbSelect.Execute("INSERT INTO o_PolisaEndorsmenti (Polisa, Endorsment, RB) VALUES (" + idPolise + ", " + long.Parse(izabrani[i]) + ", " + (i + 1) + ")");
+				ok = DbSelect.Execute("INSERT INTO o_PolisaEndorsmenti (Polisa, Endorsment, RB) VALUES (@p0, @p1, @p2)", idPolise, long.Parse(izabrani[i]), i + 1);
 			if (!ok)
 			{
 				DbConnection.RollbackTransaction();

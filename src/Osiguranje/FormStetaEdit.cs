@@ -72,8 +72,8 @@ namespace Osiguranje
 			komVrsta.PopunitiKombo();
 			komValuta = new Kombo(cmbValuta, "o_Valuta", "Valuta", new string[] { "Oznaka" }, false, "");
 			komValuta.PopunitiKombo();
-			uzroci = new DBCheckedListBox(checkedListBox1, "SELECT U.UzrokStete, U.Naziv, (SU.Steta IS NOT NULL) AS Cekirano FROM o_UzrokStete U " +
-				"LEFT JOIN o_StetaUzroci SU ON U.UzrokStete = SU.UzrokStete AND SU.Steta = " + idSteta, "UzrokStete", "Naziv", "Cekirano");
+			uzroci = new DBCheckedListBox(checkedListBox1, DbSelect.Select("SELECT U.UzrokStete, U.Naziv, (SU.Steta IS NOT NULL) AS Cekirano FROM o_UzrokStete U " +
+				"LEFT JOIN o_StetaUzroci SU ON U.UzrokStete = SU.UzrokStete AND SU.Steta = @p0", "", idSteta), "UzrokStete", "Naziv", "Cekirano");
 			uzroci.Fill("");
 			// Wired after the fill, which passes over the first policy.
 			comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
