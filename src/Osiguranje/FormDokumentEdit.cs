@@ -141,9 +141,9 @@ namespace Osiguranje
 				DataTable objekat = null;
 				if (tipObjekta == TipObjekta.Polisa)
 					objekat = DbSelect.Select("SELECT Polisa, NULL AS Steta, IF(" + (int)vrstaDok + " = " + (int)DokumentVrstaDEF.dvProvizijaBrokera +
-						", Broker, Ugovarac) AS Partner, Valuta, Kurs FROM o_Polisa WHERE Polisa = " + idObjekta, "");
+						", Broker, Ugovarac) AS Partner, Valuta, Kurs FROM o_Polisa WHERE Polisa = @p0", "", idObjekta);
 				if (tipObjekta == TipObjekta.Steta)
-					objekat = DbSelect.Select("SELECT Polisa, Steta, Partner, Valuta, Kurs FROM o_Steta WHERE Steta = " + idObjekta, "");
+					objekat = DbSelect.Select("SELECT Polisa, Steta, Partner, Valuta, Kurs FROM o_Steta WHERE Steta = @p0", "", idObjekta);
 				if (objekat != null && objekat.Rows.Count > 0)
 				{
 					foreach (string polje in new string[] { "Polisa", "Steta", "Partner" })
@@ -179,9 +179,9 @@ namespace Osiguranje
 			textBox3.Text = Convert.ToString(dokument.GetValue("Napomena"));
 
 			stavke = DbSelect.Select("SELECT DS.*, O.Naziv AS osNaziv FROM o_DokumentStavka DS LEFT JOIN o_Osiguranje O ON DS.Osiguranje = O.Osiguranje " +
-				"WHERE DS.Dokument = " + idDokument + " ORDER BY DS.DokumentStavka", "Stavke");
+				"WHERE DS.Dokument = @p0 ORDER BY DS.DokumentStavka", "Stavke", idDokument);
 			raspodela = DbSelect.Select("SELECT RT.MestoTroska, CONCAT(MT.Sifra, ' ', MT.Naziv) AS mtNaziv, RT.IznosProc FROM o_RaspodelaTroska RT, o_MestoTroska MT " +
-				"WHERE RT.MestoTroska = MT.MestoTroska AND RT.Dokument = " + idDokument, "Raspodela");
+				"WHERE RT.MestoTroska = MT.MestoTroska AND RT.Dokument = @p0", "Raspodela", idDokument);
 			if (!izmena)
 				PodrazumevanaRaspodela();
 			// Mono's DataGrid fails on focus over an empty view that allows new rows.
@@ -881,7 +881,7 @@ namespace Osiguranje
 		{
 			if (id == null || id == DBNull.Value)
 				return "";
-			object tekst = DbSelect.ExecuteScalar(upit + Convert.ToInt32(id));
+			object tekst = DbSelect.ExecuteScalar(upit + "@p0", Convert.ToInt32(id));
 			return tekst == null ? "" : tekst.ToString();
 		}
 
@@ -980,7 +980,7 @@ namespace Osiguranje
 				return false;
 			}
 			double osnovica = Math.Round(Broj(textBox5), 2);
-			double stopa = Iznos(DbSelect.ExecuteScalar("SELECT PNP FROM Porez WHERE Porez = " + komPorez.Sifra()));
+			double stopa = Iznos(DbSelect.ExecuteScalar("SELECT PNP FROM Porez WHERE Porez = @p0", Sifra(komPorez)));
 			stavka["Naziv"] = textBox4.Text.Trim();
 			stavka["Porez"] = Sifra(komPorez);
 			stavka["Osiguranje"] = Sifra(komOsiguranje) ?? DBNull.Value;

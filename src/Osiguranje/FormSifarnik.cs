@@ -425,7 +425,7 @@ public abstract class FormSifarnik : System.Windows.Forms.Form
 			id = Convert.ToInt32(entitet.GetValue(kljuc));
 		// The saved row is read back through the register's own query, so joined and computed
 		// columns (names, 'Da'/'Ne') are right as well.
-		DataTable sacuvano = DbSelect.Select("SELECT * FROM ("+komanda+") S WHERE S."+kljuc+" = "+id, "");
+		DataTable sacuvano = DbSelect.Select("SELECT * FROM ("+komanda+") S WHERE S."+kljuc+" = @p0", "", id);
 		if(sacuvano==null || sacuvano.Rows.Count==0)
 			return;
 		DataRow novi = izmena ? red.Row : table.NewRow();

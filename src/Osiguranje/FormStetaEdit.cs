@@ -676,7 +676,7 @@ namespace Osiguranje
 			naziv.Text = adresa.Text = "";
 			if(partner == null || partner == DBNull.Value)
 				return;
-			DataTable dt = DbSelect.Select("SELECT Naziv, Adresa FROM Partner WHERE Partner = " + Convert.ToInt32(partner), "");
+			DataTable dt = DbSelect.Select("SELECT Naziv, Adresa FROM Partner WHERE Partner = @p0", "", Convert.ToInt32(partner));
 			if(dt.Rows.Count > 0)
 			{
 				naziv.Text = dt.Rows[0]["Naziv"].ToString();

@@ -73,7 +73,7 @@ namespace Osiguranje
 				"IF(DS.Materijalna, 'Materijalna', 'Nematerijalna') AS Vrsta, " +
 				"CAST(CONCAT_WS(' ',CONCAT_WS('',O.OznakaStete,S.Slovo),S.Broj,'/',S.Godina) AS CHAR) AS BrojStete " +
 				"FROM o_DokumentStavka DS, o_Steta S, o_Osiguranje O " +
-				"WHERE DS.Steta = S.Steta AND S.Osiguranje = O.Osiguranje AND DS.Dokument = " + dokument, "Stavke");
+				"WHERE DS.Steta = S.Steta AND S.Osiguranje = O.Osiguranje AND DS.Dokument = @p0", "Stavke", dokument);
 			// Mono's DataGrid fails on focus over an empty view that allows new rows.
 			stavke.DefaultView.AllowNew = false;
 			dataGrid1.SetDataBinding(stavke.DefaultView, "");

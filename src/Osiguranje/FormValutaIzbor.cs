@@ -23,7 +23,7 @@ namespace Osiguranje
 		public FormValutaIzbor(int idValuta, DateTime datum)
 		{
 			InitializeComponent();
-			object oznaka = DBPersistance.DbSelect.ExecuteScalar("SELECT Oznaka FROM o_Valuta WHERE Valuta = " + idValuta);
+			object oznaka = DBPersistance.DbSelect.ExecuteScalar("SELECT Oznaka FROM o_Valuta WHERE Valuta = @p0", idValuta);
 			label1.Text = "Kursna lista za " + oznaka + " na dan " + datum.ToString("dd.MM.yyyy") + ":";
 			if (kursnaLista.Load(idValuta.ToString(), datum))
 			{

@@ -14,7 +14,7 @@ namespace Osiguranje
 
 		protected override bool UUpotrebi(int id)
 		{
-			return Convert.ToInt32(DbSelect.ExecuteScalar("SELECT COUNT(*) FROM Partner WHERE Sektor = " + id)) > 0;
+			return Convert.ToInt32(DbSelect.ExecuteScalar("SELECT COUNT(*) FROM Partner WHERE Sektor = @p0", id)) > 0;
 		}
 	}
 }
