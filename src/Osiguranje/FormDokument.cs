@@ -829,6 +829,7 @@ namespace Osiguranje
                         }
                     }
                     Selekcija.DataGrid(dataGrid1, null, null);
+                    SetovanjeDugmica();
                 }
             }
         }
