@@ -12,11 +12,6 @@ namespace DBPersistance
 	/// </summary>
 	public class DbSelect : DbConnection
 	{
-		public static bool Execute(string SQL)
-		{
-			return Execute(SQL,new object[0]);
-		}
-
 		/// <summary>
 		/// Errors are only logged; false means the statement failed.
 		/// The values go in as @p0, @p1...
@@ -45,11 +40,6 @@ namespace DBPersistance
 			return retVal;
 		}
 
-		public static object ExecuteScalar(string SQL)
-		{
-			return ExecuteScalar(SQL,new object[0]);
-		}
-
 		/// <summary>
 		/// Returns null both on error and when there are no rows.
 		/// </summary>
@@ -74,11 +64,6 @@ namespace DBPersistance
 				Console.WriteLine("Greška: "+ex.Message);
 			}
 			return retVal;
-		}
-
-		public static DataTable Select(string SQL, string name)
-		{
-			return Select(SQL,name,new object[0]);
 		}
 
 		/// <summary>
