@@ -892,6 +892,7 @@ namespace Osiguranje
                     return;
                 }
                 row["IZVOD"] = izvodJeste;
+                row["Zakucano"] = DBPersistance.DbSelect.ExecuteScalar("SELECT Zakucano FROM f_DokumentVrsta WHERE DokumentVrsta = @p0", idVrstaDok);
 				row.EndEdit();
 				// Moves the grid cursor to the newly added document.
 				if (!izmena) Selekcija.DataGrid(dataGrid1, row, "Dokument");

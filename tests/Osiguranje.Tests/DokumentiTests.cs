@@ -326,7 +326,7 @@ namespace Osiguranje.Tests
 		/// <summary>
 		/// Štampa in the document list, the print method confirmed as chosen: the invoice is
 		/// written with its amount in words, a credit note on its template, and a kind that is
-		/// not fixed on the template of the method chosen.
+		/// not fixed, just added in the list, on the template of the method chosen.
 		/// </summary>
 		[Fact]
 		public void StampaPiseIzvestajPoVrstiINacinu()
@@ -337,19 +337,27 @@ namespace Osiguranje.Tests
 			string faktura = Jedinstveno("F");
 			NovaFaktura(faktura);
 			string odobrenje = Jedinstveno("KO"), posredovanje = Jedinstveno("P");
-			foreach(object[] d in new[] { new object[] { DokumentVrstaDEF.dvKnjiznoOdobrenje, odobrenje }, new object[] { (DokumentVrstaDEF)73001, posredovanje } })
-				using(FormDokumentEdit edit = new FormDokumentEdit(false, false, 0, (DokumentVrstaDEF)d[0], TipObjekta.Dokument, 0))
-				{
-					edit.Show();
-					Polje<TextBox>(edit, "textBox1").Text = (string)d[1];
-					edit.label57.Tag = 73001;
-					Stavka(edit, "Usluga", "300", 73001);
-					Stavka(edit, "Usluga 2", "200", 73001);
-					Pozvati(edit, "buttonPotvrda_Click");
-				}
+			using(FormDokumentEdit edit = new FormDokumentEdit(false, false, 0, DokumentVrstaDEF.dvKnjiznoOdobrenje, TipObjekta.Dokument, 0))
+			{
+				edit.Show();
+				Polje<TextBox>(edit, "textBox1").Text = odobrenje;
+				edit.label57.Tag = 73001;
+				Stavka(edit, "Usluga", "300", 73001);
+				Pozvati(edit, "buttonPotvrda_Click");
+			}
 			using(FormDokument forma = new FormDokument(true, false))
 			{
 				forma.Show();
+				// The brokerage document is added in the open list, and printed from its new row.
+				KrozDijaloge(() => Pozvati(forma, "Manipulacija", false, false), f =>
+				{
+					Assert.True(Polje<Kombo>(f, "komVrsta").Selekcija("73001"));
+					Polje<TextBox>(f, "textBox1").Text = posredovanje;
+					((FormDokumentEdit)f).label57.Tag = 73001;
+					Stavka((FormDokumentEdit)f, "Usluga", "300", 73001);
+					Stavka((FormDokumentEdit)f, "Usluga 2", "200", 73001);
+					Pozvati(f, "buttonPotvrda_Click");
+				});
 				// The newest report written: its name and text.
 				Func<string, string, string[]> stampa = (broj, nacin) =>
 				{
