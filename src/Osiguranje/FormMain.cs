@@ -441,6 +441,7 @@ namespace Osiguranje
 				MessageBox.Show("Neuspešna konekcija na bazu!\nProgram će biti zatvoren.", "Greška");
 			else
 			{
+				Application.AddMessageFilter(new Selekcija());
 				Application.Run(new FormMain());
 				// Reached only after the main form closes, so the connection stays open for every
 				// dialog.

@@ -1,11 +1,12 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 
 namespace Osiguranje
 {
-	public class Selekcija
+	public class Selekcija : IMessageFilter
 	{
 		/// <summary>
 		/// Moves the grid's cursor to the row whose keyField equals the given row's, or, with no row,
@@ -42,6 +43,25 @@ namespace Osiguranje
 				grid.UnSelect(i);
 			if(cm.Count > 0 && cm.Position >= 0)
 				grid.Select(cm.Position);
+		}
+
+		/// <summary>
+		/// Mono's DataGrid moves its cursor onto a row that is not there when Tab, an arrow, Home,
+		/// End or a page key is pressed in a grid that shows no row, and the exception ends the
+		/// program. Added once as the program's message filter, this drops those keys for any such
+		/// grid (no rows, and no line for a new one); grids with rows get them as before.
+		/// </summary>
+		public bool PreFilterMessage(ref Message m)
+		{
+			System.Windows.Forms.DataGrid grid = Control.FromHandle(m.HWnd) as System.Windows.Forms.DataGrid;
+			Keys taster = (Keys)m.WParam.ToInt32() & Keys.KeyCode;
+			if(m.Msg != 0x100 || grid == null || (taster != Keys.Tab && (taster < Keys.PageUp || taster > Keys.Down)))
+				return false;
+			if(grid.DataSource == null)
+				return true;
+			CurrencyManager cm = (CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember];
+			IBindingList lista = cm.List as IBindingList;
+			return cm.Count == 0 && (grid.ReadOnly || lista == null || !lista.AllowNew);
 		}
 	}
 }

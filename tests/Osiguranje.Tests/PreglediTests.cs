@@ -223,6 +223,53 @@ namespace Osiguranje.Tests
 		}
 
 		/// <summary>
+		/// With the program's message filter, Tab, an arrow and End pressed in the empty card of a
+		/// partner do nothing, and the card stays open until it is closed.
+		/// </summary>
+		[Fact]
+		public void TasteriUPraznojKarticiNeZatvarajuProgram()
+		{
+			Baza.Otvori();
+			System.Data.DataTable partner = new System.Data.DataTable();
+			partner.Columns.Add("Partner", typeof(int));
+			partner.Columns.Add("Naziv");
+			partner.Rows.Add(82203, "Bez dokumenata");
+			Selekcija filter = new Selekcija();
+			Application.AddMessageFilter(filter);
+			int korak = 0;
+			try
+			{
+				using(FormKarticaPartnera f = new FormKarticaPartnera(partner.DefaultView[0]))
+				using(Timer tajmer = new Timer())
+				{
+					tajmer.Interval = 300;
+					tajmer.Tick += delegate
+					{
+						if(korak++ == 0)
+						{
+							// The keys come into the message queue as X delivers them, to the grid.
+							Assembly swf = typeof(Control).Assembly;
+							Type poruka = swf.GetType("System.Windows.Forms.Msg");
+							MethodInfo posalji = swf.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static,
+								null, new[] { typeof(IntPtr), poruka, typeof(IntPtr), typeof(IntPtr) }, null);
+							foreach(Keys taster in new[] { Keys.Tab, Keys.Right, Keys.End })
+								posalji.Invoke(null, new object[] { Polje<DataGrid>(f, "dataGrid1").Handle, Enum.ToObject(poruka, 0x100), (IntPtr)taster, IntPtr.Zero });
+						}
+						else
+						{
+							tajmer.Stop();
+							f.Close();
+						}
+					};
+					tajmer.Start();
+					f.ShowDialog();
+				}
+			}
+			finally { Application.RemoveMessageFilter(filter); }
+			Assert.Equal(2, korak);
+		}
+
+		/// <summary>
 		/// A policy of own business invoiced in January runs to 31.12.2014: on 1.10.2014 its 91 of 365
 		/// days give the overhead and technical items of one unearned-premium document.
 		/// </summary>
