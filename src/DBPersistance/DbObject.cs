@@ -135,7 +135,7 @@ namespace DBPersistance
 			//Prikaupiti polja
 			IDictionaryEnumerator e = fields.GetEnumerator();
 			while(e.MoveNext())
-				if(newObject || (!keys.ContainsValue(e.Key) && updates.Contains(e.Key.ToString())))
+				if((newObject && !(e.Value is byte[])) || (!newObject && !keys.ContainsValue(e.Key) && updates.Contains(e.Key.ToString())))
 					SQL += FieldToString(e.Key.ToString(),e.Value,", ");
 			//Zatim skinuti poslednji zarez
 			SQL = SQL.Substring(0,SQL.Length-2);
@@ -183,6 +183,14 @@ namespace DBPersistance
 				r.Read();
 				fields[keys[("auto")]] = r[0];
 				r.Close();
+			}
+			// Byte array fields of a new row are written once the row and its key exist.
+			if(retVal && newObject)
+			{
+				e = fields.GetEnumerator();
+				while(e.MoveNext())
+					if(e.Value is byte[])
+						FieldToString(e.Key.ToString(),e.Value,", ");
 			}
 			updates.Clear();
 			return retVal;
