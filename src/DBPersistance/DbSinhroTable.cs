@@ -80,12 +80,14 @@ namespace DBPersistance
             string sql = this.sqlSelect + "'" + this.lastTime + "'" + this.sqlWhere;
             // The database clock is read after the query text is built, so the next poll uses >=
             // from this moment and may fetch a boundary row twice, which the merge by key absorbs.
-            this.lastTime = GetCurrentTime();
+            string newTime = GetCurrentTime();
 
             int colSize = this.keyCollection.Length;
             int colCount = this.Columns.Count;
 
             DataTable table = DbSelect.Select(sql, "");
+            if (table == null)
+                return;
             foreach (DataRow rowIn in table.Rows)
             {
                 object[] keys = new object[colSize];
@@ -107,6 +109,7 @@ namespace DBPersistance
                 if (addRow)
                     this.Rows.Add(row);
             }
+            this.lastTime = newTime;
         }
 
         private static string GetCurrentTime()
