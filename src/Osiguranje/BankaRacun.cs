@@ -64,7 +64,7 @@ namespace Osiguranje
 				iznos != DBNull.Value)
 				isplata = Double.Parse(Format.DbCurrency(iznos,2));
 
-			// If the account row is missing or the query fails, Vrednost returns null and the
+			// If the account row is missing, Vrednost returns null and the
 			// result depends on how DbCurrency handles it.
 			double Stanje = Double.Parse(Format.DbCurrency(Vrednost("SELECT Stanje FROM o_BankaRacun WHERE BankaRacun = @racun",idBankaRacun,null,datum),2));
 			return Stanje+uplata-isplata;
@@ -88,6 +88,7 @@ namespace Osiguranje
 			{
 				Console.WriteLine("Greška pri izvršavanju SELECT!");
 				Console.WriteLine("Greška: "+ex.Message);
+				throw;
 			}
 			return retVal;
 		}
