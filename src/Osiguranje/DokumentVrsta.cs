@@ -34,7 +34,8 @@ namespace Osiguranje
                 long sTemp = 1;
                 if (table.Rows.Count > 0 && table.Rows[0][0] != DBNull.Value)
                     sTemp += long.Parse(table.Rows[0][0].ToString());
-                SetValue("Prefiks", GetValue("Naziv").ToString().Substring(0, 3) + sTemp);
+                string naziv = GetValue("Naziv").ToString();
+                SetValue("Prefiks", naziv.Substring(0, Math.Min(3, naziv.Length)) + sTemp);
             }
 			return base.Save(newObject);
 		}

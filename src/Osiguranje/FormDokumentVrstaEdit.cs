@@ -1,10 +1,10 @@
 using System;
-using System.Windows.Forms;
 
 namespace Osiguranje
 {
 	/// <summary>
-	/// A new kind gets its Prefiks from the first three letters of its name (DokumentVrsta.Save).
+	/// A new kind gets its Prefiks from the first three letters of its name, or all of a shorter
+	/// one (DokumentVrsta.Save).
 	/// </summary>
 	public class FormDokumentVrstaEdit : FormSifarnikEdit
 	{
@@ -27,11 +27,6 @@ namespace Osiguranje
 		/// </summary>
 		protected override bool Provera()
 		{
-			if(!izmena && vrsta.GetValue("Naziv").ToString().Length < 3)
-			{
-				MessageBox.Show("Naziv vrste dokumenta mora imati bar tri slova!", "Nepotpun unos");
-				return false;
-			}
 			if(!Bool.Parse(vrsta.GetValue("Prihod")))
 				vrsta.SetValue("Prihod", null);
 			return true;

@@ -293,11 +293,11 @@ namespace Osiguranje.Tests
 			Assert.Equal(DBNull.Value, red["Prihod"]);
 			Assert.Equal("0", red["Zakucano"].ToString());
 
-			// The prefix needs three letters of the name.
+			// A name shorter than three letters gives its prefix whole.
 			using(FormDokumentVrstaEdit edit = new FormDokumentVrstaEdit(false, false, 0))
 			{
-				Assert.Contains(Potvrda(edit, "Naziv", "Ab"), p => p.Contains("bar tri slova"));
-				Assert.Equal(DialogResult.None, edit.DialogResult);
+				Potvrditi(edit, "Naziv", "Ab");
+				Assert.Equal("Ab" + (id + 1), edit.vrsta.GetValue("Prefiks"));
 			}
 
 			using(FormDokumentVrsta forma = new FormDokumentVrsta(true, false))
