@@ -116,13 +116,14 @@ namespace Osiguranje
 			}
 
             // Checked after the two restricting flags, so this permission re-enables the buttons
-            // even when one of them turned the buttons off.
+            // even when one of them turned the buttons off, under the same row and storno rules.
             if (FormMain.glavnaForma.ovlascenja.podaciOvlascenja.PraviUnosiDokumentaTacnost)
             {
+                bool imaRedova = (pogled != null && pogled.Count > 0);
                 this.toolBarButton1.Enabled = true;
-                this.toolBarButton3.Enabled = true;
-                this.toolBarButton4.Enabled = true;
-                this.toolBarButton16.Enabled = true;
+                this.toolBarButton3.Enabled = (imaRedova && !toolBarButton12.Pushed);
+                this.toolBarButton4.Enabled = (imaRedova && !toolBarButton12.Pushed);
+                this.toolBarButton16.Enabled = (imaRedova && !toolBarButton12.Pushed);
 
                 this.toolBarButton12.Enabled = true;
             }
@@ -979,15 +980,6 @@ namespace Osiguranje
 			BindingManagerBase bindingManager = this.BindingContext[dataGrid1.DataSource, dataGrid1.DataMember];
 			DataRowView row = (DataRowView) bindingManager.Current;
 			int idDokument = (int)row["Dokument"];
-            // Instalment rows in O_DOSPECERATE are deleted here, before the permission check, the
-            // confirmation and the transaction below. On failure, the user is informed inside
-            // ponistiRate.
-            if(!ponistiRate(idDokument))
-            {
-                MessageBox.Show("Neuspešan unos podataka u bazu!\n", "Greška");
-                DBPersistance.DbConnection.RollbackTransaction();
-                return;
-            }
 			// ako nije dozvoljena izmena, samo se obavestimo i izadjemo
 			if(!Dokument.DozvoljenaIzmena(idDokument))
 			{
@@ -1003,6 +995,15 @@ namespace Osiguranje
 			try
 			{
 				DBPersistance.DbConnection.BeginTransaction();
+
+                // Instalment rows in O_DOSPECERATE are deleted inside the transaction. On failure,
+                // the user is informed inside ponistiRate.
+                if(!ponistiRate(idDokument))
+                {
+                    MessageBox.Show("Neuspešan unos podataka u bazu!\n", "Greška");
+                    DBPersistance.DbConnection.RollbackTransaction();
+                    return;
+                }
 
 				Dokument doc = new Dokument();
 				doc.SetValue("Dokument",idDokument);
@@ -1896,8 +1897,8 @@ namespace Osiguranje
 
         private void sazvakaneInstrukcije(ref PodaciInstrukcije podaciInstrukcije, string instrukcije)
         {
-            // Splits the account instructions into lines on CRLF. Text after the last CRLF is not
-            // processed, so a final line without a line break is dropped.
+            // Splits the account instructions into lines on CRLF. Text after the last CRLF is
+            // processed as the final line.
             string separator = "\r\n";
             string dataStr = instrukcije;
             while (dataStr.Length > 0)
@@ -1905,7 +1906,8 @@ namespace Osiguranje
                 int index = dataStr.IndexOf(separator);
                 if (index == -1)
                 {
-                    return;
+                    index = dataStr.Length;
+                    dataStr += separator;
                 }
 
                 string celaInstr = dataStr.Substring(0, index);

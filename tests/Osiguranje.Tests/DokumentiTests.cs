@@ -94,7 +94,7 @@ namespace Osiguranje.Tests
 				"INSERT IGNORE INTO PorezVrsta (PorezVrsta, Naziv) VALUES (73001, 'PDV 73001')",
 				"INSERT IGNORE INTO Porez (Porez, Naziv, PNP, PorezVrsta) VALUES (73001, 'PDV 20%', 20.00, 73001)",
 				"INSERT IGNORE INTO o_Banka (Banka, Naziv) VALUES (73001, 'Banka 73001')",
-				"INSERT IGNORE INTO o_BankaRacun (BankaRacun, Banka, Valuta, Racun, Instrukcije) VALUES (73001, 73001, 1, '160-73001-11', 'Banka: Banka 73001\\r\\nSWIFT: BNK73001\\r\\n')");
+				"INSERT IGNORE INTO o_BankaRacun (BankaRacun, Banka, Valuta, Racun, Instrukcije) VALUES (73001, 73001, 1, '160-73001-11', 'Banka: Banka 73001\\r\\nSWIFT: BNK73001')");
 		}
 
 		/// <summary>
@@ -187,6 +187,8 @@ namespace Osiguranje.Tests
 			{
 				forma.Show();
 				Assert.Equal(0, Polje<DataView>(forma, "pogled").Count);
+				// The document right gives Izmena back only where there is a row.
+				Assert.False(Polje<ToolBarButton>(forma, "toolBarButton3").Enabled);
 				KrozDijaloge(() => Pozvati(forma, "Manipulacija", false, false), f =>
 				{
 					if(f is FormDokumentiIzbor)
@@ -261,6 +263,31 @@ namespace Osiguranje.Tests
 			}
 			Assert.Equal("1", Baza.Vrednost("SELECT Storniran FROM o_Dokument WHERE Dokument = " + id).ToString());
 			Assert.Equal("1", Baza.Vrednost("SELECT Stornirano FROM f_DokumentSpolja WHERE IDDokumenta = " + id).ToString());
+		}
+
+		/// <summary>
+		/// Brisanje asks first: a No leaves the document with its instalments, a Yes deletes both.
+		/// </summary>
+		[Fact]
+		public void BrisanjeBriseDokumentSRatamaTekPoslePotvrde()
+		{
+			Baza.Otvori();
+			Osnova();
+			string broj = Jedinstveno("F");
+			int id = NovaFaktura(broj);
+			Izvrsi("INSERT INTO O_DOSPECERATE (DOKUMENT, RBROJRATA, OSNOVICA) VALUES (" + id + ", 1, 500), (" + id + ", 2, 500)");
+			string rate = "SELECT COUNT(*) FROM O_DOSPECERATE WHERE DOKUMENT = " + id;
+			using(FormDokument forma = new FormDokument(true, false))
+			{
+				forma.Show();
+				Selekcija.DataGrid(Polje<DataGrid>(forma, "dataGrid1"), Red(forma, broj), "Dokument");
+				Baza.Poruke(() => Pozvati(forma, "Brisanje"), DialogResult.No);
+				Assert.Equal(2L, Baza.Vrednost(rate));
+				Baza.Poruke(() => Pozvati(forma, "Brisanje"), DialogResult.Yes);
+				Assert.Null(Red(forma, broj));
+			}
+			Assert.Equal(0L, Baza.Vrednost(rate));
+			Assert.Equal(0L, Baza.Vrednost("SELECT COUNT(*) FROM o_Dokument WHERE Dokument = " + id));
 		}
 
 		/// <summary>
@@ -396,16 +423,20 @@ namespace Osiguranje.Tests
 			int id = NovaFaktura(broj);
 			using(FormDokument forma = new FormDokument(true, false))
 			{
+				DataSet podaci = null;
 				Func<DialogResult, bool, string> sablon = (odgovor, ino) =>
 				{
 					DataRowView red = Red(forma, broj);
 					XsltReport report = new XsltReport();
 					string ime = null;
-					Baza.Poruke(() => ime = (string)Pozvati(forma, "PripremaStampeFakture", red, new DataSet("Rezultat"), report), odgovor);
+					podaci = new DataSet("Rezultat");
+					Baza.Poruke(() => ime = (string)Pozvati(forma, "PripremaStampeFakture", red, podaci, report), odgovor);
 					Assert.Equal(Format.CurrencyAsText(1250.5, ino), Polje<Hashtable>(report, "parametri")["IznosSlovima"]);
 					return ime;
 				};
 				Assert.Equal("FakturaImaInstr", sablon(DialogResult.OK, false));
+				// The last line of the instructions has no line break after it.
+				Assert.Equal("BNK73001", podaci.Tables["Instrukcije"].Rows[1]["DesnoInstr"]);
 				Izvrsi("UPDATE o_Dokument SET DeviznaKlauzula = 2, KursDevKlauzula = 2, BankaRacun = NULL WHERE Dokument = " + id);
 				Assert.Equal("FakturaDK", sablon(DialogResult.OK, false));
 				Izvrsi("UPDATE o_Dokument SET Valuta = 2, Kurs = 117.5 WHERE Dokument = " + id);
