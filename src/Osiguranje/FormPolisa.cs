@@ -127,8 +127,8 @@ namespace Osiguranje
 			if (FormMain.glavnaForma.ovlascenja.podaciOvlascenja.PraviPoliseAneksePolisa)
 			{
 				toolBarButton1.Enabled = true;
-				toolBarButton3.Enabled = true;
-				toolBarButton4.Enabled = true;
+				toolBarButton3.Enabled = pogled != null && pogled.Count > 0;
+				toolBarButton4.Enabled = pogled != null && pogled.Count > 0;
 				toolBarButton12.Enabled = true;
 
 
@@ -651,6 +651,7 @@ namespace Osiguranje
 				// Round, then pad with trailing zeros, because rounding can drop them ("12,5" has
 				// only one decimal).
 				tekst = Math.Round(double.Parse(tekst), brDecimala).ToString();
+				if (!tekst.Contains(",")) tekst += ",";
 				//dopuni sa nulama
 				int brojDecimala = tekst.Substring(tekst.IndexOf(",") + 1).Length;
 				for(int j = brojDecimala; j < brDecimala; j++)
@@ -2037,6 +2038,11 @@ namespace Osiguranje
 			datumNtaRataStr = danTemp.ToString() + "." + mesecTemp.ToString() + "." + godinaTemp.ToString();
 		}
 
+        private string slovo(int i)
+        {
+            return i < slova.Length ? slova[i] : ((char)('a' + i)).ToString() + ") ";
+        }
+
         private void stampaKlinickePolise()
         {
             BindingManagerBase m = BindingContext[dataGrid1.DataSource, dataGrid1.DataMember];
@@ -2224,7 +2230,7 @@ namespace Osiguranje
                 dtOsiguranici.Rows[w]["Tekst"] = "";
 
                 // Row w gets letter w+1, so the first insured row is "b)".
-                dtOsiguranici.Rows[w]["Naziv"] = slova[w + 1] + dtOsiguranici.Rows[w]["Naziv"].ToString();
+                dtOsiguranici.Rows[w]["Naziv"] = slovo(w + 1) + dtOsiguranici.Rows[w]["Naziv"].ToString();
                 dtOsiguranici.Rows[w]["Adresa"] = dtOsiguranici.Rows[w]["Adresa"].ToString() + ", ";
 
                 slovoPretposlednje = w + 2;
@@ -2388,8 +2394,8 @@ namespace Osiguranje
 
 			// Prosledjivanje parametara
 			Parametar Sediste = new Parametar();
-            report.AddParameter("SlovoPretposlednje", slova[slovoPretposlednje]);
-            report.AddParameter("SlovoPoslednje", slova[slovoPoslednje]);
+            report.AddParameter("SlovoPretposlednje", slovo(slovoPretposlednje));
+            report.AddParameter("SlovoPoslednje", slovo(slovoPoslednje));
 			report.AddParameter("UgovaracGrad", Grad.PunaAdresa(dtPolisa.Rows[0]["UgovaracGrad"]));
 			Sediste.Load("O_Sediste");
 			report.AddParameter("Sediste", Sediste.GetValue("Vrednost").ToString());
@@ -2556,15 +2562,12 @@ namespace Osiguranje
 
 
 			upit += " FROM ";
-			upit += "PARTNER A,";
-			upit += "GRAD B";
+			upit += "PARTNER A LEFT JOIN ";
+			upit += "GRAD B ON B.GRAD = A.GRAD";
 
 			upit += " WHERE ";
 			upit += "A.PARTNER = ";
 			upit += idPartner.ToString();
-			upit += " AND ";
-			// The inner join with GRAD means a partner without a city returns no row.
-			upit += "B.GRAD = A.GRAD";
 
 
 			return upit;

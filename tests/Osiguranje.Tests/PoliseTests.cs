@@ -383,7 +383,9 @@ namespace Osiguranje.Tests
 			Assert.Equal("V0", Baza.Vrednost("SELECT TeritorijalnoPokrice FROM O_TERPOKRPREDMOSIG WHERE POLISA = " + polisa));
 			Assert.Equal(12, Baza.Vrednost("SELECT BrojRata FROM o_polisarate WHERE Polisa = " + polisa));
 
-			// The auto-kasko print writes its data and its report beside the program.
+			// The auto-kasko print writes its data and its report beside the program; a contractor
+			// without a city prints too.
+			Assert.True(DbSelect.Execute("UPDATE Partner SET Grad = NULL WHERE Partner = " + ugovarac));
 			string folder = Razno.folderAplikacije;
 			Razno.folderAplikacije = System.IO.Directory.GetCurrentDirectory();
 			try { Assert.Contains("V0", Stampa(polisa, "StampaPolise", "Auto-kasko polisa", DialogResult.OK)); }
