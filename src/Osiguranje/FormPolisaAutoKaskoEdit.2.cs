@@ -325,8 +325,7 @@ namespace Osiguranje
 				return false;
 			}
 
-			BindingContext bc = new BindingContext();
-			BindingManagerBase bm = bc[stavke];
+			BindingManagerBase bm = this.BindingContext[dataGrid1.DataSource, dataGrid1.DataMember];
 			DataRowView drw = (DataRowView)bm.Current;
 			DataRow dr = drw.Row;
 			int poz = bm.Position;
@@ -338,6 +337,8 @@ namespace Osiguranje
 				bool nadjen = false;
 				for (int i = 1; i < stavke.Rows.Count; i++)
 				{
+					if (stavke.Rows[i].RowState == DataRowState.Deleted)
+						continue;
 					int doplPopust = (int)stavke.Rows[i]["DoplPopust"];
 					if (doplPopust == 0)
 					{
