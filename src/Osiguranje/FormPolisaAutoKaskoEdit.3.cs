@@ -84,7 +84,7 @@ namespace Osiguranje
 				button8.Focus();
 				return;
 			}			
-			if(dtpPrvaRata.Value < dateTimePicker2.Value)
+			if(dtpPrvaRata.Value.Date < dateTimePicker2.Value.Date)
 			{
 				MessageBox.Show("Datum prve rate ne sme biti manji od datuma početka važenja!", "Neispravan unos");
 				dtpPrvaRata.Focus();
@@ -143,7 +143,7 @@ namespace Osiguranje
 				if(Bool.Parse(r["Reosiguranje"]))
 				{
 					// Reinsurance dates must fall within the validity period.
-					if((DateTime)r["Datum"] < dateTimePicker2.Value || (DateTime)r["Datum"]>dateTimePicker3.Value)
+					if((DateTime)r["Datum"] < dateTimePicker2.Value.Date || (DateTime)r["Datum"]>dateTimePicker3.Value)
 					{
 						MessageBox.Show("Datum reosiguranja mora biti u okviru perioda važenja osiguranja!", "Nepravilan unos");
 						Selekcija.DataGrid(dataGrid3, r, "Osiguravac");
@@ -378,8 +378,11 @@ namespace Osiguranje
 				trp = Double.Parse(textBox21.Text);
 				rd = Double.Parse(textBox22.Text);
 				rdp = Double.Parse(textBox23.Text);
-				pbr1r = Double.Parse(textBox18.Text);
-				pbr2r = Double.Parse(textBox19.Text);
+				if (textBox18.Enabled)
+				{
+					pbr1r = Double.Parse(textBox18.Text);
+					pbr2r = Double.Parse(textBox19.Text);
+				}
 			}
 			polisa.SetValue("S_TehnickaPremija", tp);
 			polisa.SetValue("S_TehnickaPremijaProc", trp);
