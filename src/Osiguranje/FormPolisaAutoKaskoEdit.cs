@@ -781,9 +781,9 @@ namespace Osiguranje
 		
 		private void ManipulacijaStavkom( bool izmena )
 		{
-			// For an edit, the selected grid row is both the row being changed and the row whose
-			// DoplPopust decides what the dialog may offer. For an add, the last row decides
-			// instead.
+			// For an edit, the selected grid row is the row being changed, and the row before it
+			// decides through its DoplPopust what the dialog may offer. For an add, the last row
+			// decides instead.
 			int izabranaPozicija = -1;
 			DataRowView rview = null;
 			if ( izmena )
@@ -801,7 +801,7 @@ namespace Osiguranje
 				reddodange = ( stavke.Rows.Count - 1 );
 				if ( izmena )
 				{
-					reddodange = izabranaPozicija;
+					reddodange = izabranaPozicija - 1;
 				}
 				if ( reddodange >= 0 )
 				{

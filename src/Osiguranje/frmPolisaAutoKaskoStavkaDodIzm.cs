@@ -53,9 +53,6 @@ namespace Osiguranje
 			if (izmena)
 			{
 				this.stavka = stavka;
-				// For an edited item the caller passes the total through this item, so its own
-				// premium is taken out of the base.
-				this.predStavkaUkPrem -= Convert.ToDouble(stavka["Premija"]);
 				txtOpis.Text = stavka["Opis"].ToString();
 				txtSuma.Text = Format.DbCurrency(stavka["SumaOsiguranja"], 2);
 				txtStopa.Text = Format.DbCurrency(stavka["PremijskaStopa"], 4);

@@ -359,6 +359,14 @@ namespace Osiguranje.Tests
 				});
 				Assert.Equal("18.000,00", Tekst(f, "label44"));
 				Assert.Equal("14.400,00", Tekst(f, "textBox3"));
+				// Editing the discount: the ordinary item before it decides the kinds, and the
+				// premium stays the same.
+				DataGrid grid = (DataGrid)Clan(f, "dataGrid1");
+				f.BindingContext[grid.DataSource, grid.DataMember].Position = 1;
+				int vrste = 0;
+				Vodi(() => Zovi(f, "ManipulacijaStavkom", true), d => { vrste = ((ComboBox)Clan(d, "comboBox1")).Items.Count; Potvrdi(d); });
+				Assert.Equal(3, vrste);
+				Assert.Equal("18.000,00", Tekst(f, "label44"));
 				int i = 0;
 				foreach (string polje in new string[] { "textBox46", "textBox34", "textBox35", "textBox36", "textBox37", "textBox38",
 					"textBox39", "textBox40", "textBox41", "textBox42", "textBox43", "textBox44", "textBox45" })
