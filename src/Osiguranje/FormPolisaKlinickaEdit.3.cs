@@ -227,9 +227,8 @@ namespace Osiguranje
             // their date moved to the start date.
             foreach (DataRowView savrsta in sareosig.DefaultView) {
                 if (Bool.Parse(savrsta["Reosiguranje"])) {
-                    // This compares against the full picker values, including time of day, not
-                    // just the dates.
-                    if ((DateTime)savrsta["Datum"] < dateTimePicker2.Value ||
+                    // The start is compared by date only; the end uses the full picker value.
+                    if ((DateTime)savrsta["Datum"] < dateTimePicker2.Value.Date ||
                         (DateTime)savrsta["Datum"] > dateTimePicker3.Value) {
                             MessageBox.Show("Datum reosiguranja mora biti u okviru perioda važenja osiguranja!", "Nepravilan unos");
                             Selekcija.DataGrid(dataGrid3, savrsta, "Osiguravac");
@@ -472,8 +471,10 @@ namespace Osiguranje
                 l_s_tehnickapremijaproc = double.Parse(this.textBox21.Text);
                 l_s_rezijskidodatak = double.Parse(this.textBox22.Text);
                 l_s_rezijskidodatakproc = double.Parse(this.textBox23.Text);
-                l_s_provizijabrokera = double.Parse(textBox18.Text);
-                l_s_provizijabrokeraproc = double.Parse(textBox19.Text);
+                if (textBox18.Enabled) {
+                    l_s_provizijabrokera = double.Parse(textBox18.Text);
+                    l_s_provizijabrokeraproc = double.Parse(textBox19.Text);
+                }
             }
 			
             polisa.SetValue("S_TehnickaPremija", l_s_tehnickapremija);
