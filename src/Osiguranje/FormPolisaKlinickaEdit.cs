@@ -442,9 +442,9 @@ namespace Osiguranje {
 			}
 			else {
 				// Rounding can drop trailing decimals or all of them, e.g. 2.999 with 2 gives "3".
-				// In that case IndexOf returns -1, so Substring takes the whole string and no
-				// zeros or ',' are added.
+				// In that case the ',' is added back before the missing zeros are appended.
 				pomBroj = Math.Round(Double.Parse(pomBroj),brDecimala).ToString();
+				if(!pomBroj.Contains(decimalniZnak)) pomBroj += decimalniZnak;
 				for(int i = pomBroj.Substring(pomBroj.IndexOf(decimalniZnak)+1).Length;i < brDecimala;i++) {
 					pomBroj += "0";
 				}
