@@ -102,9 +102,10 @@ public class FormStetaRezervacija : System.Windows.Forms.Form
 		if (ovlascenjaUser.ObradaStetaLikvidacije)
 		{
 			toolBarButton1.Enabled = true;		//novo
-			toolBarButton3.Enabled = true;		//izmena
-			toolBarButton4.Enabled = true;		//storniranje
-			toolBarButton16.Enabled = true;		//brisanje
+			bool redIzmena = pogled != null && pogled.Count>0 && !toolBarButton12.Pushed;
+			toolBarButton3.Enabled = redIzmena;		//izmena
+			toolBarButton4.Enabled = redIzmena;		//storniranje
+			toolBarButton16.Enabled = redIzmena;	//brisanje
 			toolBarButton12.Enabled = true;		//prikaz storniranih
 		}
 	}
@@ -498,8 +499,8 @@ public class FormStetaRezervacija : System.Windows.Forms.Form
 		this.toolBarButton14.Enabled = dataGridDataIsAvailable;
 		this.toolBarButton15.Enabled = dataGridDataIsAvailable;
 
-		// This runs last so the permission flags override the states set above, including the
-		// row-count and storno checks.
+		// This runs last so the permission flags override the states set above; the row-count and
+		// storno checks still hold for the row buttons.
 		UcitavanjeOvlascenja();
 	}
 	#region OBRADA DOGADJAJA NA CONTROLAMA
@@ -712,10 +713,11 @@ public class FormStetaRezervacija : System.Windows.Forms.Form
 		int idDokument = (int)red["Dokument"];
 
 		// Each item's share is rounded to 2 decimals before summing, e.g. 1000.00 at 12.5 percent
-		// gives 125.00. Items with no o_Osiguravac row get a NULL Reosiguranje, so they count
-		// toward the Rezerva sums but add 0 to both Saos and Reos sums. The trailing space keeps
-		// the following FROM separate.
-		string podaci = "SUM(IF(DS.Materijalna=TRUE,DS.IznosOsnovica,0))AS RezervaMaterijalna,SUM(IF(DS.Materijalna=FALSE,DS.IznosOsnovica,0))AS RezervaNematerijalna,SUM(IF(DS.Materijalna=TRUE AND OS.Reosiguranje=FALSE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS SaosMaterijalna,SUM(IF(DS.Materijalna=FALSE AND OS.Reosiguranje=FALSE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS SaosNematerijalna,SUM(IF(DS.Materijalna=TRUE AND OS.Reosiguranje=TRUE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS ReosMaterijalna,SUM(IF(DS.Materijalna=FALSE AND OS.Reosiguranje=TRUE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS ReosNematerijalna ";
+		// gives 125.00. An item counts toward the Rezerva sums once, on its policy's first
+		// o_Osiguravac row; items with no such row get a NULL Reosiguranje, so they count there
+		// but add 0 to both Saos and Reos sums. The trailing space keeps the following FROM
+		// separate.
+		string podaci = "SUM(IF(DS.Materijalna=TRUE AND (OS.Osiguravac IS NULL OR OS.Osiguravac=(SELECT MIN(Osiguravac) FROM o_Osiguravac WHERE Polisa = DS.Polisa)),DS.IznosOsnovica,0))AS RezervaMaterijalna,SUM(IF(DS.Materijalna=FALSE AND (OS.Osiguravac IS NULL OR OS.Osiguravac=(SELECT MIN(Osiguravac) FROM o_Osiguravac WHERE Polisa = DS.Polisa)),DS.IznosOsnovica,0))AS RezervaNematerijalna,SUM(IF(DS.Materijalna=TRUE AND OS.Reosiguranje=FALSE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS SaosMaterijalna,SUM(IF(DS.Materijalna=FALSE AND OS.Reosiguranje=FALSE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS SaosNematerijalna,SUM(IF(DS.Materijalna=TRUE AND OS.Reosiguranje=TRUE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS ReosMaterijalna,SUM(IF(DS.Materijalna=FALSE AND OS.Reosiguranje=TRUE,ROUND(DS.IznosOsnovica*OS.TehnickaPremijaProc/100,2),0))AS ReosNematerijalna ";
 
 		// grupisan prikaz po vrsti osiguranja
 		string komandaVrste = "SELECT O.Osiguranje,O.SifraNBS,O.Naziv,COUNT(DISTINCT DS.Steta)AS Komada,"+podaci+

@@ -337,10 +337,17 @@ namespace Osiguranje.Tests
 				Assert.Equal(id + ",75001,75001", Baza.Vrednost("SELECT CONCAT_WS(',', MIN(Steta), MIN(Polisa), MIN(Osiguranje)) FROM o_DokumentStavka WHERE Dokument = " + dokument).ToString());
 
 				Selekcija.DataGrid((DataGrid)Polje(forma, "dataGrid1"), red, "Dokument");
-				Alat(forma, "toolBar1", "toolBarButton14");
-				Assert.Contains("IM 51 / 2024", Izvestaj("Rezervacija"));
-				Alat(forma, "toolBar1", "toolBarButton15");
-				Assert.Contains("250,50", Izvestaj("Rekapitulacija"));
+				// A co-insurer with 10% and a reinsurer: the reserve still counts each item once.
+				Assert.True(DbSelect.Execute("INSERT INTO o_Osiguravac (Osiguravac, Polisa, TehnickaPremijaProc, Reosiguranje) VALUES (75001, 75001, 10, 0), (75002, 75001, 20, 1)"));
+				try
+				{
+					Alat(forma, "toolBar1", "toolBarButton14");
+					Assert.Contains("IM 51 / 2024", Izvestaj("Rezervacija"));
+					Alat(forma, "toolBar1", "toolBarButton15");
+					Assert.Contains("250,50", Izvestaj("Rekapitulacija"));
+					Assert.Contains("25,05", Izvestaj("Rekapitulacija"));
+				}
+				finally { DbSelect.Execute("DELETE FROM o_Osiguravac WHERE Polisa = 75001"); }
 
 				Assert.Single(Dijalozi(() => Alat(forma, "toolBar1", "toolBarButton4"), f => { }));
 				Assert.Null(Red(pogled, "Dokument", dokument));
