@@ -33,8 +33,8 @@ namespace Osiguranje
         {
             string partner = "";
             string sql = "SELECT Partner FROM partner WHERE Sifra = '" + Escape(sifra) + "'";
-            // ExecuteScalar returns null when no partner matches, so ToString would throw.
-            partner = DbSelect.ExecuteScalar(sql).ToString();
+            // ExecuteScalar returns null when no partner matches, which gives an empty result.
+            partner = (DbSelect.ExecuteScalar(sql) ?? "").ToString();
 
             return partner;
         }
