@@ -153,7 +153,7 @@ namespace Osiguranje
 			")))AS BrojDanaPreostalo,CAST(ROUND(OS.RezijskiDodatak*P.Kurs,2)AS CHAR)AS RezijskiDodatak,CAST(ROUND(OS.TehnickaPremija*P.Kurs,2)AS CHAR)AS TehnickaPremija" +
 			" FROM o_Osiguravac OS, o_Polisa P, o_Dokument D, o_Dokument F " +
 			"WHERE OS.Polisa = P.Polisa AND P.Polisa = D.Polisa AND P.Polisa = F.Polisa AND (D.DokumentVrsta = 26" +
-			" OR D.DokumentVrsta = 27) AND D.Storniran <> TRUE AND D.DatumZavrsetka > " + datumSql +
+			" OR D.DokumentVrsta = 27) AND D.DatumZavrsetka > " + datumSql +
 			" AND ((P.Storniran <> TRUE AND D.Storniran <> TRUE) OR ((P.Storniran = TRUE AND D.Storniran = TRUE) AND (P.DATUMSTORNO > " + datumSql +
 			")))  AND F.DokumentVrsta IN (2, " + Razno.idFaktIzlazAutoKasko.ToString() + ") AND F.DatumIzdavanja <= " + datumSql +
 			" AND P.DatumPolise <= " + datumSql + " AND P.DatumZavrsetka > " + datumSql;
