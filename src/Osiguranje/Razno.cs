@@ -1059,6 +1059,10 @@ namespace Osiguranje
 			{
 				obradjeno = pretresi;
 			}
+			else
+			{
+				obradjeno = obradjeno+pretresi;
+			}
 		}
 
 		/// <summary>
