@@ -305,7 +305,8 @@ namespace Osiguranje
 
 		/// <summary>
 		/// Fetches the documents a statement item pays or settles, through O_DOKUMENTSTAVKAVEZA.
-		/// Each one writes into row zadnjiRed, along with its partner and policy.
+		/// The first one writes into row zadnjiRed and each further one into a copy of that row
+		/// added at the end, along with its partner and policy.
 		/// </summary>
 		private bool nadjiDokOsnov(int idIzvodStavka, int zadnjiRed)
 		{
@@ -318,12 +319,10 @@ namespace Osiguranje
 				dt = DBPersistance.DbSelect.Select(upit, "");
 				if ( dt.Rows.Count > 0 )
 				{
-					int zadnjiRedOsnov;
-					bool jestIzvodStavkaUplata;
+					int zadnjiRedOsnov = zadnjiRed;
+					bool jestIzvodStavkaUplata = true;
 					foreach(DataRow dr in dt.Rows)
 					{
-						zadnjiRedOsnov = zadnjiRed;
-						jestIzvodStavkaUplata = true;
 						if ( dr.RowState == DataRowState.Deleted ) continue;
 						if ( !jestIzvodStavkaUplata )
 						{
@@ -494,8 +493,10 @@ namespace Osiguranje
 					lvi.SubItems.Add(rowStrings1[n]);
 				}
 				listView1.Items.Add(lvi);
-				podaciTotali.popuniStr(podaciEvidentPlacanje.iznosIzvod[i].ToString(), 
-					(int)podaciEvidentPlacanje.uplata[i]);
+				// A statement item shown once per document it pays counts toward the totals once.
+				if ( !podaciEvidentPlacanje.idIzvodStavka.GetRange(0, i).Contains(podaciEvidentPlacanje.idIzvodStavka[i]) )
+					podaciTotali.popuniStr(podaciEvidentPlacanje.iznosIzvod[i].ToString(), 
+						(int)podaciEvidentPlacanje.uplata[i]);
 			}
 			prikaziUplateIsplateSaldo();
 		}
@@ -1332,6 +1333,14 @@ namespace Osiguranje
 				iznosIzvod.Add(strpom);
 				intpom = (int) uplata[red];
 				uplata.Add(intpom);
+				intpom = (int) jestLokalnaValuta[red];
+				jestLokalnaValuta.Add(intpom);
+				strpom = iznosIzvodValuta[red].ToString();
+				iznosIzvodValuta.Add(strpom);
+				intpom = (int) idValuta[red];
+				idValuta.Add(intpom);
+				strpom = oznakaValuta[red].ToString();
+				oznakaValuta.Add(strpom);
 			}
 			/// <summary>
 			/// Sorts payments first, then each group by statement date in ascending order.

@@ -167,6 +167,17 @@ namespace Osiguranje.Tests
 			Assert.Contains("10.5.2016", tekst);
 			Assert.Contains("[100,00 EUR] 11.754,32", tekst);
 			Assert.Contains("11.824,07", tekst);
+
+			// A payment of two invoices shows with each of them and counts once.
+			Izvrsi("INSERT INTO o_Dokument (Dokument, DokumentVrsta, Broj, DatumIzdavanja, Valuta, Kurs, Storniran) VALUES (82104, 2, 'F-82-4', '2016-05-10', 1, 1, 0)",
+				"INSERT INTO o_DokumentStavkaVeza (DokumentStavka, Dokument, Iznos) VALUES (82102, 82104, 40.00)");
+			f = new frmPregledPlacenognaDanO();
+			f.podaciDatum.datum = "10.5.2016";
+			f.postaviPodatke();
+			List<string> redovi = Redovi(f);
+			Assert.Contains(redovi, r => r.Contains("|IZ-82-1|F-82-3|"));
+			Assert.Contains(redovi, r => r.Contains("|IZ-82-1|F-82-4|"));
+			Assert.Contains("|||||Ukupna uplata:||+|11.854,32", redovi);
 		}
 
 		/// <summary>
