@@ -104,7 +104,8 @@ namespace Osiguranje
             {
             }
             // A guest user with premium access loses all edit buttons. The settlement-processing
-            // right checked next switches them back on, so it wins when both are set.
+            // right checked next switches them back on, those for a row only where there is one, so
+            // it wins when both are set.
             if (FormMain.glavnaForma.ovlascenja.podaciOvlascenja.GostUpremijskom)
             {
                 toolBarButton1.Enabled = false;
@@ -117,13 +118,15 @@ namespace Osiguranje
             }
             if (FormMain.glavnaForma.ovlascenja.podaciOvlascenja.ObradaStetaLikvidacije)
             {
+                bool imaZapisa = pogled != null && pogled.Count > 0;
+                bool imaLik = imaZapisa && pogObracuni.Count > 0;
                 toolBarButton1.Enabled = true;
-                toolBarButton3.Enabled = true;
-                toolBarButton4.Enabled = true;
+                toolBarButton3.Enabled = imaZapisa;
+                toolBarButton4.Enabled = imaZapisa;
                 toolBarButton12.Enabled = true;
-                toolBarButton17.Enabled = true;
-                toolBarButton19.Enabled = true;
-                toolBarButton20.Enabled = true;
+                toolBarButton17.Enabled = imaZapisa;
+                toolBarButton19.Enabled = imaLik;
+                toolBarButton20.Enabled = imaLik;
             }
         }
         private void FormSteta_Load(object sender, EventArgs e)
