@@ -36,6 +36,10 @@ namespace DBPersistance
 		/// the database.
 		/// </summary>
 		private		static int brojacTrans = 0;
+		/// <summary>
+		/// Set by an inner rollback, so the outermost commit rolls the transaction back instead.
+		/// </summary>
+		private		static bool ponistena = false;
 
 		public static bool OpenConnection()
 		{
@@ -194,16 +198,20 @@ namespace DBPersistance
 			brojacTrans--;
 			// Clamped at zero, so an extra commit or rollback cannot leave the counter negative.
 			if(brojacTrans<0) brojacTrans = 0;
-			// An inner rollback only lowers the counter; the whole transaction is rolled back only
-			// when the outermost call finishes.
+			// An inner rollback only lowers the counter and marks the transaction; the whole
+			// transaction is rolled back when the outermost call finishes, commit or rollback.
 			if(transakcija!=null && brojacTrans==0)
 			{
 				transakcija.Rollback();
 				transakcija = null;
+				ponistena = false;
 				return true;
 			}
 			else
+			{
+				ponistena = transakcija!=null;
 				return false;
+			}
 		}
 
 		public static bool CommitTransaction()
@@ -212,9 +220,14 @@ namespace DBPersistance
 			if(brojacTrans<0) brojacTrans = 0;
 			if(transakcija!=null && brojacTrans==0)
 			{
-				transakcija.Commit();
+				bool ponisti = ponistena;
+				ponistena = false;
+				if(ponisti)
+					transakcija.Rollback();
+				else
+					transakcija.Commit();
 				transakcija = null;
-				return true;
+				return !ponisti;
 			}
 			else
 				return false;

@@ -123,12 +123,13 @@ namespace Osiguranje.Tests
 			Assert.True(DbConnection.RollbackTransaction());
 			Assert.Equal(0L, Convert.ToInt64(Baza.Vrednost("SELECT COUNT(*) FROM Grad WHERE Naziv = 'Pančevo'")));
 
+			// An inner rollback is not lost: the outermost commit rolls back.
 			DbConnection.BeginTransaction();
 			DbConnection.BeginTransaction();
 			NoviGrad("Vršac", null, true);
 			Assert.False(DbConnection.RollbackTransaction());
-			Assert.True(DbConnection.CommitTransaction());
-			Assert.Equal(1L, Convert.ToInt64(Baza.Vrednost("SELECT COUNT(*) FROM Grad WHERE Naziv = 'Vršac'")));
+			Assert.False(DbConnection.CommitTransaction());
+			Assert.Equal(0L, Convert.ToInt64(Baza.Vrednost("SELECT COUNT(*) FROM Grad WHERE Naziv = 'Vršac'")));
 		}
 
 		[Fact]
