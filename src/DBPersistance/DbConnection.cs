@@ -48,8 +48,8 @@ namespace DBPersistance
 
 		public static bool OpenConnection(string baza)
 		{
-			// Once a connection object exists, later calls do nothing and ignore baza, even if the
-			// first Open failed.
+			// Once a connection is open, later calls do nothing and ignore baza. A failed Open
+			// leaves no connection, so the next call tries again.
 			if(konekcija==null) 
 			{
 				try
@@ -66,6 +66,7 @@ namespace DBPersistance
 				catch(Exception ex)
 				{
 					Console.WriteLine("Konekcija na bazu nije moguća!");
+					konekcija = null;
 					System.Windows.Forms.MessageBox.Show(ex.Message);
 					return false;
 				}

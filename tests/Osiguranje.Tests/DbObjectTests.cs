@@ -132,6 +132,31 @@ namespace Osiguranje.Tests
 			Assert.Equal(0L, Convert.ToInt64(Baza.Vrednost("SELECT COUNT(*) FROM Grad WHERE Naziv = 'Vršac'")));
 		}
 
+		/// <summary>
+		/// An open that fails leaves no connection behind, so the next open connects.
+		/// </summary>
+		[Fact]
+		public void NeuspesnoOtvaranjeSePonavlja()
+		{
+			Baza.Otvori();
+			System.Reflection.FieldInfo polje = typeof(DbConnection).GetField("konekcija", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			object stara = polje.GetValue(null);
+			polje.SetValue(null, null);
+			try
+			{
+				bool prvo = true;
+				Baza.Poruke(() => prvo = DbConnection.OpenConnection("nepostojeca_baza"));
+				Assert.False(prvo);
+				Assert.True(DbConnection.OpenConnection());
+				Assert.Equal(ConnectionState.Open, ((IDbConnection)polje.GetValue(null)).State);
+			}
+			finally
+			{
+				DbConnection.CloseConnection();
+				polje.SetValue(null, stara);
+			}
+		}
+
 		[Fact]
 		public void KonekcijaNaBazuMenjaSamoImeBaze()
 		{
