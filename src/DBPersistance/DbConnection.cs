@@ -20,9 +20,10 @@ namespace DBPersistance
 		protected	static MySqlTransaction transakcija;
 		/// <summary>
 		/// Host address plus process id names this client's temporary blob file, so two clients on
-		/// one file server use different file names.
+		/// one file server use different file names. The colons of an IPv6 address, which a
+		/// Windows file name cannot hold, become dashes.
 		/// </summary>
-		protected	static string idKlijenta = Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString()+"@"+Process.GetCurrentProcess().Id;
+		protected	static string idKlijenta = Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString().Replace(':', '-')+"@"+Process.GetCurrentProcess().Id;
 		
 		/// <summary>
 		/// Static initializers run in textual order, so the connection string is read before
