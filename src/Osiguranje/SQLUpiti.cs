@@ -201,6 +201,11 @@ namespace Osiguranje
         public class Stete
         {
             /// <summary>
+            /// The claim's payouts, summed in a subquery: the joins for insured persons, causes and
+            /// statuses would repeat each payout, and SUM(DISTINCT) would drop equal ones.
+            /// </summary>
+            private const string Isplate = "FROM o_Likvidacija L2, o_Obracun OB2 WHERE L2.Likvidacija = OB2.Likvidacija AND L2.Steta = S.Steta";
+            /// <summary>
             /// Register for one insurance type. It unions three sets of claims for the year, and
             /// each branch is grouped per claim by S.Steta.
             /// </summary>
@@ -224,9 +229,8 @@ namespace Osiguranje
                          "S.DatumPodnosenja AS DatumPodnosenja, " +
                          "S.DatumKompletiranja AS DatumKompletiranja, " +
                          "V.Oznaka AS Valuta, " +
-                         "(CASE WHEN SUM(OB.ObrIsplata) IS NOT NULL THEN SUM(OB.ObrIsplata) ELSE 0.00 END) AS Iznos, " +
-                         "(CASE WHEN SUM(OB.ObrIsplata) IS NOT NULL AND SUM(OB.Kurs) IS NOT NULL THEN " +
-                                 "SUM(OB.ObrIsplata * OB.Kurs) ELSE 0.00 END) AS IznosDin, " +
+                         "(SELECT COALESCE(SUM(OB2.ObrIsplata), 0.00) " + Isplate + ") AS Iznos, " +
+                         "(SELECT COALESCE(SUM(OB2.ObrIsplata * OB2.Kurs), 0.00) " + Isplate + ") AS IznosDin, " +
                          "GROUP_CONCAT(DISTINCT US.Naziv SEPARATOR ', ') AS Uzrok, " +
                          "VS.Naziv AS VrstaSteteNaziv, " +
                          "GROUP_CONCAT(DISTINCT PA.Naziv, ' - ', PA.Adresa SEPARATOR ', ') AS Korisnik, " +
@@ -297,8 +301,8 @@ namespace Osiguranje
                          "S.DatumPodnosenja AS DatumPodnosenja, " +
                          "S.DatumKompletiranja AS DatumKompletiranja, " +
                          "V.Oznaka AS Valuta, " +
-                         "(CASE WHEN SUM(DISTINCT OB.ObrIsplata) IS NOT NULL THEN SUM(DISTINCT OB.ObrIsplata) ELSE 0.00 END) AS Iznos, " +
-                         "(CASE WHEN SUM(DISTINCT OB.ObrIsplata * OB.Kurs) IS NOT NULL THEN SUM(DISTINCT OB.ObrIsplata * OB.Kurs) ELSE 0.00 END) AS IznosDin, " +
+                         "(SELECT COALESCE(SUM(OB2.ObrIsplata), 0.00) " + Isplate + ") AS Iznos, " +
+                         "(SELECT COALESCE(SUM(OB2.ObrIsplata * OB2.Kurs), 0.00) " + Isplate + ") AS IznosDin, " +
                          "GROUP_CONCAT(DISTINCT US.Naziv SEPARATOR ', ') AS Uzrok, " +
                          "VS.Naziv AS VrstaSteteNaziv, " +
                          "GROUP_CONCAT(DISTINCT PA.Naziv, ' - ', PA.Adresa SEPARATOR ', ') AS Korisnik, " +

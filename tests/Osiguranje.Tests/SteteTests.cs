@@ -277,7 +277,10 @@ namespace Osiguranje.Tests
 		public void PrijavaIKnjigaSteta()
 		{
 			int id = Steta(41);
-			Assert.True(DbSelect.Execute("INSERT INTO o_StetaUzroci (Steta, UzrokStete) VALUES (" + id + ", 75001)"));
+			Assert.True(DbSelect.Execute("INSERT INTO o_StetaUzroci (Steta, UzrokStete) VALUES (" + id + ", 75001), (" + id + ", 75002)"));
+			// One settlement paying two equal amounts.
+			Assert.True(DbSelect.Execute("INSERT INTO o_Likvidacija (Steta, Broj, Datum) VALUES (" + id + ", 1, '2024-04-01')"));
+			Assert.True(DbSelect.Execute("INSERT INTO o_Obracun (Likvidacija, ObrIsplata, Kurs) SELECT MAX(Likvidacija), 100, 1 FROM o_Likvidacija UNION ALL SELECT MAX(Likvidacija), 100, 1 FROM o_Likvidacija"));
 			using(FormSteta forma = new FormSteta(true, false))
 			{
 				forma.Show();
@@ -286,6 +289,7 @@ namespace Osiguranje.Tests
 				Assert.Contains("IM 41 / 2024", Izvestaj("PrijavaStete"));
 
 				int otvaranja = 0;
+				string tarifa = "75002";
 				DataTable pregled = null;
 				Action<string> knjiga = dugme => Dijalozi(() => Alat(forma, "toolBar1", "toolBarButton14"), f =>
 				{
@@ -295,7 +299,8 @@ namespace Osiguranje.Tests
 					{
 						FormKnjigaSteta k = (FormKnjigaSteta)f;
 						k.numericUpDown1.Value = 2024;
-						((Kombo)Polje(k, "komTarifa")).Selekcija("75002");
+						if(tarifa != null)
+							((Kombo)Polje(k, "komTarifa")).Selekcija(tarifa);
 						Klik(k, dugme);
 					}
 				});
@@ -303,8 +308,13 @@ namespace Osiguranje.Tests
 				Assert.Contains("IM 41 / 2024", Izvestaj("KnjigaSteta"));
 				knjiga("Pregled");
 				Assert.Equal(3, otvaranja);
-				Assert.NotNull(Red(pregled.DefaultView, "BrojStete", "IM 41 / 2024"));
+				Assert.Equal(200.0, Convert.ToDouble(Red(pregled.DefaultView, "BrojStete", "IM 41 / 2024")["Iznos"]));
 				Assert.NotNull(Red(pregled.DefaultView, "SifraNBS", "SVE"));
+				// Every tariff: the same claim, its two equal payouts both counted.
+				otvaranja = 1;
+				tarifa = null;
+				knjiga("Pregled");
+				Assert.Equal(200.0, Convert.ToDouble(Red(pregled.DefaultView, "BrojStete", "IM 41 / 2024")["Iznos"]));
 			}
 		}
 
