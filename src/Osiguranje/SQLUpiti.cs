@@ -22,8 +22,7 @@ namespace Osiguranje
         {
             /// <summary>
             /// One row per line item of the document. The partner, bank and total columns repeat on
-            /// every row. Line amounts are multiplied by D.Kurs, but the Por totals are summed
-            /// without it.
+            /// every row. Line amounts and the Por totals are multiplied by D.Kurs.
             /// </summary>
             public static string PodaciZaStampuOstalihDokumenata(string IDDokumenta)
             {
@@ -47,9 +46,9 @@ namespace Osiguranje
                            "D.DatumZavrsetka AS DatumZavrsetka, " +
                            "BR.Racun AS ZiroRacun, " +
                            "B.Naziv AS BankaNaziv, " +
-                           "Por.UkupnaOsnovica AS UkupnaOsnovica, " +
-                           "Por.UkupanPorez AS UkupanPorez, " +
-                           "Por.UkupnoSuma AS UkupnoSuma " +
+                           "(Por.UkupnaOsnovica * D.Kurs) AS UkupnaOsnovica, " +
+                           "(Por.UkupanPorez * D.Kurs) AS UkupanPorez, " +
+                           "(Por.UkupnoSuma * D.Kurs) AS UkupnoSuma " +
                            "FROM o_Dokument D " +
                            "LEFT JOIN o_DokumentStavka DS ON D.Dokument = DS.Dokument " +
                            "LEFT JOIN Partner P ON D.Partner = P.Partner " +
@@ -93,9 +92,9 @@ namespace Osiguranje
                            "D.DatumZavrsetka AS DatumZavrsetka, " +
                            "BR.Racun AS ZiroRacun, " +
                            "B.Naziv AS BankaNaziv, " +
-                           "Por.UkupnaOsnovica AS UkupnaOsnovica, " +
-                           "Por.UkupanPorez AS UkupanPorez, " +
-                           "Por.UkupnoSuma AS UkupnoSuma " +
+                           "(Por.UkupnaOsnovica * D.Kurs) AS UkupnaOsnovica, " +
+                           "(Por.UkupanPorez * D.Kurs) AS UkupanPorez, " +
+                           "(Por.UkupnoSuma * D.Kurs) AS UkupnoSuma " +
                            "FROM o_Dokument D " +
                            "LEFT JOIN o_DokumentStavka DS ON D.Dokument = DS.Dokument " +
                            "LEFT JOIN Partner P ON D.Partner = P.Partner " +
@@ -138,9 +137,9 @@ namespace Osiguranje
                            "D.DatumZavrsetka AS DatumZavrsetka, " +
                            "BR.Racun AS ZiroRacun, " +
                            "B.Naziv AS BankaNaziv, " +
-                           "Por.UkupnaOsnovica AS UkupnaOsnovica, " +
-                           "Por.UkupanPorez AS UkupanPorez, " +
-                           "Por.UkupnoSuma AS UkupnoSuma " +
+                           "(Por.UkupnaOsnovica * D.Kurs) AS UkupnaOsnovica, " +
+                           "(Por.UkupanPorez * D.Kurs) AS UkupanPorez, " +
+                           "(Por.UkupnoSuma * D.Kurs) AS UkupnoSuma " +
                            "FROM o_Dokument D " +
                            "LEFT JOIN o_DokumentStavka DS ON D.Dokument = DS.Dokument " +
                            "LEFT JOIN Partner P ON D.Partner = P.Partner " +

@@ -406,6 +406,9 @@ namespace Osiguranje.Tests
 				Assert.Contains(posredovanje, izlaz[1]);
 				// In words, the document's total with tax, not its first item's.
 				Assert.Contains(Format.CurrencyAsText(600, false), izlaz[1]);
+				// In a foreign currency the total is at the document's rate, as its items are.
+				Izvrsi("UPDATE o_Dokument SET Kurs = 117.5 WHERE Broj = '" + posredovanje + "'");
+				Assert.Contains(Format.CurrencyAsText(70500, false), stampa(posredovanje, "radioButton3")[1]);
 			}
 		}
 
