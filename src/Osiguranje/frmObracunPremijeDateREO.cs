@@ -459,18 +459,18 @@ namespace Osiguranje
 									}
 								}
 							}
-							if (menjaj)
-							{
-								obrniRedove(i, j);
-								//
-								rBrIzBroj = rBrIzBrojNaPoziciji;
-								rBrPorediBr = rBrPorediBrNaPoziciji;
-								godinaIzBroj = godinaIzBrojNaPoziciji;
-								godinaPorediBr = godinaPorediBrNaPoziciji;
-								godinaJestBroj = godinaJestBrojNaPoziciji;
-								brJestBroj = brJestBrojNaPoziciji;
-							} // if (menjaj)
 						} // if (!menjaj)
+						if (menjaj)
+						{
+							obrniRedove(i, j);
+							//
+							rBrIzBroj = rBrIzBrojNaPoziciji;
+							rBrPorediBr = rBrPorediBrNaPoziciji;
+							godinaIzBroj = godinaIzBrojNaPoziciji;
+							godinaPorediBr = godinaPorediBrNaPoziciji;
+							godinaJestBroj = godinaJestBrojNaPoziciji;
+							brJestBroj = brJestBrojNaPoziciji;
+						} // if (menjaj)
 					} // for (int j = i + 1; j < id.Count; j++)
 				} // for (int i = 0; i < id.Count - 1; i++)
 			} // public void sortiraj

@@ -147,8 +147,9 @@ namespace Osiguranje.Tests
 				" (81001, 81001, 81001, 0.01, 2.22, 1, 0), (81002, 81001, 81002, 100.00, 20.00, 1, 1)",
 				"INSERT INTO O_BORDEROREODOK (BORDEROREODOK, OZNAKA, DATUM, STORNIRAN, VRSTA) VALUES" +
 				" (81001, 'BREO-1/" + Godina + "', '" + dan + "', 0, 220), (81002, 'BREO-2/" + Godina + "', '" + dan + "', 0, 222)," +
-				" (81003, 'BREO-3/" + Godina + "', '" + dan + "', 1, 220), (81004, 'BREO-4/" + Godina + "', '" + (Godina - 1) + "-12-31', 0, 220)",
-				"INSERT INTO O_BORDEROREODOKELEMENTI (BORDEROREODOK, OSIGURAVAC) VALUES (81001, 81001), (81002, 81002), (81003, 81001), (81004, 81001)");
+				" (81003, 'BREO-3/" + Godina + "', '" + dan + "', 1, 220), (81004, 'BREO-4/" + Godina + "', '" + (Godina - 1) + "-12-31', 0, 220)," +
+				" (81005, 'BREO-5/" + (Godina - 1) + "', '" + dan + "', 0, 220)",
+				"INSERT INTO O_BORDEROREODOKELEMENTI (BORDEROREODOK, OSIGURAVAC) VALUES (81001, 81001), (81002, 81002), (81003, 81001), (81004, 81001), (81005, 81001)");
 
 			frmPregledBorderoREO lista = new frmPregledBorderoREO();
 			lista.postaviPodatke();
@@ -156,13 +157,14 @@ namespace Osiguranje.Tests
 			IntPtr rucka = lv.Handle; // Mono keeps no selection in a list without a handle
 			foreach (ListViewItem red in lv.Items)
 				red.Selected = red.Text.StartsWith("BREO-");
-			Assert.Equal(4, lv.SelectedItems.Count);
+			Assert.Equal(5, lv.SelectedItems.Count);
 			Assert.Equal("Fakultativi", lv.SelectedItems.Cast<ListViewItem>().Single(r => r.Text.StartsWith("BREO-2/")).SubItems[2].Text);
 
 			List<string[]> premije = Otvorena(() => Klik(lista, typeof(frmPregledBorderoREO), "Button1Click"));
-			Assert.Equal(new[] { "BREO-1/" + Godina }, premije.Where(r => r[0].StartsWith("BREO-")).Select(r => r[0]));
+			// Sorted by the year in the mark, then by its number.
+			Assert.Equal(new[] { "BREO-5/" + (Godina - 1), "BREO-1/" + Godina }, premije.Where(r => r[0].StartsWith("BREO-")).Select(r => r[0]));
 			Assert.Equal("261,19/1,17/260,02", Iznosi(premije, 0, "BREO-1/" + Godina, 7));
-			Assert.Equal("261,19/1,17/260,02", Iznosi(premije, 6, "Ukupno", 7));
+			Assert.Equal("522,38/2,34/520,04", Iznosi(premije, 6, "Ukupno", 7));
 
 			List<string[]> fakultativi = Otvorena(() => Klik(lista, typeof(frmPregledBorderoREO), "Button2Click"));
 			Assert.Equal(new[] { "BREO-2/" + Godina }, fakultativi.Where(r => r[0].StartsWith("BREO-")).Select(r => r[0]));
