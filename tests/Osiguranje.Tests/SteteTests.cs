@@ -184,6 +184,12 @@ namespace Osiguranje.Tests
 				});
 				Assert.Null(Red(forma.pogled, "Steta", id));
 				Assert.Equal("1", Baza.Vrednost("SELECT Arhiviran FROM o_Steta WHERE Steta = " + id).ToString());
+
+				// A filter that leaves no claim: the claims right enables nothing that needs a row.
+				forma.GetType().GetField("filter", Sve).SetValue(forma, "Steta = 0");
+				((ToolBarButton)Polje(forma, "toolBarButton9")).Pushed = true;
+				Pozvati(forma, "SetovanjeFiltera");
+				Assert.False(((ToolBarButton)Polje(forma, "toolBarButton3")).Enabled);
 			}
 		}
 
