@@ -1057,13 +1057,13 @@ namespace Osiguranje
             rezultat = (DataRowView)x.Current;
             DialogResult = DialogResult.OK;
         }
+        private static Random random = new Random();
         /// <summary>
-        /// The result must not appear in alStete; the chosen value is also added to alStete. Each
-        /// call creates a new Random seeded from the clock, and on a collision it recurses.
+        /// The result must not appear in alStete; the chosen value is also added to alStete. Every
+        /// call draws from one generator, seeded once, and on a collision it recurses.
         /// </summary>
         public int izmisliStetu(ArrayList alStete)
         {
-            Random random = new Random();
             int broj = random.Next();
             for (int i = 0; i < alStete.Count; i++)
             {
