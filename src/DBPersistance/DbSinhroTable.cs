@@ -75,6 +75,9 @@ namespace DBPersistance
         private string[] keyCollection;
         protected string lastTime = GetCurrentTime();
 
+        // Timer ticks run on pool threads, and one may come while the last poll still runs: polls
+        // take turns, so only one at a time touches the rows and lastTime.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         protected void DatabaseRefresh(object source, System.Timers.ElapsedEventArgs e)
         {
             string sql = this.sqlSelect + "'" + this.lastTime + "'" + this.sqlWhere;
