@@ -248,7 +248,6 @@ namespace Osiguranje
                          "LEFT JOIN Partner PAOS ON OS.Partner = PAOS.Partner " +
                          "LEFT JOIN o_Valuta V ON S.Valuta = V.Valuta " +
                          "LEFT JOIN o_Likvidacija L ON S.Steta = L.Steta " +
-                         "LEFT JOIN o_Obracun OB ON L.Likvidacija = OB.Likvidacija " +
                          "LEFT JOIN o_StetaUzroci SU ON S.Steta = SU.Steta " +
                          "LEFT JOIN o_UzrokStete US ON SU.UzrokStete = US.UzrokStete " +
                          "LEFT JOIN o_VrstaStete VS ON S.Vrsta = VS.Vrsta " +
@@ -320,7 +319,6 @@ namespace Osiguranje
                          "LEFT JOIN Partner PAOS ON OS.Partner = PAOS.Partner " +
                          "LEFT JOIN o_Valuta V ON S.Valuta = V.Valuta " +
                          "LEFT JOIN o_Likvidacija L ON S.Steta = L.Steta " +
-                         "LEFT JOIN o_Obracun OB ON L.Likvidacija = OB.Likvidacija " +
                          "LEFT JOIN o_StetaUzroci SU ON S.Steta = SU.Steta " +
                          "LEFT JOIN o_UzrokStete US ON SU.UzrokStete = US.UzrokStete " +
                          "LEFT JOIN o_VrstaStete VS ON S.Vrsta = VS.Vrsta " +

@@ -286,7 +286,7 @@ namespace Osiguranje.Tests
 			Assert.True(DbSelect.Execute("INSERT INTO o_StetaUzroci (Steta, UzrokStete) VALUES (" + id + ", 75001), (" + id + ", 75002)"));
 			// One settlement paying two equal amounts.
 			Assert.True(DbSelect.Execute("INSERT INTO o_Likvidacija (Steta, Broj, Datum) VALUES (" + id + ", 1, '2024-04-01')"));
-			Assert.True(DbSelect.Execute("INSERT INTO o_Obracun (Likvidacija, ObrIsplata, Kurs) SELECT MAX(Likvidacija), 100, 1 FROM o_Likvidacija UNION ALL SELECT MAX(Likvidacija), 100, 1 FROM o_Likvidacija"));
+			Assert.True(DbSelect.Execute("INSERT INTO o_Obracun (Likvidacija, ObrIsplata, Kurs) VALUES (LAST_INSERT_ID(), 100, 1), (LAST_INSERT_ID(), 100, 1)"));
 			using(FormSteta forma = new FormSteta(true, false))
 			{
 				forma.Show();
